@@ -1,0 +1,7 @@
+public enum BonusChapter {
+	ChapterFirst, 
+	ChapterOne,
+	ChapterTwo,
+	ChapterThree,
+	ChapterFour
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ItemEntity_N : MonoBehaviour {
+
+	public UILabel vNameLbl;
+
+	public UISprite vImgSpr;
+
+	public UILabel vPercentagLbl;
+
+}

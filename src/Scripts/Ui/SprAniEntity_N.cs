@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SprAniEntity_N : MonoBehaviour {
+
+	public UISpriteAnimation vSprAni;
+
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+
+public class Login : MonoBehaviour {
+
+	void Awake()
+	{
+		Application.LoadLevelAsync("ModeSelection");
+	}
+	
+	
+}

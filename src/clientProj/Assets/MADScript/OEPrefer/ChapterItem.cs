@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ChapterItem : MonoBehaviour {
+
+    public BonusChapter vChapter = null;
+}

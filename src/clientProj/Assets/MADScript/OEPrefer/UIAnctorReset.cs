@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UIAnctorReset : MonoBehaviour
+{
+    void Start()
+    {
+        this.GetComponent<UIAnchor>().enabled = true;
+    }
+}
