@@ -162,7 +162,7 @@ public enum MapShape {
 }
 
 public enum Mode {
-	Rotate, Fold
+	Rotate, Fold, Normal = Rotate
 }
 
 public enum Music {

@@ -1315,7 +1315,7 @@ public class MapControl : MonoBehaviour
             }
             else
             {
-                if (SceneMsg.instance.vScene == Scene.Germany || SceneMsg.instance.vScene == Scene.Thailand)
+                if (SceneMsg.instance.vScene == Scene.China || SceneMsg.instance.vScene == Scene.Thailand)
                 {
                     for (int k = 0; k < MADTool.Instance.PLAYER_AREA_MEMBER.Count; k++)
                     {

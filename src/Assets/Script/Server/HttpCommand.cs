@@ -18,7 +18,7 @@ public class HttpCommand:MonoBehaviour
     public Dictionary<string, UserRankEntyty> dict = new Dictionary<string, UserRankEntyty>();
     private string path = string.Empty;
     private string _token = string.Empty; 
-    private string address = "http://api.gameserver.example";
+    public string address = "http://api.gameserver.example";
     ArrayList list = new ArrayList();
     Hashtable hash = new Hashtable();
     int count = 0;

@@ -2,5 +2,5 @@ using UnityEngine;
 
 public class ChapterItem : MonoBehaviour {
 
-    public BonusChapter vChapter = null;
+    public BonusChapter vChapter;
 }

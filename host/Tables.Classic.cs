@@ -1,0 +1,343 @@
+// The scene table and the prefab table of the classic mode: the level scene "MainScene" (JalrinoGameController and its
+// UI, the map camera, the scene backdrop) and what it instantiates: the map ("Manger/ShowMap" with MapControl), the map
+// tiles and area parents, the chili, the monsters and the UI prefabs. The maps themselves are src/Resources/Documents.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class Tables
+{
+	static readonly string[] Monsters = { "ChinaMonster", "ThaiMonster", "MexcioMonster", "IndMonster" };
+	static readonly string[] Peppers = { "ChinaPepper", "ThaiPepper", "MexicoPepper", "IndiaPepper" };
+
+	static partial void Classic()
+	{
+		Engine.Scenes["MainScene"] = MainScene;
+		// MapControl: ShowMap is the prefab's root; these three are not used by the code
+		Engine.NoFill.Add("MapControl.ShowAxis");
+		Engine.NoFill.Add("MapControl.T");
+		Engine.NoFill.Add("MapControl.P");
+
+		Engine.Prefabs["Manger/ShowMap"] = ShowMap;
+		// the tiles (BasicShowModule), one prefab per shape, each with the meshes its model labels choose
+		float h3 = Mathf.Sqrt(3) / 4, tri = Mathf.Tan(67.5f * Mathf.PI / 180) / 4, oct = 0.5f / Mathf.Sin(Mathf.PI / 8);
+		Engine.Prefabs["Prefabs/Map/SquarePrefab"] = () => Tile("SquarePrefab", Outline(0.5f, 0.5f, -0.5f, 0.5f, -0.5f, -0.5f, 0.5f, -0.5f));
+		Engine.Prefabs["Prefabs/Map/EquTrianglePrefab"] = () => Tile("EquTrianglePrefab", Outline(0, h3, -0.5f, -h3, 0.5f, -h3));
+		Engine.Prefabs["Prefabs/Map/IsoTrianglePrefab"] = () => Tile("IsoTrianglePrefab", Outline(0, 0.25f, -0.5f, -0.25f, 0.5f, -0.25f));
+		Engine.Prefabs["Prefabs/Map/TrianglePrefab"] = () => Tile("TrianglePrefab", Outline(0, tri, -0.5f, -tri, 0.5f, -tri));
+		Engine.Prefabs["Prefabs/Map/HexagonPrefab"] = () => Tile("HexagonPrefab", Polygon(6, 1f, Mathf.PI / 6));
+		Engine.Prefabs["Prefabs/Map/OctagonPrefab"] = () => Tile("OctagonPrefab", Polygon(8, oct, Mathf.PI / 8));
+		Engine.Prefabs["Prefabs/Map/HalfSquPrefab"] = () => Tile("HalfSquPrefab", Outline(0.5f, 0.25f, -0.5f, 0.25f, -0.5f, -0.25f, 0.5f, -0.25f));
+		Engine.Prefabs["Prefabs/Map/ShowPlayerPrefab"] = () => Go("ShowPlayerPrefab").AddComponent<ShowPlayerPrefab>().gameObject;
+		Engine.Prefabs["Prefabs/Map/ShowNormalPrefab"] = () => Go("ShowNormalPrefab").AddComponent<ShowNormalPrefab>().gameObject;
+		Engine.Prefabs["Prefabs/Map/ShowEnemyPrefab"] = () => Go("ShowEnemyPrefab").AddComponent<ShowEnemyPrefab>().gameObject;
+		Engine.Prefabs["Prefabs/Map/Axis"] = () => Go("Axis");
+
+		foreach (string name in Monsters)
+		{
+			string n = name;
+			Engine.Prefabs["Prefabs/Monster/" + n] = () => Monster(n);
+		}
+		foreach (string name in Peppers)
+		{
+			string n = name;
+			Engine.Prefabs["Prefabs/Chili/" + n] = () => Pepper(n);
+		}
+
+		Engine.Prefabs["Prefabs/UI/AniSprUI"] = AniSprUI;
+		Engine.Prefabs["Prefabs/UI/SettlementUI"] = SettlementUI;
+		Engine.Prefabs["Prefabs/UI/PauseGmaeUI"] = PauseUI;
+		Engine.Prefabs["Prefabs/UI/StoreUI"] = StoreUI;
+		Engine.Prefabs["Prefabs/Guide/GameTipPanel"] = () =>
+		{
+			GameTip_N tip = Go("GameTipPanel").AddComponent<GameTip_N>();
+			tip.vBtnBg = Go("GameTipBtn", tip.transform);
+			tip.vBtnBg.AddComponent<BoxCollider>();
+			return tip.gameObject;
+		};
+		Engine.Prefabs["Prefabs/Guide/GuideTip"] = GuideTip;
+		foreach (string name in new[] { "AllienUiEffect", "CountDownUiEffect", "GuidingAnimationDirectHand" })
+		{
+			string n = name;
+			Engine.Prefabs["Prefabs/Guide/" + n] = () => Go(n).AddComponent<UIAnchor>().gameObject;
+		}
+	}
+
+	// ---- "MainScene": a classic level ----
+	static void MainScene()
+	{
+		// the map camera (orthographic, looking down on the map at the origin)
+		GameObject cam = Go("Main Camera");
+		cam.tag = "MainCamera";
+		Camera main = cam.AddComponent<Camera>();
+		main.orthographicSize = 3;
+		cam.transform.position = new Vector3(6.2f, 5.7f, -5.4f);
+		cam.transform.eulerAngles = new Vector3(35, -50, 0);
+		cam.AddComponent<CameraImprove>();
+
+		SceneMapControl sceneMap = Go("SceneMap").AddComponent<SceneMapControl>();
+		sceneMap.vSenceBg = Add<UITexture>("SenceBg", sceneMap.transform);
+		FrameAniControl frame = Go("FrameAniControl").AddComponent<FrameAniControl>();
+		frame.vMapList = Textures("Fire", 8);
+		frame.vPlayingMapList = Textures("Playing", 8);
+		frame.vTirOct = Textures("FireTirOct", 8);
+		Go("MainStar").AddComponent<MainStar>();
+
+		// the UI, away from the map so that its colliders stay out of the map's rays
+		JalrinoGameController jgc = Go("UIRoot").AddComponent<JalrinoGameController>();
+		Transform ui = jgc.transform;
+		ui.position = new Vector3(1000, 0, 0);
+		Camera uiCam = Add<Camera>("UICamera", ui);
+		uiCam.orthographicSize = 1;
+		uiCam.gameObject.AddComponent<UICamera>();
+		jgc.vCamera = cam.transform;
+		jgc.vUICamera = uiCam;
+		jgc.vTarget = Go("Target").transform;
+		jgc.vCenterPoint = Go("CenterPoint").transform;
+		jgc.vPart = Add<UITexture>("Part", ui);
+		jgc.vBgTextures = Textures("SceneBg", 4);
+
+		jgc.vOperationPanel = Go("OperationPanel", ui);
+		Transform op = jgc.vOperationPanel.transform;
+		jgc.vPauseGameBtn = Button("PauseBtn", op, jgc.fClickPauseGmae);
+		jgc.vScoreLbl = Add<UILabel>("ScoreLbl", op);
+		jgc.vTrialFillBg = Add<UISprite>("TrialFillBg", op);
+		jgc.vTrialFillSpr = Add<UISprite>("TrialFill", op);
+		jgc.vChiliBg = Add<UISprite>("ChiliBg", op);
+		jgc.vZuanShiLbl = Add<UILabel>("DiamondLbl", op);
+		Button("DiamondBtn", op, jgc.fClickDiamond);
+		jgc.vRocketPanel = Go("RocketPanel", op);
+		Button("RocketBtn", jgc.vRocketPanel.transform, jgc.fClickRocket);
+		jgc.vRocketLbl = Add<UILabel>("RocketLbl", jgc.vRocketPanel.transform);
+		jgc.vRocketSpr = Add<UISprite>("RocketSpr", jgc.vRocketPanel.transform);
+		jgc.vTimePanel = Go("TimePanel", op);
+		jgc.vTimeLbl = Add<UILabel>("TimeLbl", jgc.vTimePanel.transform);
+		jgc.vTimeSprFill = Add<UISprite>("TimeFill", jgc.vTimePanel.transform);
+		jgc.vTimeSprBg = Add<UISprite>("TimeBg", jgc.vTimePanel.transform);
+
+		jgc.vApproachPanel = Go("ApproachPanel", ui, false);
+		jgc.vReadyGo = Go("ReadyGo", jgc.vApproachPanel.transform, false);
+		jgc.vGo = Go("Go", jgc.vApproachPanel.transform, false);
+		jgc.vOKOffset = Go("OKOffset", ui).transform;
+		jgc.vOKBtn = Button("OKBtn", jgc.vOKOffset);
+		jgc.vOKBtn.gameObject.SetActive(false);
+
+		// the diamond trade: 1 time machine for 5 diamonds
+		jgc.vTradPanel = Go("TradPanel", ui);
+		Transform trade = jgc.vTradPanel.transform;
+		jgc.vInputRocketNum = Add<UILabel>("InputRocketNum", trade);
+		jgc.vInputDiamondNum = Add<UILabel>("InputDiamondNum", trade);
+		Button("TradeAddBtn", trade, jgc.fAddNum);
+		Button("TradeReduseBtn", trade, jgc.fReduseNum);
+		Button("TradeSubmitBtn", trade, jgc.fSubmit);
+		Button("TradeCloseBtn", trade, jgc.fCloseTrade);
+		jgc.vFailPanel = Go("FailPanel", ui, false);
+		jgc.vRefreshPanel = Go("RefreshPanel", ui, false);
+	}
+
+	static List<Texture> Textures(string prefix, int n)
+	{
+		List<Texture> list = new List<Texture>();
+		for (int i = 0; i < n; i++) list.Add(new Texture2D(2, 2) { name = prefix + i });
+		return list;
+	}
+
+	// ---- the map ----
+	static GameObject ShowMap()
+	{
+		GameObject root = Go("ShowMap");
+		MapControl map = root.AddComponent<MapControl>();
+		TweenScale scale = root.AddComponent<TweenScale>();
+		scale.from = new Vector3(0.3f, 0.3f, 0.3f);
+		scale.to = Vector3.one;
+		scale.duration = 1f;
+		scale.enabled = false;
+		map.ShowMap = root;
+		map.squarePrefab = Resources.Load("Prefabs/Map/SquarePrefab") as GameObject;
+		map.equTrianglePrefab = Resources.Load("Prefabs/Map/EquTrianglePrefab") as GameObject;
+		map.isoTrianglePrefab = Resources.Load("Prefabs/Map/IsoTrianglePrefab") as GameObject;
+		map.trianglePrefab = Resources.Load("Prefabs/Map/TrianglePrefab") as GameObject;
+		map.hexagonPrefab = Resources.Load("Prefabs/Map/HexagonPrefab") as GameObject;
+		map.octagonPrefab = Resources.Load("Prefabs/Map/OctagonPrefab") as GameObject;
+		map.halfSquPrefab = Resources.Load("Prefabs/Map/HalfSquPrefab") as GameObject;
+		map.showPlayerPrefab = Resources.Load("Prefabs/Map/ShowPlayerPrefab") as GameObject;
+		map.showNormalPrefab = Resources.Load("Prefabs/Map/ShowNormalPrefab") as GameObject;
+		map.showEnemyPrefab = Resources.Load("Prefabs/Map/ShowEnemyPrefab") as GameObject;
+		map.m_axis = Resources.Load("Prefabs/Map/Axis") as GameObject;
+		// 0 player tile, 1 other tile, 2 other triangle/octagon, 3 player triangle/octagon
+		map.ModulePicture = Textures("Module", 4);
+		return root;
+	}
+
+	// A tile: Module (the mesh) with its collider "box" under it, the mesh of model label 0 the shape's OUTLINE.
+	static GameObject Tile(string name, Vector3[] outline)
+	{
+		BasicShowModule tile = Go(name).AddComponent<BasicShowModule>();
+		tile.Module = Go("Module", tile.transform);
+		tile.Module.AddComponent<MeshFilter>();
+		tile.Module.AddComponent<MeshRenderer>();
+		tile.meshfielList = new List<Mesh> { new Mesh { name = name, vertices = outline } };
+		Bounds b = tile.meshfielList[0].bounds;
+		tile.box = Go("box", tile.Module.transform);
+		BoxCollider box = tile.box.AddComponent<BoxCollider>();
+		box.center = b.center;
+		box.size = new Vector3(b.size.x, 0.1f, b.size.z);
+		return tile.gameObject;
+	}
+
+	static Vector3[] Outline(params float[] xz)
+	{
+		Vector3[] v = new Vector3[xz.Length / 2];
+		for (int i = 0; i < v.Length; i++) v[i] = new Vector3(xz[2 * i], 0, xz[2 * i + 1]);
+		return v;
+	}
+
+	static Vector3[] Polygon(int n, float radius, float start)
+	{
+		Vector3[] v = new Vector3[n];
+		for (int i = 0; i < n; i++) v[i] = new Vector3(radius * Mathf.Sin(start + 2 * Mathf.PI * i / n), 0, radius * Mathf.Cos(start + 2 * Mathf.PI * i / n));
+		return v;
+	}
+
+	// A monster: Monster's parts; a kinematic body so that its trigger meets the tiles folding over it (CrushCheck).
+	static GameObject Monster(string name)
+	{
+		Monster m = Go(name).AddComponent<Monster>();
+		Transform t = m.transform;
+		m.vAni = Add<Animator>("Body", t);
+		m.m_player = m.vAni.gameObject;
+		m.vPivot = Go("Pivot", t).transform;
+		m.vPivot.localPosition = new Vector3(0, 0.3f, 0);
+		m.vParticle = Go("Particle", t, false);
+		m.vShadowGo = Go("Shadow", t);
+		Transform blood = Go("Blood", t).transform;
+		m.l_blood = new List<GameObject>();
+		for (int i = 0; i < 3; i++) m.l_blood.Add(Add<MeshRenderer>("Blood" + i, blood).gameObject);
+		m.vCrush = Go("Crush", t);
+		BoxCollider crush = m.vCrush.AddComponent<BoxCollider>();
+		crush.center = new Vector3(0, 0.3f, 0);
+		crush.size = new Vector3(0.4f, 0.4f, 0.4f);
+		m.v_lightningSP = Add<SpriteRenderer>("Lightning", t);
+		Rigidbody body = m.gameObject.AddComponent<Rigidbody>();
+		body.isKinematic = true;
+		body.useGravity = false;
+		return m.gameObject;
+	}
+
+	// A chili: Chili's parts and the collider it is picked up by.
+	static GameObject Pepper(string name)
+	{
+		Chili c = Go(name).AddComponent<Chili>();
+		Transform t = c.transform;
+		BoxCollider box = c.gameObject.AddComponent<BoxCollider>();
+		box.center = new Vector3(0, 0.15f, 0);
+		box.size = new Vector3(0.2f, 0.3f, 0.2f);
+		c.mator = Add<Animator>("Model", t);
+		c.vBody = Go("Body", c.mator.transform);
+		c.vBody.AddComponent<SkinnedMeshRenderer>();
+		c.vEffectMator = Go("Effect", t, false);
+		c.vEffectMator.AddComponent<Animator>();
+		c.vFlash = Go("Flash", t, false);
+		c.vButtonEvent = Go("ButtonEvent", t).transform;
+		c.vButtonEvent.localPosition = new Vector3(0, 0.3f, 0);
+		c.vShadowGO = Go("Shadow", t);
+		c.vShaddd = Go("Shaddd", t);
+		return c.gameObject;
+	}
+
+	// ---- the level's UI prefabs ----
+	// The monster's arrival effect (ApproackControl, one sprite animation per scene) and the floating score text.
+	static GameObject AniSprUI()
+	{
+		ApproackControl approach = Go("AniSprUI").AddComponent<ApproackControl>();
+		Transform t = approach.transform;
+		GameObject[] items = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			SprAniEntity_N item = Add<SprAniEntity_N>("Approach" + i, t);
+			item.vSprAni = item.gameObject.AddComponent<UISpriteAnimation>();
+			items[i] = item.gameObject;
+		}
+		approach.vChina = items[0];
+		approach.vThai = items[1];
+		approach.vMex = items[2];
+		approach.vInd = items[3];
+		HUDFloatText hud = Add<HUDFloatText>("HUDFloatText", t);
+		hud.vText = Add<UILabel>("FloatText", hud.transform);
+		hud.vTextMator = hud.vText.gameObject.AddComponent<Animator>();
+		return approach.gameObject;
+	}
+
+	static GameObject SettlementUI()
+	{
+		SettlementUI_N s = Go("SettlementUI").AddComponent<SettlementUI_N>();
+		s.vOffsetTran = Go("SettlementPanel", s.transform);
+		Transform t = s.vOffsetTran.transform;
+		s.vBgLists = Textures("SettlementBg", 4).ToArray();
+		s.vBg = Add<UITexture>("SettlementBg", t);
+		s.vNextBtn = Button("NextLevelBtn", t);
+		Wire(s.vNextBtn, s, "fNextLevel");
+		Wire(Button("ReplayLevelBtn", t), s, "fReplayLevel");
+		Wire(Button("BackLevelBtn", t), s, "fBackLevel");
+		Wire(Button("ShareBtn", t), s, "fClickShare");
+		s.vGrowthBtn = Button("GrowthBtn", t);
+		s.vSprChili = Add<UISprite>("SprChili", t);
+		s.vSprMonster = Add<UISprite>("SprMonster", t);
+		s.vLblChiliNum = Add<UILabel>("ChiliNumLbl", t);
+		s.vSprStarFill = Add<UISprite>("StarFill", t);
+		s.vTimeLbl = Add<UILabel>("SettlementTimeLbl", t);
+		s.vLblScore = Add<UILabel>("SettlementScoreLbl", t);
+		s.vLblRanks = Add<UILabel>("RanksLbl", t);
+		s.vLevelTxt = Add<UILabel>("LevelTxt", t);
+		s.vT1 = Add<UIToggle>("Star1", t);
+		s.vT2 = Add<UIToggle>("Star2", t);
+		s.vT3 = Add<UIToggle>("Star3", t);
+		s.vShareUIPanel = Go("ShareUIPanel", t, false);
+		s.vTopRight = Add<UIAnchor>("TopRight", t);
+		s.vUnLockPanel = Go("UnLockPanel", t, false);
+		s.vTweenGo = Go("UnLockTween", s.vUnLockPanel.transform);
+		s.vClickTween = Go("UnLockClick", s.vUnLockPanel.transform);
+		s.vClickTween.AddComponent<BoxCollider>();
+		s.vUnlockTipLbl = Add<UILabel>("UnlockTipLbl", s.vTweenGo.transform);
+		s.vTipShowGo = Add<TweenPosition>("TipShow", t).gameObject;
+		s.vTipShowGo.SetActive(false);
+		return s.gameObject;
+	}
+
+	static GameObject PauseUI()
+	{
+		PauseGameUI_N p = Go("PauseGmaeUI").AddComponent<PauseGameUI_N>();
+		Transform t = p.transform;
+		Wire(p.vContinueBtn = Button("ContinueBtn", t), p, "fClickContinue");
+		Wire(p.vReplayBtn = Button("ReplayBtn", t), p, "fClickReplay");
+		Wire(p.vHomeBtn = Button("HomeBtn", t), p, "fClickHome");
+		Wire(p.vSoundBtn = Button("SoundBtn", t), p, "fClickSound");
+		Wire(p.vMusicBtn = Button("MusicBtn", t), p, "fClickMusic");
+		p.vSprNum = Add<UISprite>("LevelNum", t);
+		return p.gameObject;
+	}
+
+	static GameObject StoreUI()
+	{
+		SotreUI_N store = Go("StoreUI").AddComponent<SotreUI_N>();
+		Transform t = store.transform;
+		store.vLineList = new List<GameObject>();
+		for (int i = 0; i < 5; i++) store.vLineList.Add(Go("Line" + i, t, false));
+		store.vRefreshPanel = Go("StoreRefreshPanel", t, false);
+		return store.gameObject;
+	}
+
+	// The tutorial's tip (GuideUI_N): a click on its background goes on to the next tip.
+	static GameObject GuideTip()
+	{
+		GuideUI_N guide = Go("GuideTip").AddComponent<GuideUI_N>();
+		Transform t = guide.transform;
+		guide.gameObject.AddComponent<UIAnchor>();
+		guide.vAni = Add<Animator>("GuideHand", t);
+		guide.vClickObj = Go("GuideClick", t);
+		guide.vClickObj.AddComponent<BoxCollider>();
+		guide.vTextObj = Go("GuideText", t);
+		guide.vTipLbl = Add<UILabel>("GuideTipLbl", guide.vTextObj.transform);
+		guide.vOKBtn = Go("GuideOKBtn", t);
+		return guide.gameObject;
+	}
+}

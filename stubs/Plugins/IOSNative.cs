@@ -1,0 +1,15 @@
+// Stand-in for IOSNative (Stan's Assets) push notifications: IOSNotificationController.OnDeviceTokenReceived and
+// IOSNotificationDeviceToken. No device token is ever received here (the game runs as Android).
+using System;
+
+public static class IOSNotificationController
+{
+	public static event Action<IOSNotificationDeviceToken> OnDeviceTokenReceived;
+}
+
+public class IOSNotificationDeviceToken
+{
+	public IOSNotificationDeviceToken(string token) { tokenString = token; }
+
+	public string tokenString { get; private set; }
+}

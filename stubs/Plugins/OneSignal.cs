@@ -1,0 +1,10 @@
+// Stand-in for the OneSignal push SDK: only the nested types the game's interface OneSignalPlatform (src/PUGEnums.cs)
+// names. The game never calls OneSignal.
+using System.Collections.Generic;
+
+public static class OneSignal
+{
+	public enum LOG_LEVEL { NONE, FATAL, ERROR, WARN, INFO, DEBUG, VERBOSE }
+
+	public delegate void NotificationReceived(string message, Dictionary<string, object> additionalData, bool isActive);
+}

@@ -1,0 +1,229 @@
+// Boot and the menus, run through host/'s scene table: boot and progress, the game-scene choice, the level choice,
+// the newcomer gift and badges, the statement and the settings.
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+	static List<LevelInfo> Levels(params int[] stars)
+	{
+		List<LevelInfo> list = new List<LevelInfo>();
+		for (int i = 0; i < stars.Length; i++) list.Add(new LevelInfo(i + 1, stars[i], 100, 1, 0, 0));
+		return list;
+	}
+
+	// Accepts the statement on the select screen and enters "ModeSelection".
+	static void EnterModeSelection()
+	{
+		World.Tap("CheckTog");
+		World.Tap("SubmitBtn");
+		World.Tap("StartBtn");
+		Assert.True(World.Until(() => Application.loadedLevelName == "ModeSelection"));
+	}
+
+	[Fact]
+	public void Boot_saves_the_default_progress_and_a_second_run_restores_it()
+	{
+		string dir = World.NewDir();
+		World.Boot(dir);
+		SceneMsg sm = SceneMsg.instance;
+		Assert.Equal(1f, sm.vSliLoad.value);
+		Assert.Equal("0\t1\t0\t0\t0\t0\t0\r\n", File.ReadAllText(Path.Combine(dir, "PlayerPrefs.log")));
+		Assert.True(sm.vMusic && sm.vSound);
+		Assert.Equal(new int[12], PlayerPrefsX.GetIntArray("Bade"));
+		Assert.Equal(sm.vSelectControl.vOpenParent, sm.vOpenGo.transform.parent);
+		Assert.NotNull(World.Find("Statement"));					// first run: the statement comes first
+		Assert.Empty(Engine.Errors);
+
+		sm.vSceneList[0][0].vStarNum = 3;
+		sm.vSceneList.Add(1, Levels(2));
+		sm.fSaveFile();
+		sm.vDiamondNum = 7;
+		PlayerPrefs.SetInt("DiamondNum", 7);
+		World.Boot(dir);
+		sm = SceneMsg.instance;
+		Assert.Equal(new[] { 0, 1 }, sm.vSceneList.Keys);
+		Assert.Equal(3, sm.vSceneList[0][0].vStarNum);
+		Assert.Equal(2, sm.vSceneList[1][0].vStarNum);
+		Assert.Equal(7, sm.vDiamondNum);
+		Assert.True(sm.vMusic && sm.vSound);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void Only_scenes_with_progress_can_be_chosen_and_a_choice_opens_its_levels()
+	{
+		World.Boot(World.NewDir());
+		EnterModeSelection();
+		Assert.True(World.Get<UIButton>("中国").isEnabled);
+		Assert.False(World.Get<UIButton>("泰国").isEnabled);
+		Assert.False(World.Find("UV印度").activeInHierarchy);
+		Assert.False(World.Tap("泰国"));
+
+		Assert.True(World.Tap("中国"));
+		Assert.True(World.Until(() => Application.loadedLevelName == "ChooseLevel"));
+		Assert.Equal(Scene.China, SceneMsg.instance.vScene);
+		Assert.False(SoundControl.instance.vAudioSource.mute);		// muted for the change, back on in the level choice
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void Game_scenes_open_at_15_32_and_50_stars()
+	{
+		World.Boot(World.NewDir());
+		SceneMsg sm = SceneMsg.instance;
+		UILabel tip = new GameObject("tip").AddComponent<UILabel>();
+		sm.vSceneList[0] = Levels(3, 3, 3, 3, 2);
+		Assert.False(sm.fGetTips(tip));
+		sm.vSceneList[0][4].vStarNum = 3;
+		Assert.True(sm.fGetTips(tip));
+		Assert.Equal("15", tip.text);
+		Assert.False(sm.fGetTips(tip));							// once only
+		sm.vSceneList[1] = Levels(3, 3, 3, 3, 3, 3, 2);
+		Assert.True(sm.fGetTips(tip));
+		Assert.Equal("50", tip.text);								// 32 and 50 reached together
+		Assert.Equal(new[] { 0, 1, 2, 3 }, sm.vSceneList.Keys);
+
+		Engine.LoadScene("ModeSelection");
+		Engine.Frame();
+		foreach (string country in Tables.Countries) Assert.True(World.Get<UIButton>(country).isEnabled);
+	}
+
+	[Fact]
+	public void Level_choice_shows_locks_and_stars_and_a_tap_plays_the_level()
+	{
+		World.Boot(World.NewDir());
+		SceneMsg sm = SceneMsg.instance;
+		sm.vBadeList[0] = 1;										// newcomer gift already taken
+		sm.vSceneList[0] = Levels(3, 1);
+		Engine.LoadScene("CheckLevel");
+		Engine.Frame();
+		CheckLevelUI_N check = CheckLevelUI_N.instance;
+		Assert.Equal("china_level_normal", check.vChinaItemList[1].vBackground.spriteName);
+		Assert.Equal(1 / 3f, check.vChinaItemList[1].vSprFill.fillAmount, 3);
+		Assert.Equal("china_level_disabled", check.vChinaItemList[2].vBackground.spriteName);
+		Assert.Equal("thai_level_disabled", check.vThinItemList[0].vBackground.spriteName);
+		Assert.Equal("[b]4[-]", check.vCrossing.vStarNumLbl.text);
+		Assert.False(World.Tap("China3"));
+
+		World.Tap("HelpBtn");										// the help panel holds the levels until closed
+		World.Tap("China1");
+		Assert.Equal("CheckLevel", Application.loadedLevelName);
+		World.Tap("TipClick");
+		Assert.Empty(Engine.Errors);
+
+		World.Tap("China2");
+		Assert.True(World.Until(() => Application.loadedLevelName == "MainScene"));
+		Assert.Equal(Scene.China, sm.vScene);
+		Assert.Equal(2, sm.vLevelID);
+	}
+
+	[Fact]
+	public void Back_from_the_level_choice_sets_the_select_screen_going_again()
+	{
+		World.Boot(World.NewDir());
+		SceneMsg sm = SceneMsg.instance;
+		sm.vBadeList[0] = 1;
+		Engine.LoadScene("CheckLevel");
+		Engine.Frame();
+		World.Tap("BackBtn");
+		Assert.True(World.Until(() => Application.loadedLevelName == "Login"));
+		Engine.Frame();
+		Assert.Same(sm, SceneMsg.instance);						// the first SceneMsg stays, the scene's new one goes
+		Assert.Null(World.Find("vTipPanel"));						// no second loading
+		Assert.NotNull(World.Find("Statement"));
+		Assert.Same(SceneMsg.instance.vSelectControl, World.Get<SelectSceneControl>("UIRoot"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void A_last_level_with_two_stars_opens_the_next_and_a_finish_plays_the_unlock()
+	{
+		World.Boot(World.NewDir());
+		SceneMsg sm = SceneMsg.instance;
+		sm.vBadeList[0] = 1;
+		sm.vSceneList[0] = Levels(3, 2);
+		sm.vSceneList[1] = Levels(1);
+		sm.vSceneList[2] = Levels(3, 3, 3, 3, 3, 3, 3, 3, 3);
+		Engine.LoadScene("CheckLevel");
+		Engine.Frame();
+		Assert.Equal(3, sm.vSceneList[0].Count);					// 2 stars on the last: level 3 opens
+		Assert.Single(sm.vSceneList[1]);							// 1 star: no
+		Assert.Equal(9, sm.vSceneList[2].Count);					// there is no level 10
+
+		sm.vScene = Scene.Thailand;									// a finish of Thailand level 1 (settlement sets vUnLock)
+		sm.vLevelID = 1;
+		sm.vUnLock = true;
+		Engine.LoadScene("CheckLevel");
+		Engine.Frame();
+		Assert.Equal(2, sm.vSceneList[1].Count);
+		Assert.True(CheckLevelUI_N.instance.vThinItemList[1].vBoxCollider.activeSelf);
+		Assert.False(sm.vUnLock);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void The_newcomer_gift_gives_diamonds_rockets_and_badge_0_once()
+	{
+		World.Boot(World.NewDir());
+		SceneMsg sm = SceneMsg.instance;
+		Engine.LoadScene("CheckLevel");
+		Assert.True(World.Until(() => World.Find("WelfareBtn") != null));
+		Assert.False(CheckLevelUI_N.instance.isClick);				// levels wait for the gift
+		World.Tap("WelfareBtn");
+		World.Tap("WelfareBtn");
+		Assert.Equal(3, sm.vDiamondNum);
+		Assert.Equal(3, PlayerPrefs.GetInt("RocketNum"));
+
+		Assert.True(World.Until(() => World.Find("BadgeUI") != null));
+		World.Tap("BadgeCloseBtn");									// not while the badge is rising
+		Assert.NotNull(World.Find("BadgeUI"));
+		Assert.True(World.Until(() => PlayerPrefsX.GetIntArray("Bade")[0] == 1));
+		Assert.True(World.Get<BadgeUI_N>("BadgeUI").vTogBadgList[0].value);
+
+		World.Tap("BadgeCloseBtn");									// then the first level tip, once
+		Assert.NotNull(World.Find("TipClick"));
+		Assert.Equal(1, PlayerPrefs.GetInt("LevelTipIndex"));
+		World.Tap("TipClick");
+		Assert.True(CheckLevelUI_N.instance.isClick);
+		Assert.False(CheckLevelUI_N.instance.isHelp);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void Statement_and_sound_settings_survive_a_restart()
+	{
+		string dir = World.NewDir();
+		World.Boot(dir);
+		Assert.Null(World.Find("vEffectGO"));
+		Assert.False(World.Tap("SubmitBtn"));						// not before the box is ticked
+		World.Tap("CheckTog");
+		World.Tap("SubmitBtn");
+		Assert.Null(World.Find("Statement"));
+		Assert.Equal("voice", World.Get<UISprite>("SoundBtn").spriteName);
+		World.Tap("SoundBtn");
+		World.Tap("MusicBtn");
+		Assert.True(SoundControl.instance.vSoundSource.mute);
+		Assert.True(SoundControl.instance.vAudioSource.mute);
+		World.Tap("AboutBtn");
+		Engine.Run(1.5f);
+		Assert.Equal(Vector3.one, World.Find("AboutPanel").transform.localScale);
+		World.Tap("AboutPanel");
+		Assert.Equal(Vector3.zero, World.Find("AboutPanel").transform.localScale);
+		World.Tap("MoreBtn");
+		Assert.NotNull(World.Find("AdPanel"));
+		World.Tap("CloseADBtn");
+		Assert.Null(World.Find("AdPanel"));
+
+		World.Boot(dir);
+		Assert.Null(World.Find("Statement"));						// agreed once: straight to the select screen
+		Assert.True(SoundControl.instance.vSoundSource.mute);
+		Assert.True(SoundControl.instance.vAudioSource.mute);
+		Engine.Frame();
+		Assert.Equal("voice_close", World.Get<UISprite>("SoundBtn").spriteName);
+		Assert.Equal("music_close", World.Get<UISprite>("MusicBtn").spriteName);
+		Assert.Empty(Engine.Errors);
+	}
+}
