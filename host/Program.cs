@@ -1,7 +1,7 @@
 // The start: plays Unity's part. Settings: --data DIR (persistentDataPath and dataPath), --server URL (HttpCommand's
 // address). Loads the first scene, then reads typed commands on standard input until EOF, running a frame after each:
-//   tap NAME | call NAME METHOD [ARG] | wait SECONDS | frames N | show | scene
-//   mouse down X Y | mouse move X Y | mouse up | key escape | gui TEXT
+//   tap NAME | call NAME METHOD [ARG...] | wait SECONDS | frames N | show | scene
+//   mouse down X Y | mouse move X Y | mouse up | key KEY (e.g. escape) | gui TEXT | # comment
 using System;
 using System.Globalization;
 using System.IO;
@@ -18,6 +18,7 @@ public static class Program
 		{
 			if (args[i] == "--data") data = args[i + 1];
 			else if (args[i] == "--server") Tables.ServerAddress = args[i + 1];
+			else if (args[i] == "--wechat-user") WXApi.User = args[i + 1];	// the WeChat account on this device
 		}
 		Directory.CreateDirectory(data);
 		Tables.Register();
@@ -53,7 +54,7 @@ public static class Program
 			case "frames": for (int i = int.Parse(w[1]); i > 0; i--) Engine.Frame(); return "";
 			case "scene": return "scene " + Application.loadedLevelName;
 			case "show": return Show();
-			case "key": Engine.KeyDown(KeyCode.Escape); return "";
+			case "key": Engine.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); return "";
 			case "gui": Engine.PressGUIButton(rest); return "";
 			case "mouse":
 				if (w[1] == "up") Engine.MouseUp();
@@ -74,18 +75,29 @@ public static class Program
 		return named.FirstOrDefault(o => o.activeInHierarchy) ?? (activeOnly ? null : named.FirstOrDefault());
 	}
 
-	// A public method on a component of GO, ARG given as the string/int/float/bool the method takes.
+	// A public method on a component of GO, ARG given as the string/int/float/bool the method takes (no ARG and a
+	// public field of that name: the field's value).
 	public static string Call(GameObject go, string method, string arg)
 	{
 		if (go == null) return "! no object of that name";
-		int given = arg == null ? 0 : 1;
+		string[] words = arg == null ? new string[0] : arg.Split(' ');
 		foreach (Component c in go.GetComponents<Component>())
 		{
-			MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length >= given
-				&& x.GetParameters().Skip(given).All(p => p.IsOptional));
+			// as many arguments as words, else the whole rest as one argument
+			MethodInfo m = null; int given = words.Length;
+			foreach (int n in new[] { words.Length, Math.Min(words.Length, 1) })
+			{
+				m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length >= n
+					&& x.GetParameters().Skip(n).All(p => p.IsOptional));
+				if (m != null) { given = n; break; }
+			}
+			if (given == 1 && words.Length > 1) words = new[] { arg };
+			FieldInfo field = given == 0 ? c.GetType().GetField(method) : null;	// a public field: its value
+			object value = field == null ? null : field.GetValue(c);
+			if (m == null && field != null) return value is Array a ? string.Join(",", a.Cast<object>()) : Convert.ToString(value, CultureInfo.InvariantCulture);
 			if (m == null) continue;
 			object[] args = m.GetParameters().Select((p, i) => i < given
-				? Convert.ChangeType(arg, p.ParameterType, CultureInfo.InvariantCulture) : Type.Missing).ToArray();
+				? Convert.ChangeType(words[i], p.ParameterType, CultureInfo.InvariantCulture) : Type.Missing).ToArray();
 			object result = m.Invoke(c, args);
 			return result == null ? "called " + method : result.ToString();
 		}
@@ -102,6 +114,8 @@ public static class Program
 			UIButton button = go.GetComponent<UIButton>();
 			if (label != null) sb.Append("\n" + PathOf(go) + " label \"" + label.text + "\"");
 			if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) sb.Append("\n" + PathOf(go) + " sprite " + sprite.spriteName + (sprite.fillAmount < 1 ? " fill " + sprite.fillAmount.ToString("0.##") : ""));
+			UIToggle toggle = go.GetComponent<UIToggle>();
+			if (toggle != null) sb.Append("\n" + PathOf(go) + (toggle.value ? " toggle on" : " toggle off"));
 			if (button != null) sb.Append("\n" + PathOf(go) + (button.isEnabled ? " button" : " button disabled"));
 		}
 		return sb.ToString();

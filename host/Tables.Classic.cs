@@ -16,6 +16,9 @@ public static partial class Tables
 		Engine.NoFill.Add("MapControl.ShowAxis");
 		Engine.NoFill.Add("MapControl.T");
 		Engine.NoFill.Add("MapControl.P");
+		// JalrinoGameController: set while playing (the chili, its tile, the monster, the tutorial's hand and flashing)
+		foreach (string field in new[] { "D", "vLastLiftGo", "vMonsterGo", "vChiliGo", "vHandSlideGo", "tweenColor", "vLastDragGo" })
+			Engine.NoFill.Add("JalrinoGameController." + field);
 
 		Engine.Prefabs["Manger/ShowMap"] = ShowMap;
 		// the tiles (BasicShowModule), one prefab per shape, each with the meshes its model labels choose
@@ -70,6 +73,7 @@ public static partial class Tables
 		cam.tag = "MainCamera";
 		Camera main = cam.AddComponent<Camera>();
 		main.orthographicSize = 3;
+		main.nearClipPlane = -1;	// the tutorials put the chili at the camera's side (JalrinoGameController.fInstanGuideTip1..3)
 		cam.transform.position = new Vector3(6.2f, 5.7f, -5.4f);
 		cam.transform.eulerAngles = new Vector3(35, -50, 0);
 		cam.AddComponent<CameraImprove>();
@@ -82,10 +86,8 @@ public static partial class Tables
 		frame.vTirOct = Textures("FireTirOct", 8);
 		Go("MainStar").AddComponent<MainStar>();
 
-		// the UI, away from the map so that its colliders stay out of the map's rays
 		JalrinoGameController jgc = Go("UIRoot").AddComponent<JalrinoGameController>();
 		Transform ui = jgc.transform;
-		ui.position = new Vector3(1000, 0, 0);
 		Camera uiCam = Add<Camera>("UICamera", ui);
 		uiCam.orthographicSize = 1;
 		uiCam.gameObject.AddComponent<UICamera>();
@@ -132,6 +134,8 @@ public static partial class Tables
 		Button("TradeCloseBtn", trade, jgc.fCloseTrade);
 		jgc.vFailPanel = Go("FailPanel", ui, false);
 		jgc.vRefreshPanel = Go("RefreshPanel", ui, false);
+		// the UI away from the map, so that its colliders stay out of the map's rays
+		ui.position = new Vector3(1000, 0, 0);
 	}
 
 	static List<Texture> Textures(string prefix, int n)
@@ -198,7 +202,8 @@ public static partial class Tables
 		return v;
 	}
 
-	// A monster: Monster's parts; a kinematic body so that its trigger meets the tiles folding over it (CrushCheck).
+	// A monster (classic and bonus): Monster's parts; a kinematic body so that its trigger meets the tiles folding over
+	// it (CrushCheck).
 	static GameObject Monster(string name)
 	{
 		Monster m = Go(name).AddComponent<Monster>();
@@ -216,6 +221,7 @@ public static partial class Tables
 		BoxCollider crush = m.vCrush.AddComponent<BoxCollider>();
 		crush.center = new Vector3(0, 0.3f, 0);
 		crush.size = new Vector3(0.4f, 0.4f, 0.4f);
+		crush.enabled = false;		// the bonus level switches it on (BonusControl); a classic level uses the root's collider
 		m.v_lightningSP = Add<SpriteRenderer>("Lightning", t);
 		Rigidbody body = m.gameObject.AddComponent<Rigidbody>();
 		body.isKinematic = true;
@@ -323,6 +329,17 @@ public static partial class Tables
 		store.vLineList = new List<GameObject>();
 		for (int i = 0; i < 5; i++) store.vLineList.Add(Go("Line" + i, t, false));
 		store.vRefreshPanel = Go("StoreRefreshPanel", t, false);
+		// the buy buttons: the product id is the button's name (SotreUI_N.fBuyItem)
+		string[] ids = { "malaxing0", "miaoxing0", "wangxing0", "bujixing0", "quanbujiesuoguanqia", "zuanshi200", "zuanshi620", "zuanshi1250", "zuanshi448" };
+		UIButton[] buy = new UIButton[ids.Length];
+		for (int i = 0; i < ids.Length; i++) Send(buy[i] = Button("com.teldelia." + ids[i], t), store, "fBuyItem");
+		store.vBuyBtnChapter1_1 = buy[0];
+		store.vBuyBtnChapter2_1 = buy[1];
+		store.vBuyBtnChapter3_1 = buy[2];
+		store.vBuyBtnChapter4_1 = buy[3];
+		store.vBuyAllChapter = buy[4];
+		Wire(Button("StoreBackBtn", t), store, "fClickBack");
+		Wire(Button("StoreRestoreBtn", t), store, "fRestore");
 		return store.gameObject;
 	}
 

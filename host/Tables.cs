@@ -2,7 +2,7 @@
 // loads them. Each builder creates the objects with the game classes they carry and sets the references the code needs
 // as the inspector would; every other serialized reference is filled by the engine (Engine.Fill).
 // This file: the boot scene "Login" (SceneMsg and the DontDestroyOnLoad services) and the menus ("ModeSelection",
-// "ChooseLevel", "CheckLevel") with their prefabs, plus the builder helpers. Tables.Classic.cs: "MainScene";
+// "CheckLevel") with their prefabs, plus the builder helpers. Tables.Classic.cs: "MainScene";
 // Tables.Bonus.cs: "BonusChapter", "BonusLevel", "BonusScene".
 using System.Collections.Generic;
 using UnityEngine;
@@ -21,8 +21,6 @@ public static partial class Tables
 	{
 		Engine.Scenes["Login"] = Login;
 		Engine.Scenes["ModeSelection"] = ModeSelection;
-		// ModeSelection_N.fClickScene loads "ChooseLevel"; every other place names the level choice "CheckLevel".
-		Engine.Scenes["ChooseLevel"] = CheckLevel;
 		Engine.Scenes["CheckLevel"] = CheckLevel;
 		Engine.NoFill.Add("SceneMsg.vOpenGo");			// set when Prefabs/OpenAni is made; the loading waits for it
 		Engine.NoFill.Add("CheckLevelUI_N.vTipGo");		// made from Prefabs/Guide/TipPanelN on first use
@@ -130,6 +128,8 @@ public static partial class Tables
 		Transform screen = select.vEffectGO.transform;
 		UIButton start = Button("StartBtn", screen);
 		EventDelegate.Add(start.onClick, start.gameObject.AddComponent<LoginUI_N>().fJoinChooseScene);
+		// the challenge mode: SceneMsg's scene loader, wired with the scene's name as its argument
+		Button("ChallengeBtn", screen, () => msg.fLoadScene("BonusChapter"));
 		screen.gameObject.AddComponent<HeadLineAni>();
 		SelectSceneUI_N selectUI = screen.gameObject.AddComponent<SelectSceneUI_N>();
 		Button("ReportBtn", screen, selectUI.fClickReporBtn);
@@ -237,6 +237,8 @@ public static partial class Tables
 		report.vT2 = Add<UIToggle>("AbilityTog", t);
 		report.vT3 = Add<UIToggle>("RecommendTog", t);
 		report.vFristToggle = report.vT1;
+		report.vResultsPanel = Go("vResultsPanel", t);
+		Many<ReportItem_N>(report.vResultsPanel.transform, "RankItem", 10);	// a rank window of 10 (HttpCommand.fGetMoreRank)
 		return report.gameObject;
 	}
 }

@@ -89,6 +89,7 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
+			LoadPendingLevel(); // a host's input lands between frames, as in the Update of the frame before
 			Time.frames++;
 			Time.now += FrameTime * Time.timeScale;
 			Time.real += FrameTime;
@@ -106,13 +107,16 @@ namespace UnityEngine
 			Broadcast("OnGUI");
 			FlushDestroys();
 			Compact();
-			if (pendingLevel != null)
-			{
-				string level = pendingLevel; var op = pendingOp;
-				pendingLevel = null; pendingOp = null;
-				LoadScene(level);
-				if (op != null) { op.prog = 1f; op.done = true; }
-			}
+			LoadPendingLevel();
+		}
+
+		static void LoadPendingLevel()
+		{
+			if (pendingLevel == null) return;
+			string level = pendingLevel; var op = pendingOp;
+			pendingLevel = null; pendingOp = null;
+			LoadScene(level);
+			if (op != null) { op.prog = 1f; op.done = true; }
 		}
 
 		public static void Run(float seconds)

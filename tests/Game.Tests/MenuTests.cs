@@ -59,11 +59,11 @@ public class MenuTests
 		EnterModeSelection();
 		Assert.True(World.Get<UIButton>("中国").isEnabled);
 		Assert.False(World.Get<UIButton>("泰国").isEnabled);
-		Assert.False(World.Find("UV印度").activeInHierarchy);
+		Assert.Null(World.Find("UV印度"));
 		Assert.False(World.Tap("泰国"));
 
 		Assert.True(World.Tap("中国"));
-		Assert.True(World.Until(() => Application.loadedLevelName == "ChooseLevel"));
+		Assert.True(World.Until(() => Application.loadedLevelName == "CheckLevel"));
 		Assert.Equal(Scene.China, SceneMsg.instance.vScene);
 		Assert.False(SoundControl.instance.vAudioSource.mute);		// muted for the change, back on in the level choice
 		Assert.Empty(Engine.Errors);
@@ -81,7 +81,8 @@ public class MenuTests
 		Assert.True(sm.fGetTips(tip));
 		Assert.Equal("15", tip.text);
 		Assert.False(sm.fGetTips(tip));							// once only
-		sm.vSceneList[1] = Levels(3, 3, 3, 3, 3, 3, 2);
+		sm.vSceneList[0] = Levels(3, 3, 3, 3, 3, 3, 3, 3);
+		sm.vSceneList[1] = Levels(3, 3, 3, 3, 3, 3, 3, 3, 2);
 		Assert.True(sm.fGetTips(tip));
 		Assert.Equal("50", tip.text);								// 32 and 50 reached together
 		Assert.Equal(new[] { 0, 1, 2, 3 }, sm.vSceneList.Keys);

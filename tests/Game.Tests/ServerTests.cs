@@ -17,6 +17,8 @@ public class ServerTests : IDisposable
 
 	static HttpCommand Http { get { return SceneMsg.instance.vHttpCommandHander; } }
 
+	static void NoErrors() { Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors)); }
+
 	// Boots on DIR (the level choice open) and logs in with WeChat as USER from its login button.
 	static HttpCommand LogIn(string dir, string user)
 	{
@@ -45,13 +47,13 @@ public class ServerTests : IDisposable
 		Assert.Equal(1200, server.BestScore("all", http.uId));
 		Assert.Equal(1, http.dict["all"].rank);
 		Assert.Equal("ann", http.rankList[1].Single().userName);
-		Assert.Empty(Engine.Errors);
+		NoErrors();
 
 		string uid = http.uId;
 		World.Boot(dir);
 		Assert.True(World.Until(() => Http.userName == "ann"));
 		Assert.Equal(uid, Http.uId);
-		Assert.Empty(Engine.Errors);
+		NoErrors();
 	}
 
 	[Fact]
@@ -59,41 +61,118 @@ public class ServerTests : IDisposable
 	{
 		string annDir = World.NewDir();
 		HttpCommand ann = LogIn(annDir, "ann");
-		SceneMsg sm = SceneMsg.instance;
-		sm.vScene = Scene.China;
-		sm.vLevelID = 1;
-		sm.fUpdateLevelInfo(3, 900);
-		Assert.True(World.Until(() => server.BestScore("all", ann.uId) == 900));
-		Assert.Equal(900, server.BestScore("1_1", ann.uId));
+		SceneMsg.instance.vLevelID = 1;								// China level 1 finished with 900
+		SceneMsg.instance.fUpdateLevelInfo(3, 900);
 		ann.fSendAllScored();
-		Assert.True(World.Until(() => ann.rankList.ContainsKey(1)));
+		Assert.True(World.Until(() => ann.rankList.ContainsKey(1) && ann.rankList[1][0].userName != null));
+		Assert.Equal(900, server.BestScore("1_1", ann.uId));
 		Assert.Equal((900, 1, 1), (ann.dict["all"].score, ann.dict["all"].rank, ann.dict["all"].total));
 
 		HttpCommand bob = LogIn(World.NewDir(), "bob");				// a second player, better
 		SceneMsg.instance.vLevelID = 1;
 		SceneMsg.instance.fUpdateLevelInfo(3, 1500);
 		bob.fSendAllScored();
-		Assert.True(World.Until(() => bob.rankList.ContainsKey(1) && bob.dict["all"].score == 1500));
-		Assert.Equal((1, 2), (bob.dict["all"].rank, bob.dict["all"].total));
+		Assert.True(World.Until(() => bob.rankList.ContainsKey(1) && bob.rankList[1].All(r => r.userName != null)));
+		Assert.Equal((1500, 1, 2), (bob.dict["all"].score, bob.dict["all"].rank, bob.dict["all"].total));
 
-		World.Boot(annDir);											// ann again, with her kept uid
-		Assert.True(World.Until(() => Http.userName == "ann"));
-		Http.fSendAllScored();
-		Assert.True(World.Until(() => Http.rankList.ContainsKey(1) && Http.rankList[1].Count == 2 && Http.rankList[1].All(r => r.userName != null)));
-		Assert.Equal((2, 2), (Http.dict["all"].rank, Http.dict["all"].total));
-		Assert.Equal(new[] { "bob", "ann" }, Http.rankList[1].Select(r => r.userName));
+		ann = LogIn(annDir, "ann");									// ann again: second of two
+		Assert.Equal((2, 2), (ann.dict["all"].rank, ann.dict["all"].total));
+		Assert.Equal(new[] { "bob", "ann" }, ann.rankList[1].Select(r => r.userName));
 
-		sm = SceneMsg.instance;										// ann finishes China level 1: the record goes up
-		sm.vScene = Scene.China;
-		sm.vLevelID = 1;
+		SceneMsg.instance.vLevelID = 1;								// ann finishes China level 1's last round
 		Engine.LoadScene("MainScene");
 		Assert.True(World.Until(() => SettlementUI_N.instance != null && JalrinoGameController.instance.norm != null));
 		JalrinoGameController.instance.vTrialIndex = 3;
 		JalrinoGameController.instance.fNextTrail();
 		Assert.True(World.Tap("BackLevelBtn"));
-		Assert.True(World.Until(() => server.OpRecords(Http.uId).Count == 2));
-		Assert.Contains("\"Type\":1", server.OpRecords(Http.uId)[1]);
-		Assert.Contains("\"LevelRound\":\"1_1_3\"", server.OpRecords(Http.uId)[1]);
-		Assert.Empty(Engine.Errors);
+		Assert.True(World.Until(() => server.OpRecords(ann.uId).Count == 2));
+		string settled = server.OpRecords(ann.uId).Single(r => r.Contains("\"Type\":1"));	// beside the round's (Type 0)
+		Assert.Contains("\"LevelRound\":\"1_1_3\"", settled);
+		NoErrors();
+	}
+
+	// A player in China level 2 without diamonds: the time-machine trade sends them to the store.
+	static SotreUI_N OpenStore()
+	{
+		World.Boot(World.NewDir());
+		SceneMsg.instance.vLevelID = 2;
+		SceneMsg.instance.vLastState = State.MainScene;		// as the level choice's fGoLevel sets them
+		Engine.LoadScene("MainScene");
+		Assert.True(World.Until(() => SotreUI_N.instance != null && !World.Get<SotreUI_N>("StoreUI").gameObject.activeSelf));
+		Engine.Frame();
+		World.Tap("DiamondBtn");
+		World.Tap("TradeSubmitBtn");
+		Assert.True(World.Find("StoreUI").activeSelf);
+		return SotreUI_N.instance;
+	}
+
+	[Fact]
+	public void A_store_purchase_is_refused_nothing_is_granted_and_only_the_sdk_callback_grants()
+	{
+		SotreUI_N store = OpenStore();
+		Assert.True(World.Tap("com.teldelia.zuanshi620"));
+		Engine.Frame();
+		Assert.False(store.vRefreshPanel.activeSelf);				// refused: the store is idle again
+		Assert.False(InAppBilling.isPaying);
+		Assert.Equal(0, SceneMsg.instance.vDiamondNum);
+		Assert.Equal(0, PlayerPrefs.GetInt("DiamondNum"));
+		Assert.Null(World.Find("Purchase"));
+		Assert.True(World.Tap("com.teldelia.zuanshi620"));			// and a second try is not blocked
+		Engine.Frame();
+		Assert.False(InAppBilling.isPaying);
+		Assert.Equal(0, SceneMsg.instance.vDiamondNum);
+
+		store.vRefreshPanel.SetActive(true);						// a payment in flight ends with the SDK's answer
+		InAppBilling.isPaying = true;
+		SDKUnityCore.pay("{}");
+		Engine.Frame();
+		Assert.False(store.vRefreshPanel.activeSelf || InAppBilling.isPaying);
+
+		InAppBilling.fPurchased(InAppBilling.ZuanShi620, "receipt", "order-1");	// what the SDK would call on a payment
+		Assert.True(World.Until(() => World.Find("Purchase") != null));
+		Assert.Equal(138, PlayerPrefs.GetInt("DiamondNum"));
+		Assert.Equal("138", JalrinoGameController.instance.vZuanShiLbl.text);
+		NoErrors();
+	}
+
+	[Fact]
+	public void The_billing_test_screen_is_reached_from_the_game_and_its_buy_buttons_are_refused()
+	{
+		World.Boot(World.NewDir());
+		SceneMsg.instance.fLoadScene("InAppBillingExample");
+		Assert.True(World.Until(() => Application.loadedLevelName == "InAppBillingExample" && SotreUI_N.instance != null));
+		foreach (string button in new[] { "MaLaXing0", "ZuanShi200", "ZuanShi1250" })
+		{
+			Engine.PressGUIButton(button);
+			Engine.Run(0.1f);
+			Assert.Equal("com.teldelia." + button.ToLower(), AndroidBilling._productId);	// paid for, and refused
+			Assert.False(InAppBilling.isPaying);
+		}
+		Assert.Equal(0, SceneMsg.instance.vDiamondNum);
+		Assert.Single(SceneMsg.instance.vBonusSceneList.Keys);
+		NoErrors();
+	}
+
+	[Fact]
+	public void A_locked_chapter_opens_the_store_its_purchase_is_refused_and_only_the_sdk_callback_unlocks_it()
+	{
+		string dir = World.NewDir();
+		World.Boot(dir);
+		SceneMsg.instance.fLoadScene("BonusChapter");				// the game's own way in (no menu loads it)
+		Assert.True(World.Until(() => Application.loadedLevelName == "BonusChapter" && SotreUI_N.instance != null));
+		Engine.Frame();
+		Assert.True(World.Tap("ChapterBtn1"));						// locked: the store
+		Assert.True(World.Tap("com.teldelia.malaxing0"));
+		Engine.Frame();
+		Assert.True(World.Find("Lock1").activeSelf);
+		Assert.Equal(new[] { 0 }, SceneMsg.instance.vBonusSceneList.Keys);
+		Assert.False(SotreUI_N.instance.vRefreshPanel.activeSelf || InAppBilling.isPaying);
+		Assert.False(File.Exists(Path.Combine(dir, "BonusLevel.log")));
+
+		InAppBilling.fPurchased(InAppBilling.MaLaXing0, "receipt", "order-2");	// what the SDK would call on a payment
+		Assert.Null(World.Find("Lock1"));
+		Assert.False(SotreUI_N.instance.vBuyBtnChapter1_1.isEnabled);
+		Assert.Equal("0\t1\t0\r\n1\t1\t0\r\n", File.ReadAllText(Path.Combine(dir, "BonusLevel.log")));
+		NoErrors();
 	}
 }

@@ -23,14 +23,16 @@ public class BonusCollistion : MonoBehaviour
 		{
 			return;
 		}
+		//上一帧已到达前方物体
+		if (vMoveDistance >= vFrontDistance)
+		{
+			fMoveOver();
+			return;
+		}
 		float _step = vSpeed * Time.deltaTime;
 		v_twoBox.transform.position += vDirection * _step;
 		model.transform.position += vDirection * _step;
 		vMoveDistance += _step;
-		if (vMoveDistance >= vFrontDistance)
-		{
-			fMoveOver();
-		}
 	}
 
 	/// <summary>

@@ -418,7 +418,11 @@ public class HttpCommand:MonoBehaviour
         }
         
         rankList = new Dictionary<int,List<UserRankEntyty>>();
-        fSendScore("all", SceneMsg.instance.fGetTotalScore());
+        StartCoroutine(SendAllScored());
+    }
+    IEnumerator SendAllScored()
+    {
+        yield return StartCoroutine(SendScore("all", SceneMsg.instance.fGetTotalScore()));
         fGetScore("all");
     }
     public void fSendRecode(string scene, string content)

@@ -52,7 +52,6 @@ public class ModeSelection_N : MonoBehaviour
     {
        for (int i = 0, imax = vItemLists.Count; i < imax; i++) 
 		{
-            UIEventListener.Get(vItemLists[i].gameObject).onClick += fClickScene;
 			
 			if(i >= index)
 			{
@@ -110,7 +109,7 @@ public class ModeSelection_N : MonoBehaviour
                 break;
         }
 
-        Application.LoadLevelAsync("ChooseLevel");
+        Application.LoadLevelAsync("CheckLevel");
 
     }
 
