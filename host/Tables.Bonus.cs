@@ -210,9 +210,12 @@ public static partial class Tables
 		Transform ui = control.transform;
 		control.vUICamera = Add<Camera>("UICamera", ui);
 		control.vUICamera.gameObject.AddComponent<UICamera>();
+		control.vUICamera.gameObject.AddComponent<UiCameraSiziReset>().vCamera = control.vUICamera;
 		BonusBg(ui);
 		control.vRefreshPanel = Go("RefreshPanel", ui, false);
 		control.vOperationPanel = Go("OperationPanel", ui);
+		control.vOperationPanel.AddComponent<UIAnchor>().enabled = false;	// switched on at Start
+		control.vOperationPanel.AddComponent<UIAnctorReset>();
 		control.vPauseGameBtn = Button("PauseBtn", control.vOperationPanel.transform);
 
 		BulbControl bulb = Add<BulbControl>("Bulb", control.vOperationPanel.transform);

@@ -85,6 +85,13 @@ public static partial class Tables
 		frame.vPlayingMapList = Textures("Playing", 8);
 		frame.vTirOct = Textures("FireTirOct", 8);
 		Go("MainStar").AddComponent<MainStar>();
+		// the scene's decorations: parts kept at the screen's corners, the player's picture per scene, the floor blur
+		Go("ChinaPart").AddComponent<ChinaPartControl>();
+		PlayerSeting player = Go("PlayerSeting").AddComponent<PlayerSeting>();
+		player.vPlayerList = new List<Sprite>();
+		for (int i = 0; i < 4; i++) player.vPlayerList.Add(Resources.Load<Sprite>("Player" + i));
+		Go("Enrcy").AddComponent<Enrcy>();
+		Go("FloorScaleUI").AddComponent<FloorScaleUI>();
 
 		JalrinoGameController jgc = Go("UIRoot").AddComponent<JalrinoGameController>();
 		Transform ui = jgc.transform;

@@ -1,6 +1,6 @@
 // The scene table and the prefab table: what Unity's scene and prefab files would hold, worked out from the code that
 // loads them. Each builder creates the objects with the game classes they carry and sets the references the code needs
-// as the inspector would; every other serialized reference is filled by the engine (Engine.Fill).
+// as the inspector would; every other serialized reference is filled by the engine as it builds the scene or prefab.
 // This file: the boot scene "Login" (SceneMsg and the DontDestroyOnLoad services) and the menus ("ModeSelection",
 // "CheckLevel") with their prefabs, plus the builder helpers. Tables.Classic.cs: "MainScene";
 // Tables.Bonus.cs: "BonusChapter", "BonusLevel", "BonusScene".

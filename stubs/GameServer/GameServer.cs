@@ -35,12 +35,10 @@ public class GameServer
     long seq;
 
     public string Address { get; }
-    public int Port { get; }
 
     GameServer(HttpListener listener, int port)
     {
         this.listener = listener;
-        Port = port;
         Address = "http://127.0.0.1:" + port;
         thread = new Thread(Serve) { IsBackground = true, Name = "GameServer" };
         thread.Start();
@@ -79,10 +77,6 @@ public class GameServer
     public List<string> OpRecords(string uid)
     {
         lock (sync) return records.TryGetValue(uid, out var l) ? new List<string>(l) : new List<string>();
-    }
-    public string DeviceToken(string uid)
-    {
-        lock (sync) return deviceTokens.TryGetValue(uid, out var t) ? t : null;
     }
 
     void Serve()

@@ -9,7 +9,5 @@ public static class IOSNotificationController
 
 public class IOSNotificationDeviceToken
 {
-	public IOSNotificationDeviceToken(string token) { tokenString = token; }
-
-	public string tokenString { get; private set; }
+	public string tokenString { get; }
 }

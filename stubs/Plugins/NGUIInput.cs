@@ -23,7 +23,6 @@ public class UICamera : MonoBehaviour
 			}
 			return null;
 		}
-		set { sCurrent = value; }
 	}
 
 	protected void OnEnable() { if (!sList.Contains(this)) sList.Add(this); }
@@ -51,16 +50,10 @@ public class UICamera : MonoBehaviour
 public class UIEventListener : MonoBehaviour
 {
 	public delegate void VoidDelegate(GameObject go);
-	public delegate void BoolDelegate(GameObject go, bool state);
-	public delegate void VectorDelegate(GameObject go, Vector2 delta);
 
 	public VoidDelegate onClick;
-	public BoolDelegate onPress;
-	public VectorDelegate onDrag;
 
 	public void OnClick() { if (onClick != null) onClick(gameObject); }
-	public void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
-	public void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
 
 	public static UIEventListener Get(GameObject go)
 	{

@@ -10,10 +10,10 @@ static class NGUITime
 }
 
 // An enabled tweener plays: it waits `delay`, then moves its factor towards 1 (forward) or 0 (reverse) over `duration`.
-// Once: at the end it samples the end value, switches itself off and fires onFinished. Loop restarts, PingPong turns.
+// Once: at the end it samples the end value, switches itself off and fires onFinished. PingPong turns.
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
+	public enum Style { Once, PingPong }
 
 	public Style style = Style.Once;
 	public float delay;
@@ -25,8 +25,6 @@ public abstract class UITweener : MonoBehaviour
 	float mDirection = 1f;
 	bool mStarted;
 	float mWaited;
-
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
 
 	protected void Update() { Step(NGUITime.Delta(ignoreTimeScale)); }
 
@@ -47,11 +45,7 @@ public abstract class UITweener : MonoBehaviour
 		}
 		mFactor += (duration > 0f ? delta / duration : 1000f) * mDirection;
 
-		if (style == Style.Loop)
-		{
-			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-		}
-		else if (style == Style.PingPong)
+		if (style == Style.PingPong)
 		{
 			if (mFactor > 1f)
 			{

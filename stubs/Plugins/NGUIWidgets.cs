@@ -12,7 +12,7 @@ public class UIWidget : UIRect
 {
 	int mDepth;
 	Color mColor = new Color(1f, 1f, 1f, 1f);
-	int mWidth = 100, mHeight = 100;
+	int mWidth = 100;
 
 	public int depth { get { return mDepth; } set { mDepth = value; } }
 	public Color color { get { return mColor; } set { mColor = value; } }
@@ -22,7 +22,6 @@ public class UIWidget : UIRect
 		set { mColor = new Color(mColor.r, mColor.g, mColor.b, value); }
 	}
 	public int width { get { return mWidth; } set { mWidth = value < 2 ? 2 : value; } }
-	public int height { get { return mHeight; } set { mHeight = value < 2 ? 2 : value; } }
 }
 
 public class UILabel : UIWidget

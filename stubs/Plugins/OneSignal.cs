@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 public static class OneSignal
 {
-	public enum LOG_LEVEL { NONE, FATAL, ERROR, WARN, INFO, DEBUG, VERBOSE }
+	public enum LOG_LEVEL { }
 
 	public delegate void NotificationReceived(string message, Dictionary<string, object> additionalData, bool isActive);
 }

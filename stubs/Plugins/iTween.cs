@@ -1,5 +1,5 @@
 // Stand-in for iTween (Bob Berkebile's tweening library): the static calls add an iTween component to the target,
-// which waits "delay", runs for "time" seconds along the "easetype" curve ("looptype" none / loop / pingPong) and then
+// which waits "delay", runs for "time" seconds along the "easetype" curve ("looptype" none) and then
 // removes itself. Shakes jitter around the start value with a shrinking amount and put the start value back.
 using System;
 using System.Collections;
@@ -10,19 +10,16 @@ public class iTween : MonoBehaviour
 {
 	public enum EaseType
 	{
-		linear, easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic,
-		easeInSine, easeOutSine, easeInOutSine, easeInExpo, easeOutExpo, easeInOutExpo,
-		easeInBack, easeOutBack, easeInOutBack, easeInBounce, easeOutBounce, easeInOutBounce
+		easeOutExpo, easeOutBack, easeOutBounce
 	}
 
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none }
 
 	static readonly List<iTween> sRunning = new List<iTween>();
 
 	string mType;
 	float mTime = 1f, mDelay, mWaited, mElapsed;
 	EaseType mEase = EaseType.easeOutExpo;
-	LoopType mLoop = LoopType.none;
 	bool mLocal, mIgnoreTimeScale, mStarted, mStopped;
 	object mTarget;
 	Vector3 mFrom, mTo, mAmount;
@@ -67,7 +64,6 @@ public class iTween : MonoBehaviour
 		if (args.Contains("time")) mTime = Convert.ToSingle(args["time"]);
 		if (args.Contains("delay")) mDelay = Convert.ToSingle(args["delay"]);
 		if (args.Contains("easetype")) mEase = ToEnum<EaseType>(args["easetype"], mEase);
-		if (args.Contains("looptype")) mLoop = ToEnum<LoopType>(args["looptype"], mLoop);
 		if (args.Contains("islocal")) mLocal = Convert.ToBoolean(args["islocal"]);
 		if (args.Contains("ignoretimescale")) mIgnoreTimeScale = Convert.ToBoolean(args["ignoretimescale"]);
 		mTarget = mType == "scale" ? args["scale"] : mType == "move" ? args["position"] : args["amount"];
@@ -108,14 +104,7 @@ public class iTween : MonoBehaviour
 			return;
 		}
 		Apply(1f);
-		if (mLoop == LoopType.none) { Dispose(); return; }
-		mElapsed = 0f;
-		if (mLoop == LoopType.pingPong && !IsShake)
-		{
-			Vector3 swap = mFrom;
-			mFrom = mTo;
-			mTo = swap;
-		}
+		Dispose();
 	}
 
 	bool IsShake { get { return mType == "shakePosition" || mType == "shakeScale"; } }
@@ -167,33 +156,12 @@ public class iTween : MonoBehaviour
 
 	static float Ease(EaseType ease, float t)
 	{
-		const float s = 1.70158f, s2 = s * 1.525f;
+		const float s = 1.70158f;
 		switch (ease)
 		{
-			case EaseType.easeInQuad: return t * t;
-			case EaseType.easeOutQuad: return -t * (t - 2f);
-			case EaseType.easeInOutQuad: return t < 0.5f ? 2f * t * t : -2f * t * t + 4f * t - 1f;
-			case EaseType.easeInCubic: return t * t * t;
-			case EaseType.easeOutCubic: t -= 1f; return t * t * t + 1f;
-			case EaseType.easeInOutCubic: return t < 0.5f ? 4f * t * t * t : 1f + 4f * (t - 1f) * (t - 1f) * (t - 1f);
-			case EaseType.easeInSine: return 1f - MathF.Cos(t * MathF.PI / 2f);
-			case EaseType.easeOutSine: return MathF.Sin(t * MathF.PI / 2f);
-			case EaseType.easeInOutSine: return -0.5f * (MathF.Cos(MathF.PI * t) - 1f);
-			case EaseType.easeInExpo: return t <= 0f ? 0f : MathF.Pow(2f, 10f * (t - 1f));
 			case EaseType.easeOutExpo: return t >= 1f ? 1f : 1f - MathF.Pow(2f, -10f * t);
-			case EaseType.easeInOutExpo:
-				if (t <= 0f || t >= 1f) return t <= 0f ? 0f : 1f;
-				return t < 0.5f ? 0.5f * MathF.Pow(2f, 20f * t - 10f) : 1f - 0.5f * MathF.Pow(2f, -20f * t + 10f);
-			case EaseType.easeInBack: return t * t * ((s + 1f) * t - s);
 			case EaseType.easeOutBack: t -= 1f; return t * t * ((s + 1f) * t + s) + 1f;
-			case EaseType.easeInOutBack:
-				t *= 2f;
-				if (t < 1f) return 0.5f * t * t * ((s2 + 1f) * t - s2);
-				t -= 2f;
-				return 0.5f * (t * t * ((s2 + 1f) * t + s2) + 2f);
-			case EaseType.easeInBounce: return 1f - Bounce(1f - t);
 			case EaseType.easeOutBounce: return Bounce(t);
-			case EaseType.easeInOutBounce: return t < 0.5f ? 0.5f * (1f - Bounce(1f - 2f * t)) : 0.5f * Bounce(2f * t - 1f) + 0.5f;
 			default: return t;
 		}
 	}

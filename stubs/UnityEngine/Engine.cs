@@ -24,7 +24,6 @@ namespace UnityEngine
 		internal static RuntimePlatform platform = RuntimePlatform.Android;
 		internal static string persistentDataPath = Path.Combine(AppContext.BaseDirectory, "PersistentData"), dataPath = AppContext.BaseDirectory;
 		internal static string levelName = "";
-		internal static int levelIndex;
 		internal static bool buildingTemplate;
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -60,7 +59,7 @@ namespace UnityEngine
 			objects.Clear(); behaviours.Clear(); colliders.Clear(); cameras.Clear();
 			coroutines.Clear(); invokes.Clear(); doomed.Clear(); loads.Clear(); touching.Clear();
 			lock (posted) posted.Clear();
-			pendingLevel = null; pendingOp = null; levelName = ""; levelIndex = 0;
+			pendingLevel = null; pendingOp = null; levelName = "";
 			Time.now = Time.real = Time.levelStart = 0; Time.frames = 0; Time.timeScale = 1f;
 			mousePos = Vector3.zero; mouseHeld = downPending = upPending = false; downFrame = upFrame = -1; mouseTarget = null;
 			keysNow.Clear(); keysPending.Clear(); touches = new Touch[0]; axes.Clear(); GUI.presses.Clear();
@@ -79,7 +78,6 @@ namespace UnityEngine
 			foreach (var g in objects.ToArray()) if (!g.destroyed && g.tr.parentT == null && !g.dontDestroy) DestroyGameObject(g);
 			Compact();
 			levelName = name;
-			levelIndex = Scenes.Keys.ToList().IndexOf(name);
 			Time.levelStart = Time.now;
 			Action build;
 			if (name == null || !Scenes.TryGetValue(name, out build)) { Fail("LoadScene: no scene named '" + name + "' in Engine.Scenes"); return; }
@@ -125,19 +123,6 @@ namespace UnityEngine
 			for (int i = 0; i < n; i++) Frame();
 		}
 
-		public static void Fill(Component c)
-		{
-			if ((object)c == null || c.go == null) return;
-			bool old = buildingTemplate;
-			buildingTemplate = c.go.template;
-			var list = new List<Component> { c };
-			builds.Add(list);
-			FillAll(list);
-			builds.RemoveAt(builds.Count - 1);
-			buildingTemplate = old;
-			if (builds.Count == 0) { fillDepth.Clear(); foreach (var x in list.Skip(1).ToArray()) if (x is MonoBehaviour mb) Activate(mb); }
-		}
-
 		public static void Post(Action a) { lock (posted) posted.Add(a); }
 
 		// input, as a player
@@ -154,7 +139,6 @@ namespace UnityEngine
 		public static void MouseDown(Vector2 screenPos) { mousePos = screenPos; downPending = true; }
 		public static void MouseMove(Vector2 screenPos) { mousePos = screenPos; }
 		public static void MouseUp() { upPending = true; }
-		public static void SetTouches(params Touch[] touches) { Engine.touches = touches ?? new Touch[0]; }
 		public static void KeyDown(KeyCode key) { keysPending.Add(key); }
 		public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
 		public static void PressGUIButton(string text) { GUI.presses.Add(text); }
@@ -233,9 +217,6 @@ namespace UnityEngine
 			if (t == null || (object)g == null || g.destroyed) return null;
 			if (t == typeof(Transform)) return g.tr;
 			if (!typeof(Component).IsAssignableFrom(t) || Concrete(t) != t) { Debug.LogError("AddComponent: " + t + " is not a concrete component type"); return null; }
-			foreach (RequireComponent rc in t.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (req != null && g.GetComponent(req) == null && Concrete(req) != null) AddComponent(g, Concrete(req));
 			Component c;
 			try { c = (Component)Activator.CreateInstance(t, true); }
 			catch (Exception e) { Report(e, "AddComponent<" + t.Name + ">"); return null; }
@@ -509,7 +490,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + mb?.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = mb, methodName = name, root = routine, lastFrame = Time.frames };
+			var c = new Coroutine { owner = mb, methodName = name, lastFrame = Time.frames };
 			c.stack.Push(routine);
 			coroutines.Add(c);
 			Step(c);
@@ -585,10 +566,6 @@ namespace UnityEngine
 		internal static void CancelInvoke(MonoBehaviour mb, string name)
 		{
 			foreach (var i in invokes) if (ReferenceEquals(i.mb, mb) && (name == null || i.name == name)) i.dead = true;
-		}
-		internal static bool IsInvoking(MonoBehaviour mb, string name)
-		{
-			return invokes.Any(i => !i.dead && ReferenceEquals(i.mb, mb) && (name == null || i.name == name));
 		}
 
 		static void RunInvokes()

@@ -11,16 +11,6 @@ namespace UnityEngine
 		public bool enabled { get { return on; } set { on = value; } }
 		public bool isTrigger { get { return trigger; } set { trigger = value; } }
 		public Rigidbody attachedRigidbody { get { return go.GetComponentInParent<Rigidbody>(); } }
-		public Bounds bounds
-		{
-			get
-			{
-				Vector3 c; Vector3[] e;
-				WorldBox(out c, out e);
-				var ext = new Vector3(Math.Abs(e[0].x) + Math.Abs(e[1].x) + Math.Abs(e[2].x), Math.Abs(e[0].y) + Math.Abs(e[1].y) + Math.Abs(e[2].y), Math.Abs(e[0].z) + Math.Abs(e[1].z) + Math.Abs(e[2].z));
-				return new Bounds(c, ext * 2f);
-			}
-		}
 
 		// the box in the object's local space
 		internal virtual void LocalBox(out Vector3 center, out Vector3 size) { center = Vector3.zero; size = Vector3.one; }
@@ -33,8 +23,6 @@ namespace UnityEngine
 			center = t.TransformPoint(c);
 			halfAxes = new[] { t.TransformVector(new Vector3(s.x * 0.5f, 0, 0)), t.TransformVector(new Vector3(0, s.y * 0.5f, 0)), t.TransformVector(new Vector3(0, 0, s.z * 0.5f)) };
 		}
-
-		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Hit(ray, maxDistance, out hitInfo); }
 
 		internal bool Hit(Ray ray, float maxDistance, out RaycastHit hit)
 		{
@@ -56,11 +44,8 @@ namespace UnityEngine
 				if (tmin > tmax) return false;
 			}
 			if (axis < 0 || tmin < 0 || tmin > maxDistance) return false;
-			var n = Vector3.zero;
-			n[axis] = d[axis] > 0 ? -1f : 1f;
 			hit.point = ray.GetPoint((float)tmin);
 			hit.distance = (float)tmin;
-			hit.normal = t.TransformDirection(n).normalized;
 			hit.collider = this;
 			return true;
 		}
@@ -108,38 +93,10 @@ namespace UnityEngine
 			if (m != null && m.vertexCount > 0) { var b = m.bounds; boxCenter = b.center; boxSize = b.size; }
 		}
 	}
-
-	public class SphereCollider : Collider
-	{
-		internal Vector3 sphereCenter;
-		internal float sphereRadius = 0.5f;
-		public Vector3 center { get { return sphereCenter; } set { sphereCenter = value; } }
-		public float radius { get { return sphereRadius; } set { sphereRadius = value; } }
-		internal override void LocalBox(out Vector3 c, out Vector3 s) { c = sphereCenter; s = Vector3.one * 2f * sphereRadius; }
-	}
-
-	public class CapsuleCollider : Collider
-	{
-		internal Vector3 capsuleCenter;
-		internal float capsuleRadius = 0.5f, capsuleHeight = 2f;
-		internal int capsuleDirection = 1;
-		public Vector3 center { get { return capsuleCenter; } set { capsuleCenter = value; } }
-		public float radius { get { return capsuleRadius; } set { capsuleRadius = value; } }
-		public float height { get { return capsuleHeight; } set { capsuleHeight = value; } }
-		public int direction { get { return capsuleDirection; } set { capsuleDirection = value; } }
-		internal override void LocalBox(out Vector3 c, out Vector3 s)
-		{
-			c = capsuleCenter;
-			s = Vector3.one * 2f * capsuleRadius;
-			s[Mathf.Clamp(capsuleDirection, 0, 2)] = Math.Max(capsuleHeight, 2f * capsuleRadius);
-		}
-	}
-
 	public class MeshCollider : Collider
 	{
 		internal Mesh mesh;
 		public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
-		public bool convex { get; set; }
 		internal override void LocalBox(out Vector3 c, out Vector3 s)
 		{
 			var m = mesh;
@@ -153,45 +110,23 @@ namespace UnityEngine
 	{
 		public bool useGravity { get; set; } = true;
 		public bool isKinematic { get; set; }
-		public Vector3 velocity { get; set; }
-		public Vector3 angularVelocity { get; set; }
-		public float mass { get; set; } = 1f;
-		public float drag { get; set; }
-		public float angularDrag { get; set; } = 0.05f;
-		public bool detectCollisions { get; set; } = true;
-		public bool freezeRotation { get; set; }
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-		public void MovePosition(Vector3 position) { transform.position = position; }
-		public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
-		public void AddForce(Vector3 force) { }
-		public void AddForce(Vector3 force, ForceMode mode) { }
-		public void AddTorque(Vector3 torque) { }
-		public void Sleep() { }
-		public void WakeUp() { }
 	}
 
 	public struct RaycastHit
 	{
 		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
 		public float distance { get; set; }
 		public Collider collider { get; set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = -5;
-		public const int AllLayers = -1;
-		public const int IgnoreRaycastLayer = 4;
-		public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
-		public static bool queriesHitTriggers { get; set; } = true;
 
 		static IEnumerable<Collider> Live()
 		{
-			return Engine.colliders.ToArray().Where(c => !c.destroyed && c.on && c.go != null && !c.go.destroyed && c.go.activeInHierarchy && (queriesHitTriggers || !c.trigger));
+			return Engine.colliders.ToArray().Where(c => !c.destroyed && c.on && c.go != null && !c.go.destroyed && c.go.activeInHierarchy);
 		}
 
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
@@ -200,20 +135,11 @@ namespace UnityEngine
 			foreach (var c in Live()) { RaycastHit h; if (c.Hit(ray, maxDistance, out h)) hits.Add(h); }
 			return hits.OrderBy(h => h.distance).ToArray();
 		}
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			return RaycastAll(new Ray(origin, direction), maxDistance, layerMask);
-		}
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
 		{
 			var all = RaycastAll(ray, maxDistance, layerMask);
 			hitInfo = all.Length > 0 ? all[0] : default(RaycastHit);
 			return all.Length > 0;
-		}
-		public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			RaycastHit h;
-			return Raycast(ray, out h, maxDistance, layerMask);
 		}
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
 		{
@@ -223,15 +149,6 @@ namespace UnityEngine
 		{
 			RaycastHit h;
 			return Raycast(new Ray(origin, direction), out h, maxDistance, layerMask);
-		}
-		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers)
-		{
-			return Raycast(start, end - start, out hitInfo, (end - start).magnitude, layerMask);
-		}
-		public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers)
-		{
-			RaycastHit h;
-			return Linecast(start, end, out h, layerMask);
 		}
 	}
 

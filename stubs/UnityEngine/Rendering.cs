@@ -8,22 +8,14 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		internal float aspectSet = -1f;
-		public bool orthographic { get; set; } = true;
 		public float orthographicSize { get; set; } = 5f;
-		public float fieldOfView { get; set; } = 60f;
 		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
-		public float depth { get; set; }
-		public int cullingMask { get; set; } = -1;
-		public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
-		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-		public float aspect { get { return aspectSet > 0 ? aspectSet : (float)pixelWidth / Math.Max(1, pixelHeight); } set { aspectSet = value; } }
-		public void ResetAspect() { aspectSet = -1f; }
+		public float farClipPlane { get; } = 1000f;
+		public Rect rect { get; } = new Rect(0, 0, 1, 1);
+		public float aspect { get { return (float)pixelWidth / Math.Max(1, pixelHeight); } }
 		public int pixelWidth { get { return (int)(Engine.ScreenWidth * rect.width); } }
 		public int pixelHeight { get { return (int)(Engine.ScreenHeight * rect.height); } }
 		public Rect pixelRect { get { return new Rect(rect.x * Engine.ScreenWidth, rect.y * Engine.ScreenHeight, pixelWidth, pixelHeight); } }
-		public void Render() { }
 
 		static bool Usable(Camera c) { return !c.destroyed && c.en && c.go != null && !c.go.destroyed && c.go.activeInHierarchy; }
 		public static Camera main
@@ -34,9 +26,6 @@ namespace UnityEngine
 				return live.FirstOrDefault(c => c.go.tag == "MainCamera") ?? live.FirstOrDefault() ?? Engine.cameras.FirstOrDefault(c => !c.destroyed);
 			}
 		}
-		public static Camera current { get { return main; } }
-		public static Camera[] allCameras { get { return Engine.cameras.Where(Usable).ToArray(); } }
-		public static int allCamerasCount { get { return allCameras.Length; } }
 
 		// camera space: x right, y up, z forward, from the camera's position and rotation (scale ignored)
 		Vector3 ToCamera(Vector3 world) { var t = transform; return Quaternion.Inverse(t.rotation) * (world - t.position); }
@@ -67,20 +56,13 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		internal bool on = true;
 		internal Material[] mats = new Material[0];
 		[NonSerialized] internal bool instanced;
-		public bool enabled { get { return on; } set { on = value; } }
-		public bool isVisible { get { return on && go.activeInHierarchy; } }
-		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
-		public bool receiveShadows { get; set; } = true;
 		public Material sharedMaterial
 		{
 			get { return mats.Length > 0 ? mats[0] : null; }
 			set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; }
 		}
-		public Material[] sharedMaterials { get { return (Material[])mats.Clone(); } set { mats = value == null ? new Material[0] : (Material[])value.Clone(); } }
 		void Instance()
 		{
 			if (instanced) return;
@@ -96,7 +78,6 @@ namespace UnityEngine
 		public Material[] materials
 		{
 			get { Instance(); return (Material[])mats.Clone(); }
-			set { sharedMaterials = value; instanced = true; }
 		}
 		internal virtual Mesh BoundsMesh { get { var mf = go.GetComponent<MeshFilter>(); return mf != null ? mf.sharedMesh : null; } }
 		public Bounds bounds
@@ -119,19 +100,13 @@ namespace UnityEngine
 
 	public class SkinnedMeshRenderer : Renderer
 	{
-		internal Mesh skinMesh;
-		public Mesh sharedMesh { get { return skinMesh; } set { skinMesh = value; } }
-		internal override Mesh BoundsMesh { get { return skinMesh; } }
+		internal override Mesh BoundsMesh { get { return null; } }
 	}
 
 	public class SpriteRenderer : Renderer
 	{
 		internal Sprite spr;
-		internal Color tint = Color.white;
 		public Sprite sprite { get { return spr; } set { spr = value; } }
-		public Color color { get { return tint; } set { tint = value; } }
-		public bool flipX { get; set; }
-		public bool flipY { get; set; }
 	}
 
 	public class Shader : Object
@@ -145,7 +120,6 @@ namespace UnityEngine
 			if (!known.TryGetValue(name, out s) || !s) known[name] = s = new Shader { name = name };
 			return s;
 		}
-		public static int PropertyToID(string name) { return name.GetHashCode(); }
 	}
 
 	public class Material : Object
@@ -166,76 +140,40 @@ namespace UnityEngine
 		public int renderQueue { get; set; } = -1;
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-		public Vector2 mainTextureOffset { get { object v; return props.TryGetValue("_MainTex_ST_offset", out v) ? (Vector2)v : Vector2.zero; } set { props["_MainTex_ST_offset"] = value; } }
-		public Vector2 mainTextureScale { get { object v; return props.TryGetValue("_MainTex_ST_scale", out v) ? (Vector2)v : Vector2.one; } set { props["_MainTex_ST_scale"] = value; } }
-		public bool HasProperty(string name) { return props.ContainsKey(name) || name == "_Color" || name == "_MainTex"; }
 		public Color GetColor(string name) { object v; return props.TryGetValue(name, out v) ? (Color)v : Color.white; }
 		public void SetColor(string name, Color value) { props[name] = value; }
-		public float GetFloat(string name) { object v; return props.TryGetValue(name, out v) ? (float)v : 0f; }
-		public void SetFloat(string name, float value) { props[name] = value; }
-		public int GetInt(string name) { return (int)GetFloat(name); }
-		public void SetInt(string name, int value) { props[name] = (float)value; }
-		public Vector4 GetVector(string name) { object v; return props.TryGetValue(name, out v) ? (Vector4)v : Vector4.zero; }
-		public void SetVector(string name, Vector4 value) { props[name] = value; }
 		public Texture GetTexture(string name) { object v; return props.TryGetValue(name, out v) ? (Texture)v : null; }
 		public void SetTexture(string name, Texture value) { props[name] = value; }
 	}
 
 	public class Texture : Object
 	{
-		internal int w = 2, h = 2;
-		public virtual int width { get { return w; } set { w = value; } }
-		public virtual int height { get { return h; } set { h = value; } }
 	}
 
 	public class Texture2D : Texture
 	{
 		internal byte[] image;
 		internal Texture2D() { }
-		public Texture2D(int width, int height) { w = width; h = height; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
-		public static Texture2D whiteTexture { get { return new Texture2D(4, 4) { name = "white" }; } }
-		public static Texture2D blackTexture { get { return new Texture2D(4, 4) { name = "black" }; } }
+		public Texture2D(int width, int height) { }
 		public bool LoadImage(byte[] data)
 		{
 			if (data == null) return false;
 			image = (byte[])data.Clone();
-			if (data.Length >= 24 && data[0] == 0x89 && data[1] == 0x50)
-			{
-				w = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
-				h = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
-			}
 			return true;
 		}
 		public byte[] EncodeToJPG() { return EncodeToJPG(75); }
 		public byte[] EncodeToJPG(int quality) { return image != null ? (byte[])image.Clone() : new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 0x00, 0x10, 0x4A, 0x46, 0x49, 0x46, 0x00, 0x01, 0x01, 0x00, 0x00, 0x01, 0x00, 0x01, 0x00, 0x00, 0xFF, 0xD9 }; }
-		public byte[] EncodeToPNG() { return EncodeToJPG(); }
-		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
 	}
 
 	public class Sprite : Object
 	{
 		internal Sprite() { }
-		public Texture2D texture { get; internal set; }
-		public Rect rect { get; internal set; }
-		public Vector2 pivot { get; internal set; }
-		public float pixelsPerUnit { get; internal set; } = 100f;
-		public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f)); } }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
-		{
-			return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "" };
-		}
 	}
 
 	public class Mesh : Object
 	{
 		internal Vector3[] verts = new Vector3[0];
 		public Vector3[] vertices { get { return (Vector3[])verts.Clone(); } set { verts = value == null ? new Vector3[0] : (Vector3[])value.Clone(); } }
-		public int[] triangles { get; set; } = new int[0];
-		public Vector2[] uv { get; set; } = new Vector2[0];
-		public Vector3[] normals { get; set; } = new Vector3[0];
-		public Color[] colors { get; set; } = new Color[0];
 		public int vertexCount { get { return verts.Length; } }
 		public Bounds bounds
 		{
@@ -247,15 +185,12 @@ namespace UnityEngine
 				return b;
 			}
 		}
-		public void RecalculateBounds() { }
-		public void RecalculateNormals() { }
-		public void Clear() { verts = new Vector3[0]; triangles = new int[0]; uv = new Vector2[0]; normals = new Vector3[0]; colors = new Color[0]; }
 	}
 
 	public class MeshFilter : Component
 	{
 		internal Mesh m;
-		public Mesh sharedMesh { get { return m; } set { m = value; } }
+		public Mesh sharedMesh { get { return m; } }
 		public Mesh mesh { get { if (m == null) m = new Mesh { name = go.name }; return m; } set { m = value; } }
 	}
 
@@ -263,9 +198,7 @@ namespace UnityEngine
 	{
 		internal byte[] data = new byte[0];
 		public TextAsset() { }
-		public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
 		internal TextAsset(byte[] bytes) { data = bytes; }
-		public byte[] bytes { get { return data; } }
 		public string text
 		{
 			get
@@ -274,13 +207,5 @@ namespace UnityEngine
 				return Encoding.UTF8.GetString(data, skip, data.Length - skip);
 			}
 		}
-		public override string ToString() { return text; }
-	}
-
-	public class Font : Object
-	{
-		public Font() { }
-		public Font(string name) { objName = name; }
-		public Material material { get; set; }
 	}
 }

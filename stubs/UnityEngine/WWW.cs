@@ -10,21 +10,18 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public sealed class WWW : IDisposable
+	public sealed class WWW
 	{
 		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task task;
-		readonly Dictionary<string, string> headersIn = new Dictionary<string, string>();
 		byte[] body;
 		string err;
 		volatile bool done;
 
 		public WWW(string url) : this(url, null, null) { }
 		public WWW(string url, WWWForm form) : this(url, form != null ? form.data : new byte[0], form != null ? form.headers : null) { }
-		public WWW(string url, byte[] postData) : this(url, postData, null) { }
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
-			this.url = url;
 			if (url != null && url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
 			{
 				try { body = File.ReadAllBytes(new Uri(url).LocalPath); }
@@ -52,7 +49,6 @@ namespace UnityEngine
 					using (var resp = await http.SendAsync(req).ConfigureAwait(false))
 					{
 						body = await resp.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-						foreach (var h in resp.Headers.Concat(resp.Content.Headers)) headersIn[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
 						if (!resp.IsSuccessStatusCode) err = (int)resp.StatusCode + " " + resp.ReasonPhrase;
 					}
 				}
@@ -67,13 +63,9 @@ namespace UnityEngine
 			try { task?.Wait(TimeSpan.FromSeconds(15)); } catch (Exception) { }
 		}
 
-		public string url { get; }
 		public bool isDone { get { return done; } }
-		public float progress { get { return done ? 1f : 0f; } }
-		public float uploadProgress { get { return done ? 1f : 0f; } }
 		public string error { get { return done ? err : null; } }
 		public byte[] bytes { get { return done && body != null ? body : new byte[0]; } }
-		public int bytesDownloaded { get { return bytes.Length; } }
 		public string text
 		{
 			get
@@ -84,10 +76,7 @@ namespace UnityEngine
 			}
 		}
 		public Texture2D texture { get { var t = new Texture2D(2, 2); if (done && body != null) t.LoadImage(body); return t; } }
-		public Dictionary<string, string> responseHeaders { get { return done ? new Dictionary<string, string>(headersIn) : new Dictionary<string, string>(); } }
-		public void Dispose() { }
 		public static string EscapeURL(string s) { return s == null ? null : Uri.EscapeDataString(s).Replace("%20", "+"); }
-		public static string UnEscapeURL(string s) { return s == null ? null : Uri.UnescapeDataString(s.Replace("+", " ")); }
 	}
 
 	public sealed class WWWForm
