@@ -7,8 +7,8 @@ using Xunit;
 
 public class BonusTests
 {
-	// Boots on a new data folder with the bonus progress SAVE (if any) and enters the chapter screen (the game's own
-	// SceneMsg.fLoadScene; no menu loads it).
+	// Boots on a new data folder with the bonus progress SAVE (if any) and enters the chapter screen (the statement,
+	// then the select screen's challenge button).
 	static string ToChapters(string save = null, int diamonds = 0)
 	{
 		string dir = World.NewDir();
@@ -20,7 +20,9 @@ public class BonusTests
 			PlayerPrefs.Save();
 			World.Boot(dir);
 		}
-		SceneMsg.instance.fLoadScene("BonusChapter");
+		World.Tap("CheckTog");
+		World.Tap("SubmitBtn");
+		Assert.True(World.Tap("ChallengeBtn"));
 		Assert.True(World.Until(() => Application.loadedLevelName == "BonusChapter"));
 		return dir;
 	}

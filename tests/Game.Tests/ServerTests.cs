@@ -158,7 +158,9 @@ public class ServerTests : IDisposable
 	{
 		string dir = World.NewDir();
 		World.Boot(dir);
-		SceneMsg.instance.fLoadScene("BonusChapter");				// the game's own way in (no menu loads it)
+		World.Tap("CheckTog");
+		World.Tap("SubmitBtn");
+		Assert.True(World.Tap("ChallengeBtn"));						// the select screen's challenge mode
 		Assert.True(World.Until(() => Application.loadedLevelName == "BonusChapter" && SotreUI_N.instance != null));
 		Engine.Frame();
 		Assert.True(World.Tap("ChapterBtn1"));						// locked: the store
