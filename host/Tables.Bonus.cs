@@ -3,7 +3,6 @@
 // panels), and what they instantiate: the level items, the tiles and area parents (*_B), the pepper bombs, the pause
 // and diamond prefabs and the chapter-0 guidance. The maps are src/Resources/Documents/Chapter{c}Level{n}.
 // Monsters, peppers, the store and the guiding hand are the classic mode's prefabs (Tables.Classic.cs).
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -113,22 +112,6 @@ public static partial class Tables
 				return tip.gameObject;
 			};
 			Engine.Prefabs["Prefabs/Guidance/GuidingLevel3D_" + n] = () => Go("GuidingLevel3D_" + n).AddComponent<Animator>().gameObject;
-		}
-
-		// The bonus mode shows the monsters' blood, one mark per hit a monster takes (1 to 3 by kind); the classic level
-		// hides every mark, so the marks a kind does not have are left switched off.
-		foreach (string name in new[] { "ChinaMonster", "MexcioMonster", "IndMonster" })
-		{
-			Func<GameObject> build = Engine.Prefabs["Prefabs/Monster/" + name];
-			int blood = name == "ChinaMonster" ? 1 : name == "MexcioMonster" ? 2 : 3;
-			Engine.Prefabs["Prefabs/Monster/" + name] = () =>
-			{
-				GameObject go = build();
-				Monster m = go.GetComponent<Monster>();
-				for (int i = blood; i < m.l_blood.Count; i++) m.l_blood[i].SetActive(false);
-				m.l_blood.RemoveRange(blood, m.l_blood.Count - blood);
-				return go;
-			};
 		}
 	}
 

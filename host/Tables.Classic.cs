@@ -222,8 +222,10 @@ public static partial class Tables
 		m.vParticle = Go("Particle", t, false);
 		m.vShadowGo = Go("Shadow", t);
 		Transform blood = Go("Blood", t).transform;
+		// one blood mark per hit the kind takes in the bonus mode (1 to 3); a classic level hides them all
+		int marks = name == "ChinaMonster" ? 1 : name == "MexcioMonster" ? 2 : 3;
 		m.l_blood = new List<GameObject>();
-		for (int i = 0; i < 3; i++) m.l_blood.Add(Add<MeshRenderer>("Blood" + i, blood).gameObject);
+		for (int i = 0; i < marks; i++) m.l_blood.Add(Add<MeshRenderer>("Blood" + i, blood).gameObject);
 		m.vCrush = Go("Crush", t);
 		BoxCollider crush = m.vCrush.AddComponent<BoxCollider>();
 		crush.center = new Vector3(0, 0.3f, 0);
@@ -339,7 +341,7 @@ public static partial class Tables
 		// the buy buttons: the product id is the button's name (SotreUI_N.fBuyItem)
 		string[] ids = { "malaxing0", "miaoxing0", "wangxing0", "bujixing0", "quanbujiesuoguanqia", "zuanshi200", "zuanshi620", "zuanshi1250", "zuanshi448" };
 		UIButton[] buy = new UIButton[ids.Length];
-		for (int i = 0; i < ids.Length; i++) Send(buy[i] = Button("com.teldelia." + ids[i], t), store, "fBuyItem");
+		for (int i = 0; i < ids.Length; i++) Wire(buy[i] = Button("com.teldelia." + ids[i], t), store, "fBuyItem", true);
 		store.vBuyBtnChapter1_1 = buy[0];
 		store.vBuyBtnChapter2_1 = buy[1];
 		store.vBuyBtnChapter3_1 = buy[2];

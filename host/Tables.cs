@@ -47,10 +47,12 @@ public static partial class Tables
 		}
 		Classic();
 		Bonus();
+		Example();
 	}
 
 	static partial void Classic();
 	static partial void Bonus();
+	static partial void Example();
 
 	// ---- builder helpers (shared by the Tables files) ----
 
@@ -78,12 +80,14 @@ public static partial class Tables
 		return btn;
 	}
 
-	// Inspector wiring that survives Instantiate (prefabs): a click on BTN calls METHOD on TARGET.
-	public static void Wire(Component btn, MonoBehaviour target, string method)
+	// Inspector wiring that survives Instantiate (prefabs): a click on BTN calls METHOD on TARGET (with BTN's GameObject
+	// as its parameter if PASSBUTTON, as SotreUI_N.fBuyItem(go) takes it).
+	public static void Wire(Component btn, MonoBehaviour target, string method, bool passButton = false)
 	{
 		OnClickCall call = btn.gameObject.AddComponent<OnClickCall>();
 		call.target = target;
 		call.method = method;
+		call.passButton = passButton;
 	}
 
 	// N children named PREFIX0..PREFIX(N-1), each carrying a T.
@@ -249,6 +253,7 @@ public class OnClickCall : MonoBehaviour
 {
 	public MonoBehaviour target;
 	public string method;
+	public bool passButton;
 
-	void OnClick() { target.gameObject.SendMessage(method); }
+	void OnClick() { if (passButton) target.gameObject.SendMessage(method, gameObject); else target.gameObject.SendMessage(method); }
 }
