@@ -1,8 +1,12 @@
 // The start: plays Unity's part. Settings: --data DIR (persistentDataPath and dataPath), --server URL (HttpCommand's
-// address). Loads the first scene, then reads typed commands on standard input until EOF, running a frame after each:
-//   tap NAME | call NAME METHOD [ARG...] | wait SECONDS | frames N | show | scene
-//   mouse down X Y | mouse move X Y | mouse up | key KEY (e.g. escape) | gui TEXT | # comment
+// address), --wechat-user NAME, --no-wechat (a device without WeChat), --scene NAME (the scene it starts in). Loads
+// that scene, then reads typed commands on standard input until EOF, running a frame after each. They do only what a
+// player does, and read state:
+//   tap NAME | read NAME MEMBER | wait SECONDS | frames N | show | scene | # comment
+//   mouse down X Y [NAME] | mouse move X Y | mouse up | finger2 down X Y | finger2 move X Y | finger2 up
+//   scroll DELTA | key KEY (e.g. escape) | gui TEXT [N]
 using System;
+using System.Collections;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -13,17 +17,20 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
-		string data = Path.Combine(Path.GetTempPath(), "kjyx-data");
-		for (int i = 0; i + 1 < args.Length; i += 2)
+		string data = Path.Combine(Path.GetTempPath(), "kjyx-data"), scene = Tables.FirstScene;
+		for (int i = 0; i < args.Length; i++)
 		{
-			if (args[i] == "--data") data = args[i + 1];
-			else if (args[i] == "--server") Tables.ServerAddress = args[i + 1];
-			else if (args[i] == "--wechat-user") WXApi.User = args[i + 1];	// the WeChat account on this device
+			if (args[i] == "--no-wechat") WXApi.Installed = false;
+			else if (i + 1 == args.Length) break;
+			else if (args[i] == "--data") data = args[++i];
+			else if (args[i] == "--server") Tables.ServerAddress = args[++i];
+			else if (args[i] == "--wechat-user") WXApi.User = args[++i];	// the WeChat account on this device
+			else if (args[i] == "--scene") scene = args[++i];				// as opening that scene in Unity
 		}
 		Directory.CreateDirectory(data);
 		Tables.Register();
 		Engine.Reset(data, data);
-		Engine.LoadScene(Tables.FirstScene);
+		Engine.LoadScene(scene);
 
 		string line;
 		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
@@ -49,24 +56,34 @@ public static class Program
 		switch (w[0])
 		{
 			case "tap": return UICamera.Tap(Find(rest)) ? "tapped " + rest : "! no tap on " + rest;
-			case "call": return Call(Find(w[1], false), w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);
-			case "wait": Engine.Run(float.Parse(w[1], CultureInfo.InvariantCulture)); return "";
+			case "read": return Read(Find(rest.Substring(0, rest.LastIndexOf(' ')), false), w[w.Length - 1]);
+			case "wait": Engine.Run(Number(w[1])); return "";
 			case "frames": for (int i = int.Parse(w[1]); i > 0; i--) Engine.Frame(); return "";
 			case "scene": return "scene " + Application.loadedLevelName;
 			case "show": return Show();
 			case "key": Engine.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); return "";
-			case "gui": Engine.PressGUIButton(rest); return "";
-			case "mouse":
-				if (w[1] == "up") Engine.MouseUp();
-				else
-				{
-					Vector2 p = new Vector2(float.Parse(w[2], CultureInfo.InvariantCulture), float.Parse(w[3], CultureInfo.InvariantCulture));
-					if (w[1] == "down") Engine.MouseDown(p); else Engine.MouseMove(p);
-				}
+			case "scroll": Engine.Scroll(Number(w[1])); return "";
+			case "gui":	// the Nth button labelled TEXT (a last word that is a number, after the label)
+				int n;
+				if (w.Length > 2 && int.TryParse(w[w.Length - 1], out n)) Engine.PressGUIButton(rest.Substring(0, rest.LastIndexOf(' ')), n);
+				else Engine.PressGUIButton(rest);
 				return "";
+			case "mouse":
+			case "finger2":
+				bool first = w[0] == "mouse";
+				if (w[1] == "up") { if (first) Engine.MouseUp(); else Engine.SecondFingerUp(); return ""; }
+				Vector2 p = new Vector2(Number(w[2]), Number(w[3]));
+				if (w[1] == "move") { if (first) Engine.MouseMove(p); else Engine.SecondFingerMove(p); return ""; }
+				if (!first) { Engine.SecondFingerDown(p); return ""; }
+				Engine.MouseDown(p);
+				// on a UI object (the UI is not laid out on the screen, so it is named): NGUI's press, drag and release
+				string on = string.Join(" ", w.Skip(4));
+				return on == "" || UICamera.Press(Find(on)) ? "" : "! no press on " + on;
 		}
 		return "! unknown command " + w[0];
 	}
+
+	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
 	// The object of that name (or its "(Clone)"), an active one first; with activeOnly, only an active one.
 	public static GameObject Find(string name, bool activeOnly = true)
@@ -75,33 +92,20 @@ public static class Program
 		return named.FirstOrDefault(o => o.activeInHierarchy) ?? (activeOnly ? null : named.FirstOrDefault());
 	}
 
-	// A public method on a component of GO, ARG given as the string/int/float/bool the method takes (no ARG and a
-	// public field of that name: the field's value).
-	public static string Call(GameObject go, string method, string arg)
+	// A public field or property MEMBER of GO or of a component on it, printed (a list as its items).
+	public static string Read(GameObject go, string member)
 	{
 		if (go == null) return "! no object of that name";
-		string[] words = arg == null ? new string[0] : arg.Split(' ');
-		foreach (Component c in go.GetComponents<Component>())
+		foreach (UnityEngine.Object c in new UnityEngine.Object[] { go }.Concat(go.GetComponents<Component>()))
 		{
-			// as many arguments as words, else the whole rest as one argument
-			MethodInfo m = null; int given = words.Length;
-			foreach (int n in new[] { words.Length, Math.Min(words.Length, 1) })
-			{
-				m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length >= n
-					&& x.GetParameters().Skip(n).All(p => p.IsOptional));
-				if (m != null) { given = n; break; }
-			}
-			if (given == 1 && words.Length > 1) words = new[] { arg };
-			FieldInfo field = given == 0 ? c.GetType().GetField(method) : null;	// a public field: its value
-			object value = field == null ? null : field.GetValue(c);
-			if (m == null && field != null) return value is Array a ? string.Join(",", a.Cast<object>()) : Convert.ToString(value, CultureInfo.InvariantCulture);
-			if (m == null) continue;
-			object[] args = m.GetParameters().Select((p, i) => i < given
-				? Convert.ChangeType(words[i], p.ParameterType, CultureInfo.InvariantCulture) : Type.Missing).ToArray();
-			object result = m.Invoke(c, args);
-			return result == null ? "called " + method : result.ToString();
+			FieldInfo field = c.GetType().GetField(member);
+			PropertyInfo property = field == null ? c.GetType().GetProperty(member) : null;
+			if (field == null && (property == null || property.GetIndexParameters().Length > 0)) continue;
+			object value = field != null ? field.GetValue(c) : property.GetValue(c);
+			return value is IEnumerable list && !(value is string) ? string.Join(",", list.Cast<object>())
+				: Convert.ToString(value, CultureInfo.InvariantCulture);
 		}
-		return "! no method " + method + " on " + go.name;
+		return "! no field or property " + member + " on " + go.name;
 	}
 
 	static string Show()

@@ -34,19 +34,16 @@ public static partial class Tables
 		{
 			LevelItem item = Go("Level_item").AddComponent<LevelItem>();
 			item.btn = Button("LevelBtn", item.transform);
+			item.gameObject.AddComponent<LevelBtnName>();
 			return item.gameObject;
 		};
 
-		// the tiles (BonusBasicShowModule): Module is the mesh, Box the collider tagged "BasicItem" that the peppers'
-		// rays find; Box is a trigger, so the bomb's copy of it ("boxTwo") meets the monsters it runs into
-		float h3 = Mathf.Sqrt(3) / 4, tri = Mathf.Tan(67.5f * Mathf.PI / 180) / 4, oct = 0.5f / Mathf.Sin(Mathf.PI / 8);
-		Engine.Prefabs["Prefabs/SquarePrefab_B"] = () => BonusTile(MADConst.MAP_SHAPE_SQUARE, Outline(0.5f, 0.5f, -0.5f, 0.5f, -0.5f, -0.5f, 0.5f, -0.5f));
-		Engine.Prefabs["Prefabs/EquTrianglePrefab_B"] = () => BonusTile(MADConst.MAP_SHAPE_EQUTRIANGLE, Outline(0, h3, -0.5f, -h3, 0.5f, -h3));
-		Engine.Prefabs["Prefabs/IsoTrianglePrefab_B"] = () => BonusTile(MADConst.MAP_SHAPE_ISOTRIANGLE, Outline(0, 0.25f, -0.5f, -0.25f, 0.5f, -0.25f));
-		Engine.Prefabs["Prefabs/TrianglePrefab_B"] = () => BonusTile(MADConst.MAP_SHAPE_TRIANGLE, Outline(0, tri, -0.5f, -tri, 0.5f, -tri));
-		Engine.Prefabs["Prefabs/HexagonPrefab_B"] = () => BonusTile(MADConst.MAP_SHAPE_HEXAGON, Polygon(6, 1f, Mathf.PI / 6));
-		Engine.Prefabs["Prefabs/OctagonPrefab_B"] = () => BonusTile(MADConst.MAP_SHAPE_OCTAGON, Polygon(8, oct, Mathf.PI / 8));
-		Engine.Prefabs["Prefabs/HalfSquPrefab_B"] = () => BonusTile(MADConst.MAP_SHAPE_HALF_SQUARE, Outline(0.5f, 0.25f, -0.5f, 0.25f, -0.5f, -0.25f, 0.5f, -0.25f));
+		// the tiles (BonusBasicShowModule), one prefab per shape
+		for (int i = 0; i < Shapes.Length; i++)
+		{
+			int shape = i;
+			Engine.Prefabs["Prefabs/" + Shapes[shape] + "_B"] = () => Tile(shape, true);
+		}
 		Engine.Prefabs["Prefabs/ShowPlayerPrefab_B"] = () => Go("ShowPlayerPrefab_B").AddComponent<BonusShowPlayerPrefab>().gameObject;
 		Engine.Prefabs["Prefabs/ShowNormalPrefab_B"] = () => Go("ShowNormalPrefab_B").AddComponent<BonusShowNormalPrefab>().gameObject;
 		Engine.Prefabs["Prefabs/ShowEnemyPrefab_B"] = () => Go("ShowEnemyPrefab_B").AddComponent<BonusShowEnemyPrefab>().gameObject;
@@ -279,29 +276,6 @@ public static partial class Tables
 		return panel.gameObject;
 	}
 
-	// A bonus tile named by its shape code: Module carries the mesh (model label 0 is the shape's OUTLINE), Box the
-	// collider, a thin box over the outline.
-	static GameObject BonusTile(string name, Vector3[] outline)
-	{
-		BonusBasicShowModule tile = Go(name).AddComponent<BonusBasicShowModule>();
-		tile.Module = Go("Module", tile.transform);
-		tile.m_meshFiel = tile.Module.AddComponent<MeshFilter>();
-		tile.Module.AddComponent<MeshRenderer>();
-		tile.meshfielList = new List<Mesh> { new Mesh { name = name, vertices = outline } };
-		Vector3[] thin = new Vector3[outline.Length * 2];
-		for (int i = 0; i < outline.Length; i++)
-		{
-			thin[2 * i] = outline[i] + new Vector3(0, 0.05f, 0);
-			thin[2 * i + 1] = outline[i] - new Vector3(0, 0.05f, 0);
-		}
-		tile.Box = Go("Box", tile.transform);
-		tile.Box.tag = "BasicItem";
-		MeshCollider box = tile.Box.AddComponent<MeshCollider>();
-		box.sharedMesh = new Mesh { name = name + "Box", vertices = thin };
-		box.isTrigger = true;
-		return tile.gameObject;
-	}
-
 	// A rail gun (BasicBomb): the beam grows from the bomb along the tile's up (1 unit of its length = 1 unit of scale
 	// y); the Lightning's beam carries the trigger "box", the Cross explodes its cube where the beam hits.
 	static GameObject RailGun(string name, bool lightning)
@@ -326,5 +300,16 @@ public static partial class Tables
 			gun.v_bombCub.AddComponent<BulletItem>();
 		}
 		return gun.gameObject;
+	}
+}
+
+// The level list makes every level's item from one prefab; so that a player's tap can tell them apart, each item's
+// button is named after its level once the list has numbered it (LevelBtn1..LevelBtn20).
+public class LevelBtnName : MonoBehaviour
+{
+	void Start()
+	{
+		LevelItem item = GetComponent<LevelItem>();
+		item.btn.name = "LevelBtn" + item.index;
 	}
 }

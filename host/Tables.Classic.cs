@@ -22,14 +22,11 @@ public static partial class Tables
 
 		Engine.Prefabs["Manger/ShowMap"] = ShowMap;
 		// the tiles (BasicShowModule), one prefab per shape, each with the meshes its model labels choose
-		float h3 = Mathf.Sqrt(3) / 4, tri = Mathf.Tan(67.5f * Mathf.PI / 180) / 4, oct = 0.5f / Mathf.Sin(Mathf.PI / 8);
-		Engine.Prefabs["Prefabs/Map/SquarePrefab"] = () => Tile("SquarePrefab", Outline(0.5f, 0.5f, -0.5f, 0.5f, -0.5f, -0.5f, 0.5f, -0.5f));
-		Engine.Prefabs["Prefabs/Map/EquTrianglePrefab"] = () => Tile("EquTrianglePrefab", Outline(0, h3, -0.5f, -h3, 0.5f, -h3));
-		Engine.Prefabs["Prefabs/Map/IsoTrianglePrefab"] = () => Tile("IsoTrianglePrefab", Outline(0, 0.25f, -0.5f, -0.25f, 0.5f, -0.25f));
-		Engine.Prefabs["Prefabs/Map/TrianglePrefab"] = () => Tile("TrianglePrefab", Outline(0, tri, -0.5f, -tri, 0.5f, -tri));
-		Engine.Prefabs["Prefabs/Map/HexagonPrefab"] = () => Tile("HexagonPrefab", Polygon(6, 1f, Mathf.PI / 6));
-		Engine.Prefabs["Prefabs/Map/OctagonPrefab"] = () => Tile("OctagonPrefab", Polygon(8, oct, Mathf.PI / 8));
-		Engine.Prefabs["Prefabs/Map/HalfSquPrefab"] = () => Tile("HalfSquPrefab", Outline(0.5f, 0.25f, -0.5f, 0.25f, -0.5f, -0.25f, 0.5f, -0.25f));
+		for (int i = 0; i < Shapes.Length; i++)
+		{
+			int shape = i;
+			Engine.Prefabs["Prefabs/Map/" + Shapes[shape]] = () => Tile(shape, false);
+		}
 		Engine.Prefabs["Prefabs/Map/ShowPlayerPrefab"] = () => Go("ShowPlayerPrefab").AddComponent<ShowPlayerPrefab>().gameObject;
 		Engine.Prefabs["Prefabs/Map/ShowNormalPrefab"] = () => Go("ShowNormalPrefab").AddComponent<ShowNormalPrefab>().gameObject;
 		Engine.Prefabs["Prefabs/Map/ShowEnemyPrefab"] = () => Go("ShowEnemyPrefab").AddComponent<ShowEnemyPrefab>().gameObject;
@@ -179,20 +176,66 @@ public static partial class Tables
 		return root;
 	}
 
-	// A tile: Module (the mesh) with its collider "box" under it, the mesh of model label 0 the shape's OUTLINE.
-	static GameObject Tile(string name, Vector3[] outline)
+	// The tile shapes in the order of their codes "001".."007" (MADConst.MAP_SHAPE_*), by prefab name.
+	static readonly string[] Shapes = { "SquarePrefab", "EquTrianglePrefab", "IsoTrianglePrefab", "TrianglePrefab", "HexagonPrefab", "OctagonPrefab", "HalfSquPrefab" };
+
+	// The outline of SHAPE (an index of Shapes) on the x-z plane: the mesh of model label 0.
+	static Vector3[] ShapeOutline(int shape)
 	{
-		BasicShowModule tile = Go(name).AddComponent<BasicShowModule>();
-		tile.Module = Go("Module", tile.transform);
-		tile.Module.AddComponent<MeshFilter>();
-		tile.Module.AddComponent<MeshRenderer>();
-		tile.meshfielList = new List<Mesh> { new Mesh { name = name, vertices = outline } };
-		Bounds b = tile.meshfielList[0].bounds;
-		tile.box = Go("box", tile.Module.transform);
-		BoxCollider box = tile.box.AddComponent<BoxCollider>();
-		box.center = b.center;
-		box.size = new Vector3(b.size.x, 0.1f, b.size.z);
-		return tile.gameObject;
+		float h3 = Mathf.Sqrt(3) / 4, tri = Mathf.Tan(67.5f * Mathf.PI / 180) / 4;
+		switch (shape)
+		{
+			case 0: return Outline(0.5f, 0.5f, -0.5f, 0.5f, -0.5f, -0.5f, 0.5f, -0.5f);
+			case 1: return Outline(0, h3, -0.5f, -h3, 0.5f, -h3);
+			case 2: return Outline(0, 0.25f, -0.5f, -0.25f, 0.5f, -0.25f);
+			case 3: return Outline(0, tri, -0.5f, -tri, 0.5f, -tri);
+			case 4: return Polygon(6, 1f, Mathf.PI / 6);
+			case 5: return Polygon(8, 0.5f / Mathf.Sin(Mathf.PI / 8), Mathf.PI / 8);
+			default: return Outline(0.5f, 0.25f, -0.5f, 0.25f, -0.5f, -0.25f, 0.5f, -0.25f);
+		}
+	}
+
+	// A tile of SHAPE: Module carries the mesh (model label 0 is the shape's outline). A classic tile (BasicShowModule)
+	// is named after its prefab, its collider "box" under Module; a bonus tile (BonusBasicShowModule) is named by its
+	// shape code, and its "Box" is the collider tagged "BasicItem" that the peppers' rays find, a thin trigger over the
+	// outline, so the bomb's copy of it ("boxTwo") meets the monsters it runs into.
+	static GameObject Tile(int shape, bool bonus)
+	{
+		string name = bonus ? (shape + 1).ToString("000") : Shapes[shape];
+		Vector3[] outline = ShapeOutline(shape);
+		GameObject go = Go(name);
+		GameObject module = Go("Module", go.transform);
+		MeshFilter filter = module.AddComponent<MeshFilter>();
+		module.AddComponent<MeshRenderer>();
+		List<Mesh> meshes = new List<Mesh> { new Mesh { name = name, vertices = outline } };
+		if (!bonus)
+		{
+			BasicShowModule tile = go.AddComponent<BasicShowModule>();
+			tile.Module = module;
+			tile.meshfielList = meshes;
+			Bounds b = meshes[0].bounds;
+			tile.box = Go("box", module.transform);
+			BoxCollider box = tile.box.AddComponent<BoxCollider>();
+			box.center = b.center;
+			box.size = new Vector3(b.size.x, 0.1f, b.size.z);
+			return go;
+		}
+		BonusBasicShowModule bonusTile = go.AddComponent<BonusBasicShowModule>();
+		bonusTile.Module = module;
+		bonusTile.m_meshFiel = filter;
+		bonusTile.meshfielList = meshes;
+		Vector3[] thin = new Vector3[outline.Length * 2];
+		for (int i = 0; i < outline.Length; i++)
+		{
+			thin[2 * i] = outline[i] + new Vector3(0, 0.05f, 0);
+			thin[2 * i + 1] = outline[i] - new Vector3(0, 0.05f, 0);
+		}
+		bonusTile.Box = Go("Box", go.transform);
+		bonusTile.Box.tag = "BasicItem";
+		MeshCollider trigger = bonusTile.Box.AddComponent<MeshCollider>();
+		trigger.sharedMesh = new Mesh { name = name + "Box", vertices = thin };
+		trigger.isTrigger = true;
+		return go;
 	}
 
 	static Vector3[] Outline(params float[] xz)
@@ -307,6 +350,13 @@ public static partial class Tables
 		s.vT2 = Add<UIToggle>("Star2", t);
 		s.vT3 = Add<UIToggle>("Star3", t);
 		s.vShareUIPanel = Go("ShareUIPanel", t, false);
+		// the share buttons: fShare reads the share type from the button's name (0 a WeChat friend, 1 the moments);
+		// no code shares to Weibo, so its button stays off
+		Transform share = s.vShareUIPanel.transform;
+		Wire(s.vWxFriendbtn = Button("0", share), s, "fShare", true);
+		Wire(s.vWxQuanbtn = Button("1", share), s, "fShare", true);
+		s.vWeibobtn = Button("WeiboBtn", share);
+		s.vWeibobtn.gameObject.SetActive(false);
 		s.vTopRight = Add<UIAnchor>("TopRight", t);
 		s.vUnLockPanel = Go("UnLockPanel", t, false);
 		s.vTweenGo = Go("UnLockTween", s.vUnLockPanel.transform);

@@ -1,7 +1,7 @@
 // The scene table's example scene "InAppBillingExample": the billing test screen (InAppBillingExample's OnGUI buy
-// buttons, pressed with the typed command `gui TEXT`), reached from a running game with
-// `call SceneMsg fLoadScene InAppBillingExample`. It holds the store (Prefabs/UI/StoreUI) because the billing path
-// answers into SotreUI_N.instance (AndroidBilling.fPay, InAppBilling.fFaild); SceneMsg comes from the boot scene.
+// buttons, pressed with the typed command `gui TEXT`), opened with the start setting `--scene InAppBillingExample`.
+// It holds the store (Prefabs/UI/StoreUI) because the billing path answers into SotreUI_N.instance (AndroidBilling.fPay,
+// InAppBilling.fFaild), and the services' SceneMsg, which the billing path reads.
 using UnityEngine;
 
 public static partial class Tables
@@ -10,6 +10,7 @@ public static partial class Tables
 	{
 		Engine.Scenes["InAppBillingExample"] = () =>
 		{
+			Services();
 			Go("InAppBillingExample").AddComponent<InAppBillingExample>();
 			GameObject.Instantiate(Resources.Load("Prefabs/UI/StoreUI"));
 		};

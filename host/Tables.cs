@@ -98,11 +98,10 @@ public static partial class Tables
 		return list;
 	}
 
-	// ---- "Login": boot, loading bar and the select screen ----
-	static void Login()
+	// SceneMsg keeps its object over scene loads (DontDestroyOnLoad), so the services it and every scene use sit on it
+	// too; the WeChat SDK answers to the object named "SceneMsg".
+	static SceneMsg Services()
 	{
-		// SceneMsg keeps its object over scene loads (DontDestroyOnLoad), so the services it and every scene use sit
-		// on it too; the WeChat SDK answers to the object named "SceneMsg".
 		GameObject boot = Go("SceneMsg");
 		SceneMsg msg = boot.AddComponent<SceneMsg>();
 		boot.AddComponent<HttpCommand>().address = ServerAddress;
@@ -111,7 +110,13 @@ public static partial class Tables
 		boot.AddComponent<GameMsg>();
 		boot.AddComponent<MainThread>();
 		msg.normTxt = Resources.Load("Norm") as TextAsset;
+		return msg;
+	}
 
+	// ---- "Login": boot, loading bar and the select screen ----
+	static void Login()
+	{
+		SceneMsg msg = Services();
 		Transform ui = Go("UIRoot").transform;
 		SelectSceneControl select = ui.gameObject.AddComponent<SelectSceneControl>();
 		ui.gameObject.AddComponent<Fbs>();
@@ -132,8 +137,9 @@ public static partial class Tables
 		Transform screen = select.vEffectGO.transform;
 		UIButton start = Button("StartBtn", screen);
 		EventDelegate.Add(start.onClick, start.gameObject.AddComponent<LoginUI_N>().fJoinChooseScene);
-		// the challenge mode: SceneMsg's scene loader, wired with the scene's name as its argument
-		Button("ChallengeBtn", screen, () => msg.fLoadScene("BonusChapter"));
+		// the challenge mode: SceneMsg's scene loader, wired with the scene's name as its argument (the SceneMsg that
+		// lives on: a copy of this scene's own is a duplicate once the game has been back here)
+		Button("ChallengeBtn", screen, () => SceneMsg.instance.fLoadScene("BonusChapter"));
 		screen.gameObject.AddComponent<HeadLineAni>();
 		SelectSceneUI_N selectUI = screen.gameObject.AddComponent<SelectSceneUI_N>();
 		Button("ReportBtn", screen, selectUI.fClickReporBtn);
@@ -143,6 +149,7 @@ public static partial class Tables
 		set.vTweenAlpha = Add<TweenAlpha>("SetPanel", setPanel);
 		set.vTweenAlpha.gameObject.AddComponent<UIPanel>().alpha = 0;
 		set.vTweenAlpha.from = 0;
+		set.vTweenAlpha.enabled = false;				// played by SetBtn only
 		Button("SetBtn", setPanel, set.fClickSet);
 		set.vSoundBtn = Button("SoundBtn", setPanel, set.fClickSound);
 		set.vSoundBtn.gameObject.AddComponent<UISprite>();
@@ -237,13 +244,27 @@ public static partial class Tables
 		Transform t = report.transform;
 		report.vTogBadgList = Badges(t);
 		report.vBackBtn = Button("ReportBackBtn", t);
-		report.vT1 = Add<UIToggle>("ResultsTog", t);
-		report.vT2 = Add<UIToggle>("AbilityTog", t);
-		report.vT3 = Add<UIToggle>("RecommendTog", t);
+		// the tabs: one group (one on at a time), each telling fOpenMuen when it changes
+		report.vT1 = Tab("ResultsTog", t, report);
+		report.vT2 = Tab("AbilityTog", t, report);
+		report.vT3 = Tab("RecommendTog", t, report);
 		report.vFristToggle = report.vT1;
 		report.vResultsPanel = Go("vResultsPanel", t);
+		report.vAbilityPanel = Go("vAbilityPanel", t, false);
+		report.vRecommendPanel = Go("vRecommendPanel", t, false);
 		Many<ReportItem_N>(report.vResultsPanel.transform, "RankItem", 10);	// a rank window of 10 (HttpCommand.fGetMoreRank)
 		return report.gameObject;
+	}
+
+	static UIToggle Tab(string name, Transform parent, ReportUI_N report)
+	{
+		UIToggle tab = Add<UIToggle>(name, parent);
+		tab.group = 1;
+		tab.gameObject.AddComponent<BoxCollider>();
+		OnChangeCall call = tab.gameObject.AddComponent<OnChangeCall>();
+		call.target = report;
+		call.method = "fOpenMuen";
+		return tab;
 	}
 }
 
@@ -256,4 +277,14 @@ public class OnClickCall : MonoBehaviour
 	public bool passButton;
 
 	void OnClick() { if (passButton) target.gameObject.SendMessage(method, gameObject); else target.gameObject.SendMessage(method); }
+}
+
+// Stands in for a toggle's onChange wired in the inspector, where the wiring must survive Instantiate: a change of the
+// toggle on this object calls METHOD on TARGET.
+public class OnChangeCall : MonoBehaviour
+{
+	public MonoBehaviour target;
+	public string method;
+
+	void Awake() { EventDelegate.Add(GetComponent<UIToggle>().onChange, () => target.gameObject.SendMessage(method)); }
 }

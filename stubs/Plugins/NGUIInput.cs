@@ -1,6 +1,8 @@
-// Stand-in for NGUI 3.x (Tasharen Entertainment) input: UICamera (the event camera, plus Tap, the host's way to tap an
-// object), UIEventListener, UIButton, UIToggle, UIProgressBar/UISlider and EventDelegate. A tap sends OnPress(true),
-// OnPress(false) and OnClick to the object, as NGUI's UICamera does; the components below react to those messages.
+// Stand-in for NGUI 3.x (Tasharen Entertainment) input: UICamera (the event camera, plus Tap and Press, the host's ways
+// to touch an object), UIEventListener, UIButton, UIToggle, UIProgressBar/UISlider and EventDelegate. A tap sends
+// OnPress(true), OnPress(false) and OnClick to the object, as NGUI's UICamera does; a press holds the first finger on
+// it: OnPress(true) in the frame the touch begins, OnDrag as it moves, OnPress(false) when it is lifted. The components
+// below react to those messages.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -33,17 +35,54 @@ public class UICamera : MonoBehaviour
 		if (sCurrent != null && sCurrent.gameObject == gameObject) sCurrent = null;
 	}
 
-	public static bool Tap(GameObject go)
+	static bool Touchable(GameObject go)
 	{
 		if (go == null || !go.activeInHierarchy) return false;
 		Collider col = go.GetComponent<Collider>();
 		if (col != null && !col.enabled) return false;
 		UIButton btn = go.GetComponent<UIButton>();
-		if (btn != null && !btn.isEnabled) return false;
+		return btn == null || btn.isEnabled;
+	}
+
+	public static bool Tap(GameObject go)
+	{
+		if (!Touchable(go)) return false;
 		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 		return true;
+	}
+
+	static GameObject sPressing, sPressed;	// the object the first finger goes down on, and the one it holds
+	static float sHandled = -1;				// the frame whose touch was handled (one UICamera handles each frame)
+
+	// The first finger, going down in the next frame, goes down on GO.
+	public static bool Press(GameObject go)
+	{
+		if (!Touchable(go)) return false;
+		sPressing = go;
+		return true;
+	}
+
+	void Update()
+	{
+		if (Input.touchCount == 0 || sHandled == Time.realtimeSinceStartup) return;
+		sHandled = Time.realtimeSinceStartup;
+		Touch touch = Input.GetTouch(0);
+		if (touch.phase == TouchPhase.Began && sPressing != null)
+		{
+			sPressed = sPressing;
+			sPressing = null;
+			sPressed.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		}
+		else if (sPressed == null) return;
+		else if (touch.phase == TouchPhase.Moved) sPressed.SendMessage("OnDrag", touch.deltaPosition, SendMessageOptions.DontRequireReceiver);
+		else if (touch.phase == TouchPhase.Ended)
+		{
+			GameObject go = sPressed;
+			sPressed = null;
+			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		}
 	}
 }
 
@@ -119,10 +158,17 @@ public class UIButton : MonoBehaviour
 
 public class UIToggle : MonoBehaviour
 {
+	static readonly List<UIToggle> list = new List<UIToggle>();	// the enabled toggles
+
+	public int group;					// toggles of one group (not 0): one on at a time, and the one on stays on when tapped
 	public bool startsActive;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	bool mIsActive = true;
 	bool mStarted;
+
+	protected void OnEnable() { list.Add(this); }
+
+	protected void OnDisable() { list.Remove(this); }
 
 	// Before Start the value is startsActive; Start applies it (and tells onChange).
 	public bool value
@@ -143,12 +189,15 @@ public class UIToggle : MonoBehaviour
 	{
 		if (!enabled) return;
 		if (!mStarted) Start();
-		value = !value;
+		if (group == 0 || !value) value = !value;
 	}
 
 	void Set(bool state)
 	{
 		if (mIsActive == state) return;
+		if (state && group != 0)
+			foreach (UIToggle other in list.ToArray())
+				if (other != this && other.group == group && other.value) other.value = false;
 		mIsActive = state;
 		EventDelegate.Execute(onChange);
 	}

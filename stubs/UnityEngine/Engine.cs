@@ -61,7 +61,8 @@ namespace UnityEngine
 			lock (posted) posted.Clear();
 			pendingLevel = null; pendingOp = null; levelName = "";
 			Time.now = Time.real = Time.levelStart = 0; Time.frames = 0; Time.timeScale = 1f;
-			mousePos = Vector3.zero; mouseHeld = downPending = upPending = false; downFrame = upFrame = -1; mouseTarget = null;
+			mousePos = lastMousePos = Vector3.zero; mouseHeld = downPending = upPending = false; downFrame = upFrame = -1; mouseTarget = null;
+			fingers[0] = new Finger(); fingers[1] = new Finger(); scrollPending = 0;
 			keysNow.Clear(); keysPending.Clear(); touches = new Touch[0]; axes.Clear(); GUI.presses.Clear();
 			QuitRequested = false;
 			Engine.persistentDataPath = persistentDataPath ?? Path.Combine(AppContext.BaseDirectory, "PersistentData");
@@ -103,6 +104,7 @@ namespace UnityEngine
 			Broadcast("LateUpdate");
 			RunTriggers();
 			Broadcast("OnGUI");
+			GUI.presses.Clear();
 			FlushDestroys();
 			Compact();
 			LoadPendingLevel();
@@ -136,19 +138,52 @@ namespace UnityEngine
 		static bool downPending, upPending;
 		static GameObject mouseTarget;
 
+		// a finger on the screen: the mouse held down is the first (as on a phone, where the first touch drives the mouse);
+		// a second can be put down for a pinch
+		class Finger { public Vector2 pos, last; public bool down, up, held, ending; }
+		static readonly Finger[] fingers = { new Finger(), new Finger() };
+		static Vector3 lastMousePos;
+		static float scrollPending;
+
 		public static void MouseDown(Vector2 screenPos) { mousePos = screenPos; downPending = true; }
 		public static void MouseMove(Vector2 screenPos) { mousePos = screenPos; }
 		public static void MouseUp() { upPending = true; }
+		public static void SecondFingerDown(Vector2 screenPos) { fingers[1].pos = screenPos; fingers[1].down = true; }
+		public static void SecondFingerMove(Vector2 screenPos) { fingers[1].pos = screenPos; }
+		public static void SecondFingerUp() { fingers[1].up = true; }
+		// the mouse wheel turned by DELTA (the "Mouse ScrollWheel" axis in the next frame)
+		public static void Scroll(float delta) { scrollPending += delta; }
 		public static void KeyDown(KeyCode key) { keysPending.Add(key); }
-		public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
-		public static void PressGUIButton(string text) { GUI.presses.Add(text); }
+		// presses the Nth OnGUI button labelled TEXT in the next frame
+		public static void PressGUIButton(string text, int n = 1) { GUI.presses.Add(new KeyValuePair<string, int>(text, n)); }
 
 		static void BeginInput()
 		{
 			keysNow = new HashSet<KeyCode>(keysPending);
 			keysPending.Clear();
-			if (downPending) { downPending = false; mouseHeld = true; downFrame = Time.frames; }
-			else if (upPending) { upPending = false; mouseHeld = false; upFrame = Time.frames; }
+			if (downPending) { downPending = false; mouseHeld = true; downFrame = Time.frames; fingers[0].down = true; }
+			else if (upPending) { upPending = false; mouseHeld = false; upFrame = Time.frames; fingers[0].up = true; }
+			fingers[0].pos = mousePos;
+			// the mouse axes: the pointer's movement in this frame, at the input manager's sensitivity of 0.1
+			axes["Mouse X"] = (mousePos.x - lastMousePos.x) * 0.1f;
+			axes["Mouse Y"] = (mousePos.y - lastMousePos.y) * 0.1f;
+			lastMousePos = mousePos;
+			axes["Mouse ScrollWheel"] = scrollPending;
+			scrollPending = 0;
+			// the touches: a finger that went down this frame has begun, one lifted ends, one held has moved or not
+			List<Touch> now = new List<Touch>();
+			foreach (Finger f in fingers)
+			{
+				TouchPhase phase;
+				if (f.down) { f.down = f.ending = false; f.held = true; f.last = f.pos; phase = TouchPhase.Began; }
+				else if (f.ending) { f.ending = f.held = false; continue; }
+				else if (!f.held) continue;
+				else if (f.up) { f.up = false; f.ending = true; phase = TouchPhase.Ended; }
+				else phase = f.pos.x == f.last.x && f.pos.y == f.last.y ? TouchPhase.Stationary : TouchPhase.Moved;
+				now.Add(new Touch { position = f.pos, deltaPosition = f.pos - f.last, phase = phase });
+				f.last = f.pos;
+			}
+			touches = now.ToArray();
 		}
 
 		static void MouseMessages()

@@ -15,9 +15,9 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public Vector2 position { get; }
-		public Vector2 deltaPosition { get; }
-		public TouchPhase phase { get; }
+		public Vector2 position { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public TouchPhase phase { get; set; }
 	}
 
 	public enum KeyCode

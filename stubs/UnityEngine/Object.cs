@@ -60,5 +60,5 @@ namespace UnityEngine
 
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
-	public enum TouchPhase { Began = 0, Moved = 1 }
+	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3 }
 }

@@ -124,8 +124,16 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		internal static readonly List<string> presses = new List<string>();
-		public static bool Button(Rect position, string text) { return presses.Remove(text); }
+		// the buttons pressed in this frame: label and which of the buttons so labelled (1 the first)
+		internal static readonly List<KeyValuePair<string, int>> presses = new List<KeyValuePair<string, int>>();
+		public static bool Button(Rect position, string text)
+		{
+			int i = presses.FindIndex(p => p.Key == text);
+			if (i < 0) return false;
+			if (presses[i].Value > 1) { presses[i] = new KeyValuePair<string, int>(text, presses[i].Value - 1); return false; }
+			presses.RemoveAt(i);
+			return true;
+		}
 		public static void Label(Rect position, string text) { }
 	}
 

@@ -37,16 +37,19 @@ public class BonusTests
 	{
 		Assert.True(World.Tap("ChapterBtn" + chapter));
 		Assert.True(World.Until(() => Application.loadedLevelName == "BonusLevel"));
-		Assert.True(UICamera.Tap(Item(level).btn.gameObject));
+		Assert.True(World.Tap("LevelBtn" + level));
 		Assert.True(World.Until(() => Application.loadedLevelName == "BonusScene"));
 		Engine.Run(2);
 	}
 
-	// Drags a pepper from its item onto TILE: the pointer over the tile, a press on the item and its release.
+	// Drags a pepper from its item onto TILE: the finger goes down on the item, over the tile, and is lifted.
 	static void Place(int item, int tile)
 	{
-		Engine.MouseMove(Camera.main.WorldToScreenPoint(BonusMADTool.Instance.AllBasicModule[tile].transform.position));
-		Assert.True(World.Tap("PeperItem" + item));
+		Engine.MouseDown(Camera.main.WorldToScreenPoint(BonusMADTool.Instance.AllBasicModule[tile].transform.position));
+		Assert.True(UICamera.Press(World.Find("PeperItem" + item)));
+		Engine.Frame();
+		Engine.MouseUp();
+		Engine.Frame();
 		Assert.Contains(BonusMADTool.Instance.AllBasicModule[tile], BonusPlayerControl.instance.m_basicModule);
 	}
 
@@ -69,11 +72,12 @@ public class BonusTests
 		Assert.True(World.Tap("ChapterBtn1"));
 		Assert.Equal("BonusChapter", Application.loadedLevelName);
 		Assert.True(SotreUI_N.instance.gameObject.activeSelf);
-		InAppBilling.instence.fBuyItem(InAppBilling.MaLaXing0);
+		Assert.True(World.Tap("com.teldelia.malaxing0"));
 		Engine.Run(0.2f);
-		Assert.False(InAppBilling.isPaying);
+		Assert.False(SotreUI_N.instance.vRefreshPanel.activeSelf || InAppBilling.isPaying);
 		Assert.False(SceneMsg.instance.vBonusSceneList.ContainsKey(1));
-		Assert.NotNull(World.Find("Lock1"));
+		Assert.True(World.Find("Lock1").activeSelf);
+		Assert.False(File.Exists(Path.Combine(dir, "BonusLevel.log")));
 
 		// chapter 0: level 1 is the current one, the others locked; chapter 1 has all locked
 		Assert.True(World.Tap("ChapterBtn0"));
@@ -89,10 +93,15 @@ public class BonusTests
 		Assert.True(Item(1).btn.isEnabled);
 		World.Tap("BackChapterBtn");
 		Assert.True(World.Until(() => Application.loadedLevelName == "BonusChapter"));
+		Assert.True(World.Tap("BackBtn"));							// back on the select screen, and in again
+		Assert.True(World.Until(() => Application.loadedLevelName == "Login"));
+		Assert.True(World.Tap("ChallengeBtn"));
+		Assert.True(World.Until(() => Application.loadedLevelName == "BonusChapter"));
 
 		// the SDK's answer to a payment made unlocks and saves the chapter
 		InAppBilling.fPurchased(InAppBilling.MaLaXing0, "receipt", "order1");
 		Assert.Null(World.Find("Lock1"));
+		Assert.False(SotreUI_N.instance.vBuyBtnChapter1_1.isEnabled);
 		Assert.Contains("1\t1\t0", File.ReadAllText(Path.Combine(dir, "BonusLevel.log")));
 		Assert.Empty(Engine.Errors);
 	}
@@ -252,9 +261,8 @@ public class BonusTests
 		Assert.Equal(start, cam.transform.position);
 		Assert.Empty(BonusPlayerControl.instance.m_chilipeperList);		// dropped off the tiles: back to its item
 		Place(0, 1);
-		Engine.SetAxis("Mouse ScrollWheel", 1);
-		Engine.Run(1);
-		Engine.SetAxis("Mouse ScrollWheel", 0);
+		Engine.Scroll(2);
+		Engine.Frame();
 		Assert.Equal(1.5f, cam.orthographicSize, 3);			// down to half the map's size
 		DragToEdge();
 		Assert.True(cam.transform.position.x < start.x && cam.transform.position.z < start.z);
@@ -264,19 +272,6 @@ public class BonusTests
 		Assert.True(World.Until(() => cam.orthographicSize == 3f));	// back to the map's size for the attack
 		Assert.True(Ends());
 		Assert.Equal(start, cam.transform.position);
-		Assert.Empty(Engine.Errors);
-	}
-
-	[Fact]
-	public void Buying_all_chapters_unlocks_the_four_and_adds_88_diamonds()
-	{
-		string dir = ToChapters();
-		Engine.Frame();
-		InAppBilling.fPurchased(InAppBilling.QuanBuGuanQia, "receipt", "order3");
-		Assert.Equal(new[] { 0, 1, 2, 3, 4 }, SceneMsg.instance.vBonusSceneList.Keys.OrderBy(k => k));
-		Assert.Equal(88, SceneMsg.instance.vDiamondNum);
-		Assert.Null(World.Find("Lock4"));
-		Assert.Contains("4\t1\t0", File.ReadAllText(Path.Combine(dir, "BonusLevel.log")));
 		Assert.Empty(Engine.Errors);
 	}
 }

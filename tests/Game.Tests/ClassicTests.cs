@@ -111,6 +111,11 @@ public class ClassicTests
 		Assert.Equal("0\t1\t3\t" + score + "\t0\t1\t0\r\n", Save());						// best stars/score, first 3 stars
 		Assert.Equal(new[] { 1, 1, 1, 1, 0, 0, 0, 0, 0, 0, 0, 0 }, PlayerPrefsX.GetIntArray("Bade"));
 		Assert.Equal(1, PlayerPrefs.GetInt("DiamondNum"));
+		Assert.True(World.Tap("ShareBtn"));													// shared to a WeChat friend
+		Assert.True(World.Tap("0"));
+		CloseBadges();
+		Assert.Equal(1, PlayerPrefsX.GetIntArray("Bade")[11]);
+		Assert.Equal(4, PlayerPrefs.GetInt("DiamondNum"));
 
 		Assert.True(World.Tap("NextLevelBtn"));
 		Assert.True(World.Until(() => MADTool.Instance.READ_FILE_NAME == "Scene1Level2Round1" && jgc.vChiliGo != null));
@@ -138,6 +143,11 @@ public class ClassicTests
 
 		Assert.True(World.Tap("GrowthBtn"));												// the growth report
 		Assert.True(ReportUI_N.instance.gameObject.activeSelf);
+		ReportUI_N report = ReportUI_N.instance;
+		Assert.True(World.Tap("AbilityTog"));												// its tabs, one at a time
+		Assert.Equal((false, true, false), (report.vResultsPanel.activeSelf, report.vAbilityPanel.activeSelf, report.vT1.value));
+		Assert.True(World.Tap("AbilityTog") && World.Tap("RecommendTog"));
+		Assert.Equal((false, true, false), (report.vAbilityPanel.activeSelf, report.vRecommendPanel.activeSelf, report.vT2.value));
 		Assert.False(s.vOffsetTran.activeSelf);
 		Assert.True(World.Tap("ReportBackBtn"));
 		Assert.True(s.vOffsetTran.activeSelf);
@@ -241,6 +251,54 @@ public class ClassicTests
 		Assert.Equal("2", jgc.vRocketLbl.text);
 		Assert.False(jgc.vTradPanel.activeSelf);
 		Assert.True(jgc.isTimer);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// Two fingers, 720 pixels apart, each move STEP pixels outwards (inwards if negative) in each of N frames.
+	static void Pinch(float step, int n)
+	{
+		Engine.MouseDown(new Vector2(340, 160));
+		Engine.SecondFingerDown(new Vector2(940, 560));
+		for (int i = 1; i <= n + 1; i++)
+		{
+			Engine.Frame();
+			Engine.MouseMove(new Vector2(340 - step * i, 160 - step * i));
+			Engine.SecondFingerMove(new Vector2(940 + step * i, 560 + step * i));
+		}
+		Engine.MouseUp();
+		Engine.SecondFingerUp();
+		Engine.Run(0.1f);
+	}
+
+	// One finger swipes 200 pixels to the right, off the chili.
+	static void Swipe()
+	{
+		Engine.MouseDown(new Vector2(600, 300));
+		for (int x = 650; x <= 800; x += 50) { Engine.Frame(); Engine.MouseMove(new Vector2(x, 300)); }
+		Engine.Frame();
+		Engine.MouseUp();
+		Engine.Frame();
+	}
+
+	[Fact]
+	public void Two_fingers_zoom_the_map_within_its_bounds_and_one_finger_pans_it_when_zoomed_in()
+	{
+		JalrinoGameController jgc = EnterLevel(0, 2);
+		Ready(jgc);
+		Camera cam = Camera.main;
+		float full = cam.orthographicSize;
+		Vector3 start = cam.transform.position;
+		Swipe();																			// no pan at full size
+		Assert.Equal(start, cam.transform.position);
+
+		Pinch(40, 5);																		// spread far: the closest
+		Assert.Equal(0.5f, cam.orthographicSize);
+		Pinch(-20, 5);
+		Assert.InRange(cam.orthographicSize, 1.5f, full - 0.1f);
+		Swipe();
+		Assert.True(cam.transform.position.x < start.x);									// the map follows the finger
+		Pinch(-40, 5);																		// pinched close: the whole map
+		Assert.Equal(full, cam.orthographicSize, 3);
 		Assert.Empty(Engine.Errors);
 	}
 

@@ -203,6 +203,13 @@ public class MenuTests
 		World.Tap("CheckTog");
 		World.Tap("SubmitBtn");
 		Assert.Null(World.Find("Statement"));
+		UIPanel set = World.Get<UIPanel>("SetPanel");
+		foreach (float alpha in new[] { 0f, 1f, 0f })								// hidden until SetBtn, which toggles it
+		{
+			Engine.Run(1);
+			Assert.Equal(alpha, set.alpha);
+			World.Tap("SetBtn");
+		}
 		Assert.Equal("voice", World.Get<UISprite>("SoundBtn").spriteName);
 		World.Tap("SoundBtn");
 		World.Tap("MusicBtn");

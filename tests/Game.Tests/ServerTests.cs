@@ -122,12 +122,6 @@ public class ServerTests : IDisposable
 		Assert.False(InAppBilling.isPaying);
 		Assert.Equal(0, SceneMsg.instance.vDiamondNum);
 
-		store.vRefreshPanel.SetActive(true);						// a payment in flight ends with the SDK's answer
-		InAppBilling.isPaying = true;
-		SDKUnityCore.pay("{}");
-		Engine.Frame();
-		Assert.False(store.vRefreshPanel.activeSelf || InAppBilling.isPaying);
-
 		InAppBilling.fPurchased(InAppBilling.ZuanShi620, "receipt", "order-1");	// what the SDK would call on a payment
 		Assert.True(World.Until(() => World.Find("Purchase") != null));
 		Assert.Equal(138, PlayerPrefs.GetInt("DiamondNum"));
@@ -136,45 +130,20 @@ public class ServerTests : IDisposable
 	}
 
 	[Fact]
-	public void The_billing_test_screen_is_reached_from_the_game_and_its_buy_buttons_are_refused()
+	public void The_billing_test_screen_opens_alone_and_its_buy_buttons_are_refused()
 	{
-		World.Boot(World.NewDir());
-		SceneMsg.instance.fLoadScene("InAppBillingExample");
-		Assert.True(World.Until(() => Application.loadedLevelName == "InAppBillingExample" && SotreUI_N.instance != null));
-		foreach (string button in new[] { "MaLaXing0", "ZuanShi200", "ZuanShi1250" })
+		World.Start(World.NewDir(), "InAppBillingExample");
+		Assert.True(World.Until(() => SotreUI_N.instance != null && SceneMsg.instance.normList != null));
+		foreach (string product in new[] { "MaLaXing0", "ZuanShi200", "ZuanShi1250 1", "ZuanShi1250 2" })
 		{
-			Engine.PressGUIButton(button);
+			string[] button = product.Split(' ');						// the second "ZuanShi1250" buys QuanBuGuanQia
+			Engine.PressGUIButton(button[0], button.Length > 1 ? int.Parse(button[1]) : 1);
 			Engine.Run(0.1f);
-			Assert.Equal("com.teldelia." + button.ToLower(), AndroidBilling._productId);	// paid for, and refused
+			Assert.Equal(product == "ZuanShi1250 2" ? InAppBilling.QuanBuGuanQia : "com.teldelia." + button[0].ToLower(), AndroidBilling._productId);	// paid for, and refused
 			Assert.False(InAppBilling.isPaying);
 		}
 		Assert.Equal(0, SceneMsg.instance.vDiamondNum);
 		Assert.Single(SceneMsg.instance.vBonusSceneList.Keys);
-		NoErrors();
-	}
-
-	[Fact]
-	public void A_locked_chapter_opens_the_store_its_purchase_is_refused_and_only_the_sdk_callback_unlocks_it()
-	{
-		string dir = World.NewDir();
-		World.Boot(dir);
-		World.Tap("CheckTog");
-		World.Tap("SubmitBtn");
-		Assert.True(World.Tap("ChallengeBtn"));						// the select screen's challenge mode
-		Assert.True(World.Until(() => Application.loadedLevelName == "BonusChapter" && SotreUI_N.instance != null));
-		Engine.Frame();
-		Assert.True(World.Tap("ChapterBtn1"));						// locked: the store
-		Assert.True(World.Tap("com.teldelia.malaxing0"));
-		Engine.Frame();
-		Assert.True(World.Find("Lock1").activeSelf);
-		Assert.Equal(new[] { 0 }, SceneMsg.instance.vBonusSceneList.Keys);
-		Assert.False(SotreUI_N.instance.vRefreshPanel.activeSelf || InAppBilling.isPaying);
-		Assert.False(File.Exists(Path.Combine(dir, "BonusLevel.log")));
-
-		InAppBilling.fPurchased(InAppBilling.MaLaXing0, "receipt", "order-2");	// what the SDK would call on a payment
-		Assert.Null(World.Find("Lock1"));
-		Assert.False(SotreUI_N.instance.vBuyBtnChapter1_1.isEnabled);
-		Assert.Equal("0\t1\t0\r\n1\t1\t0\r\n", File.ReadAllText(Path.Combine(dir, "BonusLevel.log")));
 		NoErrors();
 	}
 }

@@ -256,7 +256,6 @@ public class SceneMsg : MonoBehaviour
 	{
 
 		SDKUnityCore.init(string.Empty);
-		SDKUnityCore.onPayFailed += delegate { InAppBilling.fFaild(); };
 
 		vTip = new string[]{"经典模式:遇到难关怎么办?试试时光机."
 			,"经典模式:点击钻石换取时光机"

@@ -98,7 +98,7 @@ public class BonusChiliPeper : MonoBehaviour
         }
         BonusPlayerControl.instance.m_peperBurmButton.gameObject.SetActive(false);
         m_animator.Play("Drag");
-        Vector3 tMousePos = Input.mousePosition;
+        Vector3 tMousePos = Input.GetTouch(0).position;
         Ray ray = Camera.main.ScreenPointToRay(tMousePos);
         RaycastHit hit;
         if (Physics.Raycast(v_myMesh.transform.position, ray.direction, out hit, 500f))
