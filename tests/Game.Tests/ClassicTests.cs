@@ -2,6 +2,7 @@
 // retry/back, the countdown and the pause menu, the time machine and the diamond trade, and the tutorials.
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -9,33 +10,20 @@ public class ClassicTests
 {
 	static readonly string[] Pages = { "China", "Thai", "Mexico", "India" };
 
-	// Boots on a fresh save (newcomer gift taken, the first-level game tip seen, tutorial step GUIDE) and opens level
-	// LEVEL of game scene SCENE from the level choice.
-	static JalrinoGameController EnterLevel(int scene, int level, int guide = 5)
+	// Opens level LEVEL of game scene SCENE from the level choice of a device with PROGRESS (World.ToLevelChoice;
+	// default: that level open, and level 1 of the scenes before) and tutorial step GUIDE.
+	internal static JalrinoGameController EnterLevel(int scene, int level, int guide = 5, string progress = null)
 	{
 		// a fresh map state, as in a new process (MADTool is a plain singleton)
 		typeof(MADTool).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-		World.Boot(World.NewDir());
-		SceneMsg sm = SceneMsg.instance;
-		PlayerPrefs.SetInt("GameTip", 1);
-		PlayerPrefs.SetInt("GuideIndex", sm.vGuideIndex = guide);
-		sm.vBadeList[0] = 1;
-		for (int s = 1; s <= scene; s++) sm.vSceneList[s] = new List<LevelInfo> { new LevelInfo(1, 0, 0, 0, 0, 0) };
-		if (level > 1) sm.vSceneList[scene].Add(new LevelInfo(level, 0, 0, 0, 0, 0));
-		World.Tap("CheckTog");
-		World.Tap("SubmitBtn");
-		World.Tap("StartBtn");
-		Assert.True(World.Until(() => Application.loadedLevelName == "ModeSelection"));
-		World.Until(() => false, 2);
-		Assert.True(World.Tap(Tables.Countries[scene]));
-		Assert.True(World.Until(() => CheckLevelUI_N.instance != null && CheckLevelUI_N.instance.isClick && ReportUI_N.instance != null));
+		World.ToLevelChoice(progress ?? string.Join(";", Enumerable.Repeat("0", scene)) + (scene > 0 ? ";" : "") + string.Join(",", Enumerable.Repeat("0", level)), scene, guide);
 		Assert.True(World.Tap(Pages[scene] + level));
 		Assert.True(World.Until(() => Application.loadedLevelName == "MainScene"));
 		return JalrinoGameController.instance;
 	}
 
 	// Waits until the chili can be dragged.
-	static void Ready(JalrinoGameController jgc)
+	internal static void Ready(JalrinoGameController jgc)
 	{
 		Assert.True(World.Until(() => jgc.vChiliGo != null && jgc.vChiliGo.activeSelf && jgc.isPlaying && !jgc.isClick));
 	}
@@ -60,7 +48,7 @@ public class ClassicTests
 	}
 
 	// Plays one round: the chili onto player tile N, OK, and waits for the round's result (next round, replay or end).
-	static void Round(JalrinoGameController jgc, int n)
+	internal static void Round(JalrinoGameController jgc, int n)
 	{
 		Ready(jgc);
 		Drag(n);
@@ -70,7 +58,7 @@ public class ClassicTests
 	}
 
 	// Closes the badges the settlement shows, once their animation lets it.
-	static void CloseBadges()
+	internal static void CloseBadges()
 	{
 		Assert.True(World.Until(() => World.Find("BadgeCloseBtn") != null));
 		Assert.True(World.Until(() => { World.Tap("BadgeCloseBtn"); return World.Find("BadgeUI") == null; }));
@@ -110,12 +98,12 @@ public class ClassicTests
 		CloseBadges();
 		Assert.Equal("0\t1\t3\t" + score + "\t0\t1\t0\r\n", Save());						// best stars/score, first 3 stars
 		Assert.Equal(new[] { 1, 1, 1, 1, 0, 0, 0, 0, 0, 0, 0, 0 }, PlayerPrefsX.GetIntArray("Bade"));
-		Assert.Equal(1, PlayerPrefs.GetInt("DiamondNum"));
+		Assert.Equal(3 + 1, PlayerPrefs.GetInt("DiamondNum"));								// the newcomer gift's and the first 3 stars'
 		Assert.True(World.Tap("ShareBtn"));													// shared to a WeChat friend
 		Assert.True(World.Tap("0"));
 		CloseBadges();
 		Assert.Equal(1, PlayerPrefsX.GetIntArray("Bade")[11]);
-		Assert.Equal(4, PlayerPrefs.GetInt("DiamondNum"));
+		Assert.Equal(4 + 3, PlayerPrefs.GetInt("DiamondNum"));
 
 		Assert.True(World.Tap("NextLevelBtn"));
 		Assert.True(World.Until(() => MADTool.Instance.READ_FILE_NAME == "Scene1Level2Round1" && jgc.vChiliGo != null));

@@ -37,7 +37,7 @@ public class LevelDataTests
 
 		Engine.LoadScene("BonusChapter");
 		Assert.True(World.Until(() => World.Tap("ChapterBtn0"), 50));
-		Assert.True(World.Until(() => World.Tap("LevelBtn"), 50));
+		Assert.True(World.Until(() => World.Tap("LevelBtn1"), 50));
 		Assert.True(World.Until(() => Application.loadedLevelName == "BonusScene" && BonusMADTool.Instance.AllBasicModule.Count > 0));
 		for (int c = 0; c <= 4; c++)
 			for (int n = 1; n <= (c == 0 ? 4 : 20); n++)

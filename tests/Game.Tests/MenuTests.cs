@@ -69,25 +69,31 @@ public class MenuTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	// Plays level LEVEL of game scene SCENE on a device with PROGRESS, each round's chili onto player tile TILE.
+	static SettlementUI_N Play(int scene, int level, string progress, int tile)
+	{
+		JalrinoGameController jgc = ClassicTests.EnterLevel(scene, level, 5, progress);
+		for (int r = 0; r < 3; r++) ClassicTests.Round(jgc, tile);
+		ClassicTests.CloseBadges();
+		return SettlementUI_N.instance;
+	}
+
 	[Fact]
 	public void Game_scenes_open_at_15_32_and_50_stars()
 	{
-		World.Boot(World.NewDir());
-		SceneMsg sm = SceneMsg.instance;
-		UILabel tip = new GameObject("tip").AddComponent<UILabel>();
-		sm.vSceneList[0] = Levels(3, 3, 3, 3, 2);
-		Assert.False(sm.fGetTips(tip));
-		sm.vSceneList[0][4].vStarNum = 3;
-		Assert.True(sm.fGetTips(tip));
-		Assert.Equal("15", tip.text);
-		Assert.False(sm.fGetTips(tip));							// once only
-		sm.vSceneList[0] = Levels(3, 3, 3, 3, 3, 3, 3, 3);
-		sm.vSceneList[1] = Levels(3, 3, 3, 3, 3, 3, 3, 3, 2);
-		Assert.True(sm.fGetTips(tip));
-		Assert.Equal("50", tip.text);								// 32 and 50 reached together
-		Assert.Equal(new[] { 0, 1, 2, 3 }, sm.vSceneList.Keys);
+		SettlementUI_N s = Play(0, 5, "3,3,3,3,0", 2);								// China level 5 to 15 stars
+		Assert.True(s.vUnLockPanel.activeSelf);
+		Assert.Equal("15", s.vUnlockTipLbl.text);
+		Assert.Equal(new[] { 0, 1 }, SceneMsg.instance.vSceneList.Keys);
 
-		Engine.LoadScene("ModeSelection");
+		s = Play(1, 8, "3,3,3,3,3,3,3,3,3;3,3,3,3,3,3,3,0;0", 0);					// 48 stars and Mexico open: to 51
+		Assert.Equal("50", s.vUnlockTipLbl.text);
+		Assert.Equal(new[] { 0, 1, 2, 3 }, SceneMsg.instance.vSceneList.Keys);
+		World.Tap("BackLevelBtn");
+		Assert.True(World.Until(() => Application.loadedLevelName == "CheckLevel"));
+		World.Tap("BackBtn");
+		World.Tap("StartBtn");
+		Assert.True(World.Until(() => Application.loadedLevelName == "ModeSelection"));
 		Engine.Frame();
 		foreach (string country in Tables.Countries) Assert.True(World.Get<UIButton>(country).isEnabled);
 	}
@@ -95,12 +101,7 @@ public class MenuTests
 	[Fact]
 	public void Level_choice_shows_locks_and_stars_and_a_tap_plays_the_level()
 	{
-		World.Boot(World.NewDir());
-		SceneMsg sm = SceneMsg.instance;
-		sm.vBadeList[0] = 1;										// newcomer gift already taken
-		sm.vSceneList[0] = Levels(3, 1);
-		Engine.LoadScene("CheckLevel");
-		Engine.Frame();
+		World.ToLevelChoice("3,1");
 		CheckLevelUI_N check = CheckLevelUI_N.instance;
 		Assert.Equal("china_level_normal", check.vChinaItemList[1].vBackground.spriteName);
 		Assert.Equal(1 / 3f, check.vChinaItemList[1].vSprFill.fillAmount, 3);
@@ -117,24 +118,21 @@ public class MenuTests
 
 		World.Tap("China2");
 		Assert.True(World.Until(() => Application.loadedLevelName == "MainScene"));
-		Assert.Equal(Scene.China, sm.vScene);
-		Assert.Equal(2, sm.vLevelID);
+		Assert.Equal(Scene.China, SceneMsg.instance.vScene);
+		Assert.Equal(2, SceneMsg.instance.vLevelID);
 	}
 
 	[Fact]
 	public void Back_from_the_level_choice_sets_the_select_screen_going_again()
 	{
-		World.Boot(World.NewDir());
+		World.ToLevelChoice("0");
 		SceneMsg sm = SceneMsg.instance;
-		sm.vBadeList[0] = 1;
-		Engine.LoadScene("CheckLevel");
-		Engine.Frame();
 		World.Tap("BackBtn");
 		Assert.True(World.Until(() => Application.loadedLevelName == "Login"));
 		Engine.Frame();
 		Assert.Same(sm, SceneMsg.instance);						// the first SceneMsg stays, the scene's new one goes
 		Assert.Null(World.Find("vTipPanel"));						// no second loading
-		Assert.NotNull(World.Find("Statement"));
+		Assert.NotNull(World.Find("StartBtn"));
 		Assert.Same(SceneMsg.instance.vSelectControl, World.Get<SelectSceneControl>("UIRoot"));
 		Assert.Empty(Engine.Errors);
 	}
@@ -142,22 +140,17 @@ public class MenuTests
 	[Fact]
 	public void A_last_level_with_two_stars_opens_the_next_and_a_finish_plays_the_unlock()
 	{
-		World.Boot(World.NewDir());
+		World.ToLevelChoice("3,2;1;3,3,3,3,3,3,3,3,3");
 		SceneMsg sm = SceneMsg.instance;
-		sm.vBadeList[0] = 1;
-		sm.vSceneList[0] = Levels(3, 2);
-		sm.vSceneList[1] = Levels(1);
-		sm.vSceneList[2] = Levels(3, 3, 3, 3, 3, 3, 3, 3, 3);
-		Engine.LoadScene("CheckLevel");
-		Engine.Frame();
 		Assert.Equal(3, sm.vSceneList[0].Count);					// 2 stars on the last: level 3 opens
 		Assert.Single(sm.vSceneList[1]);							// 1 star: no
 		Assert.Equal(9, sm.vSceneList[2].Count);					// there is no level 10
 
-		sm.vScene = Scene.Thailand;									// a finish of Thailand level 1 (settlement sets vUnLock)
-		sm.vLevelID = 1;
-		sm.vUnLock = true;
-		Engine.LoadScene("CheckLevel");
+		Play(1, 1, "3;0", 0);										// a first finish of Thailand level 1
+		sm = SceneMsg.instance;
+		Assert.True(sm.vUnLock);
+		World.Tap("BackLevelBtn");
+		Assert.True(World.Until(() => Application.loadedLevelName == "CheckLevel" && CheckLevelUI_N.instance != null));
 		Engine.Frame();
 		Assert.Equal(2, sm.vSceneList[1].Count);
 		Assert.True(CheckLevelUI_N.instance.vThinItemList[1].vBoxCollider.activeSelf);
