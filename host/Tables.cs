@@ -242,7 +242,10 @@ public static partial class Tables
 		report.vT3 = Add<UIToggle>("RecommendTog", t);
 		report.vFristToggle = report.vT1;
 		report.vResultsPanel = Go("vResultsPanel", t);
-		Many<ReportItem_N>(report.vResultsPanel.transform, "RankItem", 10);	// a rank window of 10 (HttpCommand.fGetMoreRank)
+		Wire(Button("LoginWXBtn", report.vResultsPanel.transform), report, "fClickLogin");
+		// a rank window of 10 (HttpCommand.fGetMoreRank), each row shown once filled
+		report.vRankItemList = Many<ReportItem_N>(report.vResultsPanel.transform, "RankItem", 10).ToArray();
+		foreach (ReportItem_N item in report.vRankItemList) item.gameObject.SetActive(false);
 		return report.gameObject;
 	}
 }

@@ -2,6 +2,7 @@
 // the newcomer gift and badges, the statement and the settings.
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -66,6 +67,21 @@ public class MenuTests
 		Assert.True(World.Until(() => Application.loadedLevelName == "CheckLevel"));
 		Assert.Equal(Scene.China, SceneMsg.instance.vScene);
 		Assert.False(SoundControl.instance.vAudioSource.mute);		// muted for the change, back on in the level choice
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void The_select_screen_shows_stars_and_diamonds_and_its_store_button_opens_the_store()
+	{
+		World.Boot(World.Device("0\t1\t3\t900\t0\t1\t0\r\n0\t2\t2\t500\t0\t1\t0\r\n1\t1\t1\t300\t0\t1\t0\r\n", 7));
+		World.Tap("StartBtn");
+		Assert.True(World.Until(() => SotreUI_N.instance != null && !World.Get<SotreUI_N>("StoreUI").gameObject.activeSelf));
+		Assert.Equal("6", World.Get<UILabel>("vStarTotalLbl").text);
+		Assert.Equal("7", World.Get<UILabel>("vCoinLbl").text);
+		Assert.Equal(new[] { "中国 5/27", "泰国 1/27", "墨西哥 0/27", "印度 0/27" },
+			World.Get<ModeSelection_N>("UIRoot").vItemLists.Select(i => i.vNameLbl.text + " " + i.vPercentagLbl.text));
+		Assert.True(World.Tap("StoreBtn"));
+		Assert.NotNull(World.Find("StoreUI"));
 		Assert.Empty(Engine.Errors);
 	}
 

@@ -91,6 +91,34 @@ public class ServerTests : IDisposable
 		NoErrors();
 	}
 
+	// A device with China level 1 at SCORE logs in as USER from the level choice's report: the login button, then the
+	// rank rows (name, rank, score) as the server sent them; the wait panel goes, and no failure panel comes.
+	static string[] RanksAfterLogin(string user, int score)
+	{
+		World.Boot(World.Device("0\t1\t3\t" + score + "\t0\t1\t0\r\n", 0));
+		WXApi.User = user;
+		World.Tap("StartBtn");
+		Assert.True(World.Until(() => Application.loadedLevelName == "ModeSelection"));
+		World.Tap("中国");
+		Assert.True(World.Until(() => ReportUI_N.instance != null && World.Find("ReportUI") == null));
+		World.Tap("MycjBtn");
+		Assert.True(World.Tap("LoginWXBtn"));
+		Assert.True(World.Until(() => World.Find("RankItem0") != null));
+		Engine.Run(11);
+		Assert.False(CheckLevelUI_N.instance.vRefreshPanel.activeSelf || CheckLevelUI_N.instance.vFailPanel.activeSelf);
+		Assert.NotNull(World.Get<ReportItem_N>("RankItem0").vPlayerHead.mainTexture);
+		NoErrors();
+		return ReportUI_N.instance.vRankItemList.Where(i => i.gameObject.activeSelf)
+			.Select(i => i.vNameLbl.text + " " + i.vRankLbl.text + " " + i.vScroeLbl.text).ToArray();
+	}
+
+	[Fact]
+	public void The_reports_WeChat_login_shows_the_ranks_of_both_players()
+	{
+		Assert.Equal(new[] { "bob 1 1500" }, RanksAfterLogin("bob", 1500));
+		Assert.Equal(new[] { "bob 1 1500", "ann 2 900" }, RanksAfterLogin("ann", 900));
+	}
+
 	// A player in China level 2 without diamonds: the time-machine trade sends them to the store.
 	static SotreUI_N OpenStore()
 	{

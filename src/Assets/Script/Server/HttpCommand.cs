@@ -170,11 +170,13 @@ public class HttpCommand:MonoBehaviour
                     if (Application.loadedLevelName == "CheckLevel")
                     {
                         Debug.Log("------------CheckLevel --------------");
+                        CheckLevelUI_N.instance.fSetRefresh(false);
                         CheckLevelUI_N.instance.fComplete();
                     }
                     else
                     {
                         Debug.Log("------------SettlementUI --------------");
+                        SettlementUI_N.instance.fCloseUI();
                         SettlementUI_N.instance.fComplete(); 
                     }
                     

@@ -192,6 +192,8 @@ public class CheckLevelUI_N : MonoBehaviour
 	public void fComplete()
 	{
 		Debug.Log("--------------------Complete---------------Settlement");
+
+		fMycj();
 	}
 	
     /// <summary>

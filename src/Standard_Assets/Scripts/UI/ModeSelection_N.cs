@@ -42,6 +42,18 @@ public class ModeSelection_N : MonoBehaviour
 		}
 
 		fActiveScene(SceneMsg.instance.vSceneList.Count);
+
+		//每个场景的名字和星星数(九关, 每关三星)
+		List<ItemEntity> itemLists = new List<ItemEntity>();
+
+		for (int i = 0, imax = vItemLists.Count; i < imax; i++)
+		{
+			itemLists.Add(new ItemEntity { name = vItemLists[i].name, getStarNum = SceneMsg.instance.fGetLevelNum(i), starTotal = 27 });
+		}
+
+		fInitPlayerInfo(SceneMsg.instance.fGetAllStarNum(), SceneMsg.instance.vDiamondNum, itemLists);
+
+		SceneMsg.instance.fAsyncInstan("Prefabs/UI/StoreUI", transform, Vector3.zero, Vector3.one);
 	}
 
     /// <summary>
@@ -81,6 +93,7 @@ public class ModeSelection_N : MonoBehaviour
 	/// </summary>
 	private void fClickStore(GameObject go)
 	{
+		SotreUI_N.instance.fInitData();
 	}
 
     /// <summary>

@@ -27,6 +27,8 @@ public class ReportUI_N : MonoBehaviour
 
 
 	public UIToggle[] vTogBadgList;    	        //星奖杯的Tog列表
+
+	public ReportItem_N[] vRankItemList;		//排行榜的条目列表
 	
 	private int vSenceID;						//场景的id
 
@@ -126,6 +128,8 @@ public class ReportUI_N : MonoBehaviour
 		gameObject.SetActive(true);
 
 		fSetResul();
+
+		fSetRank();
     }
 
 	/// <summary>
@@ -146,6 +150,42 @@ public class ReportUI_N : MonoBehaviour
 				vTogBadgList[i].value = true;
 			}
 		}
+	}
+
+	/// <summary>
+	/// 设置排行榜(微信登录后读到的个人排行)
+	/// </summary>
+	private void fSetRank()
+	{
+		HttpCommand http = SceneMsg.instance.vHttpCommandHander;
+
+		if(http.rankList == null || !http.rankList.ContainsKey(0))
+		{
+			return;
+		}
+
+		for(int i = 0;i < http.rankList[0].Count;i++)
+		{
+			UserRankEntyty rank = http.rankList[0][i];
+
+			vRankItemList[i].gameObject.SetActive(true);
+
+			vRankItemList[i].vNameLbl.text = rank.userName;
+
+			vRankItemList[i].vRankLbl.text = rank.rank + "";
+
+			vRankItemList[i].vScroeLbl.text = rank.score + "";
+
+			http.SetAsyncImage(rank.img, vRankItemList[i].vPlayerHead);
+		}
+	}
+
+	/// <summary>
+	/// 点击微信登录
+	/// </summary>
+	public void fClickLogin()
+	{
+		SceneMsg.instance.fLoginWX();
 	}
 
 	/// <summary>
