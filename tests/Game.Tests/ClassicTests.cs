@@ -14,8 +14,6 @@ public class ClassicTests
 	// default: that level open, and level 1 of the scenes before) and tutorial step GUIDE.
 	internal static JalrinoGameController EnterLevel(int scene, int level, int guide = 5, string progress = null)
 	{
-		// a fresh map state, as in a new process (MADTool is a plain singleton)
-		typeof(MADTool).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 		World.ToLevelChoice(progress ?? string.Join(";", Enumerable.Repeat("0", scene)) + (scene > 0 ? ";" : "") + string.Join(",", Enumerable.Repeat("0", level)), scene, guide);
 		Assert.True(World.Tap(Pages[scene] + level));
 		Assert.True(World.Until(() => Application.loadedLevelName == "MainScene"));

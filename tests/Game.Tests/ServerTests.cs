@@ -19,15 +19,18 @@ public class ServerTests : IDisposable
 
 	static void NoErrors() { Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors)); }
 
-	// Boots on DIR (the level choice open) and logs in with WeChat as USER from its login button.
+	// Boots on DIR (World.Device) and logs in with WeChat as USER: the select screen, China's level choice, its report
+	// (MycjBtn) and the report's login button, until the ranked players' names are in.
 	static HttpCommand LogIn(string dir, string user)
 	{
 		World.Boot(dir);
-		SceneMsg.instance.vBadeList[0] = 1;
-		Engine.LoadScene("CheckLevel");
-		Engine.Frame();
 		WXApi.User = user;
-		SceneMsg.instance.fLoginWX();
+		World.Tap("StartBtn");
+		Assert.True(World.Until(() => Application.loadedLevelName == "ModeSelection"));
+		World.Tap("中国");
+		Assert.True(World.Until(() => ReportUI_N.instance != null && World.Find("ReportUI") == null));
+		World.Tap("MycjBtn");
+		Assert.True(World.Tap("LoginWXBtn"));
 		Assert.True(World.Until(() => Http.rankList != null && Http.rankList.ContainsKey(1) && Http.rankList[1].All(r => r.userName != null)));
 		return Http;
 	}
@@ -35,10 +38,7 @@ public class ServerTests : IDisposable
 	[Fact]
 	public void WeChat_login_keeps_uid_and_pass_sends_all_scores_and_the_next_start_logs_in_again()
 	{
-		string dir = World.NewDir();
-		World.Boot(dir);
-		SceneMsg.instance.vSceneList[0][0].vScore = 1200;
-		SceneMsg.instance.fSaveFile();
+		string dir = World.Device("0\t1\t3\t1200\t0\t1\t0\r\n", 0);
 		HttpCommand http = LogIn(dir, "ann");
 		Assert.Equal(http.uId, PlayerPrefs.GetString("uId"));
 		Assert.Equal(http.pass, PlayerPrefs.GetString("pass"));
@@ -56,38 +56,35 @@ public class ServerTests : IDisposable
 		NoErrors();
 	}
 
-	[Fact]
-	public void A_level_score_is_sent_the_best_rank_read_back_and_the_settlement_uploads_the_record()
+	// A device with China level 1 at SCORE (and level 2 open) logs in as USER from the level choice's report: the rank
+	// rows (name, rank, score) as the server sent them; the wait panel goes, and no failure panel comes.
+	static string[] RanksAfterLogin(string user, int score)
 	{
-		string annDir = World.NewDir();
-		HttpCommand ann = LogIn(annDir, "ann");
-		SceneMsg.instance.vLevelID = 1;								// China level 1 finished with 900
-		SceneMsg.instance.fUpdateLevelInfo(3, 900);
-		ann.fSendAllScored();
-		Assert.True(World.Until(() => ann.rankList.ContainsKey(1) && ann.rankList[1][0].userName != null));
-		Assert.Equal(900, server.BestScore("1_1", ann.uId));
-		Assert.Equal((900, 1, 1), (ann.dict["all"].score, ann.dict["all"].rank, ann.dict["all"].total));
+		LogIn(World.Device("0\t1\t3\t" + score + "\t0\t1\t0\r\n0\t2\t0\t0\t0\t0\t0\r\n", 0), user);
+		Assert.True(World.Until(() => World.Find("RankItem0") != null));
+		Engine.Run(11);
+		Assert.False(CheckLevelUI_N.instance.vRefreshPanel.activeSelf || CheckLevelUI_N.instance.vFailPanel.activeSelf);
+		Assert.NotNull(World.Get<ReportItem_N>("RankItem0").vPlayerHead.mainTexture);
+		NoErrors();
+		return ReportUI_N.instance.vRankItemList.Where(i => i.gameObject.activeSelf)
+			.Select(i => i.vNameLbl.text + " " + i.vRankLbl.text + " " + i.vScroeLbl.text).ToArray();
+	}
 
-		HttpCommand bob = LogIn(World.NewDir(), "bob");				// a second player, better
-		SceneMsg.instance.vLevelID = 1;
-		SceneMsg.instance.fUpdateLevelInfo(3, 1500);
-		bob.fSendAllScored();
-		Assert.True(World.Until(() => bob.rankList.ContainsKey(1) && bob.rankList[1].All(r => r.userName != null)));
-		Assert.Equal((1500, 1, 2), (bob.dict["all"].score, bob.dict["all"].rank, bob.dict["all"].total));
+	[Fact]
+	public void The_reports_WeChat_login_shows_the_ranks_of_both_players_and_a_level_played_uploads_its_record()
+	{
+		Assert.Equal(new[] { "bob 1 1500" }, RanksAfterLogin("bob", 1500));
+		Assert.Equal(new[] { "bob 1 1500", "ann 2 900" }, RanksAfterLogin("ann", 900));
 
-		ann = LogIn(annDir, "ann");									// ann again: second of two
-		Assert.Equal((2, 2), (ann.dict["all"].rank, ann.dict["all"].total));
-		Assert.Equal(new[] { "bob", "ann" }, ann.rankList[1].Select(r => r.userName));
-
-		SceneMsg.instance.vLevelID = 1;								// ann finishes China level 1's last round
-		Engine.LoadScene("MainScene");
-		Assert.True(World.Until(() => SettlementUI_N.instance != null && JalrinoGameController.instance.norm != null));
-		JalrinoGameController.instance.vTrialIndex = 3;
-		JalrinoGameController.instance.fNextTrail();
+		string ann = Http.uId;										// ann plays China level 2
+		World.Tap("ReportBackBtn");
+		Assert.True(World.Tap("China2"));
+		Assert.True(World.Until(() => Application.loadedLevelName == "MainScene"));
+		for (int r = 0; r < 3; r++) ClassicTests.Round(JalrinoGameController.instance, 0);
 		Assert.True(World.Tap("BackLevelBtn"));
-		Assert.True(World.Until(() => server.OpRecords(ann.uId).Count == 2));
-		string settled = server.OpRecords(ann.uId).Single(r => r.Contains("\"Type\":1"));	// beside the round's (Type 0)
-		Assert.Contains("\"LevelRound\":\"1_1_3\"", settled);
+		Assert.True(World.Until(() => server.OpRecords(ann).Count == 4));
+		string settled = server.OpRecords(ann).Single(r => r.Contains("\"Type\":1"));	// beside the rounds' (Type 0)
+		Assert.Contains("\"LevelRound\":\"1_2_3\"", settled);
 		NoErrors();
 	}
 
