@@ -54,7 +54,6 @@ public class UICamera : MonoBehaviour
 	}
 
 	static GameObject sPressing, sPressed;	// the object the first finger goes down on, and the one it holds
-	static float sHandled = -1;				// the frame whose touch was handled (one UICamera handles each frame)
 
 	// The first finger, going down in the next frame, goes down on GO.
 	public static bool Press(GameObject go)
@@ -66,8 +65,7 @@ public class UICamera : MonoBehaviour
 
 	void Update()
 	{
-		if (Input.touchCount == 0 || sHandled == Time.realtimeSinceStartup) return;
-		sHandled = Time.realtimeSinceStartup;
+		if (Input.touchCount == 0 || GetComponent<Camera>() != currentCamera) return;	// the event camera handles the touch
 		Touch touch = Input.GetTouch(0);
 		if (touch.phase == TouchPhase.Began && sPressing != null)
 		{
