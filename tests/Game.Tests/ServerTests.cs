@@ -47,6 +47,16 @@ public class ServerTests : IDisposable
 		Assert.Equal(1200, server.BestScore("all", http.uId));
 		Assert.Equal(1, http.dict["all"].rank);
 		Assert.Equal("ann", http.rankList[1].Single().userName);
+		string missing = server.Address + "/head/0.png";				// a head that fails to download is not kept
+		http.SetAsyncImage(missing, new GameObject("head").AddComponent<UITexture>());
+		Engine.Run(0.5f);
+		Assert.False(File.Exists(Path.Combine(dir, "ImageCache", missing.GetHashCode().ToString())));
+		SceneMsg.instance.vLevelID = 3;								// a level not yet recorded, played twice: one record, uploaded
+		SceneMsg.instance.fUpdateLevelInfo(2, 600);
+		SceneMsg.instance.fUpdateLevelInfo(3, 700);
+		Engine.Run(0.5f);
+		Assert.Equal(new[] { 1, 2, 3 }, SceneMsg.instance.vSceneList[0].Select(l => l.ID));
+		Assert.Equal(700, server.BestScore("1_3", http.uId));
 		NoErrors();
 
 		string uid = http.uId;

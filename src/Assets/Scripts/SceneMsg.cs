@@ -157,7 +157,7 @@ public class SceneMsg : MonoBehaviour
 		}
 		else
 		{
-			vSceneList[((int)vScene )].Add( new LevelInfo(vLevelID-1,starNum,score,1,1,0));
+			vSceneList[((int)vScene )].Add( new LevelInfo(vLevelID,starNum,score,1,1,0));
 			fSaveFile();
 		}
 
@@ -344,7 +344,7 @@ public class SceneMsg : MonoBehaviour
 	{
 		Debug.Log ("OnTokenReceived");
 		Debug.Log(token.tokenString);
-		IOSNotificationController.OnDeviceTokenReceived += OnDeviceTokenReceived;
+		IOSNotificationController.OnDeviceTokenReceived -= OnDeviceTokenReceived;
 		vHttpCommandHander.fSendDeviceToken(token.tokenString);
 		
 	}

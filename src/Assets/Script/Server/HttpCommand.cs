@@ -18,7 +18,7 @@ public class HttpCommand:MonoBehaviour
     public Dictionary<string, UserRankEntyty> dict = new Dictionary<string, UserRankEntyty>();
     private string path = string.Empty;
     private string _token = string.Empty; 
-    public string address = "http://api.gameserver.example";
+    public string address = "https://api.gameserver.example";
     ArrayList list = new ArrayList();
     Hashtable hash = new Hashtable();
     int count = 0;
@@ -162,30 +162,30 @@ public class HttpCommand:MonoBehaviour
                         userinfo.img = de.Value.ToString();
                     }
                 }
-                count++;
-                Debug.Log("-----------count"+count+"---------------vonrankcount:"+vOneRankCount+"--------vwork:"+vWorldRankCount);
-                if (count == ( vOneRankCount + vWorldRankCount ))
-                {
-                    Debug.Log("------------Down ------------------------ Complete--------------");
-                    if (Application.loadedLevelName == "CheckLevel")
-                    {
-                        Debug.Log("------------CheckLevel --------------");
-                        CheckLevelUI_N.instance.fSetRefresh(false);
-                        CheckLevelUI_N.instance.fComplete();
-                    }
-                    else
-                    {
-                        Debug.Log("------------SettlementUI --------------");
-                        SettlementUI_N.instance.fCloseUI();
-                        SettlementUI_N.instance.fComplete(); 
-                    }
-                    
-                }
             }
             else
             {
                 Debug.Log("--------------uid:"+userinfo.uId);
             }
+        }
+        count++;
+        Debug.Log("-----------count"+count+"---------------vonrankcount:"+vOneRankCount+"--------vwork:"+vWorldRankCount);
+        if (count == ( vOneRankCount + vWorldRankCount ) && rankList.Count == 2)
+        {
+            Debug.Log("------------Down ------------------------ Complete--------------");
+            if (Application.loadedLevelName == "CheckLevel")
+            {
+                Debug.Log("------------CheckLevel --------------");
+                CheckLevelUI_N.instance.fSetRefresh(false);
+                CheckLevelUI_N.instance.fComplete();
+            }
+            else
+            {
+                Debug.Log("------------SettlementUI --------------");
+                SettlementUI_N.instance.fCloseUI();
+                SettlementUI_N.instance.fComplete(); 
+            }
+            
         }
     }
     void getUserInfo(object iKey, object iValue)
@@ -237,7 +237,7 @@ public class HttpCommand:MonoBehaviour
         Debug.Log("------------------GetScore:"+sceneName);
         WWW download = new WWW(address + "/kjyx_rank_"+sceneName+"/bestranks/" + uId);
         yield return download;
-        if (download.isDone)
+        if (download.error == null)
         {
             if (download.text != string.Empty)
             {
@@ -354,7 +354,7 @@ public class HttpCommand:MonoBehaviour
     {
         WWW download = new WWW(address + "/kjyx_rank_" +sceneName+"/bestranks/" + uId);
         yield return download;
-        if (download.isDone)
+        if (download.error == null)
         {
             if (download.text != string.Empty)
             {
@@ -608,9 +608,12 @@ public class HttpCommand:MonoBehaviour
         WWW www = new WWW(url);
         yield return www;
         Texture2D image = www.texture;
-        byte[] pngData = image.EncodeToJPG();
-        Debug.Log(path + url.GetHashCode());
-        System.IO.File.WriteAllBytes(path + url.GetHashCode(), pngData);
+        if (www.error == null)
+        {
+            byte[] pngData = image.EncodeToJPG();
+            Debug.Log(path + url.GetHashCode());
+            System.IO.File.WriteAllBytes(path + url.GetHashCode(), pngData);
+        }
         texture.mainTexture = www.texture;
     }
     private IEnumerator LoadLocalImage(string url, UITexture texture)

@@ -255,7 +255,7 @@ public class SettlementUI_N : MonoBehaviour
         }
         else
         {
-            SceneMsg.instance.vSceneList[(int)SceneMsg.instance.vScene].Add(new LevelInfo(SceneMsg.instance.vLevelID - 1,
+            SceneMsg.instance.vSceneList[(int)SceneMsg.instance.vScene].Add(new LevelInfo(SceneMsg.instance.vLevelID,
                 (int)starNum, score, 1, 0, 0));
         }
         Debug.Log("----------ranked:" + vRankd);

@@ -176,7 +176,10 @@ public class ReportUI_N : MonoBehaviour
 
 			vRankItemList[i].vScroeLbl.text = rank.score + "";
 
-			http.SetAsyncImage(rank.img, vRankItemList[i].vPlayerHead);
+			if(rank.img != null)				// a player whose info did not come has no head
+			{
+				http.SetAsyncImage(rank.img, vRankItemList[i].vPlayerHead);
+			}
 		}
 	}
 
