@@ -273,7 +273,7 @@ public static partial class Tables
 		BoxCollider crush = m.vCrush.AddComponent<BoxCollider>();
 		crush.center = new Vector3(0, 0.3f, 0);
 		crush.size = new Vector3(0.4f, 0.4f, 0.4f);
-		crush.enabled = false;		// the bonus level switches it on (BonusControl); a classic level uses the root's collider
+		crush.enabled = false;		// the bonus level switches it on (BonusControl); a classic level gives the root a collider (fInstanMonster)
 		m.v_lightningSP = Add<SpriteRenderer>("Lightning", t);
 		Rigidbody body = m.gameObject.AddComponent<Rigidbody>();
 		body.isKinematic = true;

@@ -74,7 +74,7 @@ public class ApproackControl : MonoBehaviour
     /// </summary>
     public void fStop()
     {
-        if (target.GetComponent<SprAniEntity_N>().vSprAni.isPlaying)
+        if (target != null && target.GetComponent<SprAniEntity_N>().vSprAni.isPlaying)
         {
             target.GetComponent<SprAniEntity_N>().vSprAni.Pause();
         }

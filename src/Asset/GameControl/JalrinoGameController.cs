@@ -1138,7 +1138,7 @@ public class JalrinoGameController : MonoBehaviour
 	{
 		for (int i = 0, imax = MADTool.Instance.PLAYER_AREA_MEMBER.Count; i < imax; i++)
 		{
-			if (!Physics.Raycast(MADTool.Instance.PLAYER_AREA_MEMBER[i].transform.position, Camera.main.transform.position))
+			if (!Physics.Raycast(MADTool.Instance.PLAYER_AREA_MEMBER[i].transform.position, Camera.main.transform.position - MADTool.Instance.PLAYER_AREA_MEMBER[i].transform.position))
 			{
 				if (MADTool.Instance.PLAYER_AREA_MEMBER[i] != D.gameObject)
 				{
@@ -1149,7 +1149,7 @@ public class JalrinoGameController : MonoBehaviour
 		}
 		for (int i = 0, imax = MADTool.Instance.ENEMY_AREA_MEMBER.Count; i < imax; i++)
 		{
-			if (!Physics.Raycast(MADTool.Instance.ENEMY_AREA_MEMBER[i].transform.position, Camera.main.transform.position))
+			if (!Physics.Raycast(MADTool.Instance.ENEMY_AREA_MEMBER[i].transform.position, Camera.main.transform.position - MADTool.Instance.ENEMY_AREA_MEMBER[i].transform.position))
 			{
 
 				MADTool.Instance.ENEMY_AREA_MEMBER[i].GetComponent<BasicShowModule>().Module.GetComponent<MeshRenderer>().material.shader = vDisShader;
@@ -1161,7 +1161,7 @@ public class JalrinoGameController : MonoBehaviour
 
 		for (int i = 0, imax = MADTool.Instance.NORMAL_AREA_MEMBER.Count; i < imax; i++)
 		{
-			if (!Physics.Raycast(MADTool.Instance.NORMAL_AREA_MEMBER[i].transform.position, Camera.main.transform.position))
+			if (!Physics.Raycast(MADTool.Instance.NORMAL_AREA_MEMBER[i].transform.position, Camera.main.transform.position - MADTool.Instance.NORMAL_AREA_MEMBER[i].transform.position))
 			{
 				MADTool.Instance.NORMAL_AREA_MEMBER[i].GetComponent<BasicShowModule>().Module.GetComponent<MeshRenderer>().material.shader = vDisShader;
 				MADTool.Instance.NORMAL_AREA_MEMBER[i].GetComponent<BasicShowModule>().Module.GetComponent<MeshRenderer>().material.color = new Color(0.1f, 0.1f, 0.1f, 0.2f);

@@ -117,6 +117,9 @@ public class ChiliPeper : MonoBehaviour {
     }
 
     void OnMouseUp() {
+        if (!JalrinoGameController.instance.isDrag) {
+            return;
+        }
         if (!CameraImprove.instance.SeeGameObject(vBody)) {
             //物体在相机范围外
             Vector3 vct=Camera.main.ScreenToWorldPoint(new Vector3(Screen.width/2,Screen.height/2,0));

@@ -220,7 +220,7 @@ public class TriVertex : MonoBehaviour
         //   计算圆间距及三角形偏移间距
         float oneAndTwoDis = deltaTriGap + symSideLength + vertexLength;
 
-        if (Mathf.Abs(centerPos.x - vertexPos.x) > 0)
+        if (Mathf.Abs(centerPos.x - vertexPos.x) > 0.01f)
         {
             //  计算两点连线斜率
             lineSlope = BonusMADTool.SolveLineSlope(centerPos, vertexPos);
@@ -257,7 +257,7 @@ public class TriVertex : MonoBehaviour
         //   计算圆间距及三角形偏移间距
         float oneAndTwoDis = areaTriGap + symSideLength + vertexLength;
 
-        if (Mathf.Abs(centerPos.x - vertexPos.x) > 0)
+        if (Mathf.Abs(centerPos.x - vertexPos.x) > 0.01f)
         {
             //  计算两点连线斜率
             lineSlope = BonusMADTool.SolveLineSlope(centerPos, vertexPos);

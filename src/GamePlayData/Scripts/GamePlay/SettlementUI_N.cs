@@ -549,6 +549,8 @@ public class SettlementUI_N : MonoBehaviour
             gameObject.SetActive(false);
             if (SceneMsg.instance.vLevelID < 9)
             {
+                fSumitRecode();
+                fRestore();
                 SceneMsg.instance.vLevelID++;
                 if (!SceneMsg.instance.fCheckContainsLevelID(SceneMsg.instance.vLevelID))
                 {
@@ -561,8 +563,6 @@ public class SettlementUI_N : MonoBehaviour
             {
                 fBackLevel();
             }
-            fSumitRecode();
-            fRestore();
             vIsTrue = false;
         }
     }
@@ -592,8 +592,7 @@ public class SettlementUI_N : MonoBehaviour
             SceneMapControl.instance.vSenceBg.color = new Color(1, 1, 1);
         }
         TalkingData.instance.fOnCompleted("场景" + ((int) SceneMsg.instance.vScene + 1) + "关卡" +
-                                          SceneMsg.instance.vLevelID +
-                                          "回合" + JalrinoGameController.instance.vTrialIndex + "反馈页面停留");
+                                          SceneMsg.instance.vLevelID + "反馈页面停留");
         Destroy(vFireworkGo);
     }
 

@@ -153,7 +153,7 @@ public class EquVertex : MonoBehaviour {
     {
         float _slop = float.MaxValue, _const = float.MaxValue;
         float equAn = areaEquGap / 2f + sideLength * Mathf.Sqrt(2f) / 2f;
-        if (Mathf.Abs((centerRot.y * Mathf.PI / 180 - Mathf.PI / 3)) > 0.01f && Mathf.Abs((centerRot.y * Mathf.PI / 180 + 2 * Mathf.PI / 3)) > 0.01f && Mathf.Abs((centerRot.y * Mathf.PI / 180 - 5 * Mathf.PI / 3)) > 0.01f && Mathf.Abs((centerRot.y * Mathf.PI / 180 + 4 * Mathf.PI / 3)) > 0.01f)
+        if (Mathf.Abs((centerRot.y * Mathf.PI / 180 - Mathf.PI / 3)) > 0.01f && Mathf.Abs((centerRot.y * Mathf.PI / 180 + 2 * Mathf.PI / 3)) > 0.01f && Mathf.Abs((centerRot.y * Mathf.PI / 180 - 4 * Mathf.PI / 3)) > 0.01f && Mathf.Abs((centerRot.y * Mathf.PI / 180 + 5 * Mathf.PI / 3)) > 0.01f)
         {
             _slop = Mathf.Tan(-centerRot.y * Mathf.PI / 180 - Mathf.PI / 6);
             _const = nodePos.z - nodePos.x * _slop;

@@ -123,7 +123,7 @@ public class OctVertex : MonoBehaviour {
 		float c=float.MaxValue;
 		float distance=deltaOctGap+symSideLength;
 		//产生了一个空心矩形与前一个矩形的距离参数
-		if (Mathf.Abs (centerPos.x - midPos.x) > 0f) {
+		if (Mathf.Abs (centerPos.x - midPos.x) > 0.01f) {
 			k=BonusMADTool.SolveLineSlope (centerPos, midPos);
 			c=BonusMADTool.SolveLineConst (centerPos, midPos);
 		}
@@ -151,7 +151,7 @@ public class OctVertex : MonoBehaviour {
 		float c=float.MaxValue;
 		float distance=areaOctGap+symSideLength;
 		//产生了一个空心矩形与前一个矩形的距离参数
-		if (Mathf.Abs (centerPos.x - midPos.x) > 0f) {
+		if (Mathf.Abs (centerPos.x - midPos.x) > 0.01f) {
 			k=BonusMADTool.SolveLineSlope (centerPos, midPos);
 			c=BonusMADTool.SolveLineConst (centerPos, midPos);
 		}

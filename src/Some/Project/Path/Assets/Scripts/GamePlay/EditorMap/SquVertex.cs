@@ -131,7 +131,7 @@ public class SquVertex : MonoBehaviour {
 		float c=float.MaxValue;
 		float distance=deltaSquGap+symSideLength;
 		//产生了一个空心矩形与前一个矩形的距离参数
-		if (Mathf.Abs (centerPos.x - midPos.x) > 0f) {
+		if (Mathf.Abs (centerPos.x - midPos.x) > 0.01f) {
 			k=BonusMADTool.SolveLineSlope (centerPos, midPos);
 			c=BonusMADTool.SolveLineConst (centerPos, midPos);
 		}
@@ -159,7 +159,7 @@ public class SquVertex : MonoBehaviour {
 		float c=float.MaxValue;
 		float distance = areaSquGap + symSideLength;
 		//产生了一个空心矩形与前一个矩形的距离参数
-		if (Mathf.Abs (centerPos.x - midPos.x) > 0f) {
+		if (Mathf.Abs (centerPos.x - midPos.x) > 0.01f) {
 			k=BonusMADTool.SolveLineSlope (centerPos, midPos);
 			c=BonusMADTool.SolveLineConst (centerPos, midPos);
 		}
@@ -183,7 +183,7 @@ public class SquVertex : MonoBehaviour {
 		float c=float.MaxValue;
 		float distance = areaSquGap/2;
 		//产生了一个空心矩形与前一个矩形的距离参数
-		if (Mathf.Abs (centerPos.x - vertexPos.x) > 0f) {
+		if (Mathf.Abs (centerPos.x - vertexPos.x) > 0.01f) {
 			k=BonusMADTool.SolveLineSlope (centerPos, vertexPos);
 			c=BonusMADTool.SolveLineConst (centerPos, vertexPos);
 		}
