@@ -326,4 +326,16 @@ public class ClassicTests
 		Assert.True(World.Until(() => jgc.vTrialIndex == 2));
 		Assert.Empty(Engine.Errors);
 	}
+
+	// The map's solvers: a line from a tile's centre that is vertical but for rounding, and the triangle's axis at 240
+	// degrees (where its slope is undefined), give the point on the vertical line; at 300 degrees the slope holds.
+	[Fact]
+	public void Hollow_centres_on_near_vertical_lines_and_undefined_slopes_are_solved_as_vertical()
+	{
+		Vector3 centre = new Vector3(3, 0, 5), mid = new Vector3(3.0001f, 0, 6), below = new Vector3(3, 0, 4);
+		Assert.Equal(7f, OctVertex.CalculateOctSymCenter(centre, mid, 1).z, 3);
+		Assert.Equal(7f, OctVertex.CalculateOctSymAreaCenter(centre, mid, 1).z, 3);
+		Assert.Equal(5 + Mathf.Sqrt(2) / 2, EquVertex.CalculateEquSymAreaRotateCenter(centre, below, new Vector3(0, 240, 0)).z, 3);
+		Assert.Equal(3 + Mathf.Sqrt(6) / 4, EquVertex.CalculateEquSymAreaRotateCenter(centre, below, new Vector3(0, 300, 0)).x, 3);
+	}
 }
