@@ -845,7 +845,7 @@ public class MapControl : MonoBehaviour
                     }
                 }
                 Vector3[] tempThirdVertex = EquVertex.CalculateEquVertex(firstPos, firstRotation);
-                Vector3[] ThirdVertex = (Vector3[])tempThirdVertex.Clone();
+                Vector3[] ThirdVertex = tempThirdVertex;
                 tempThirdVertex[0] = (ThirdVertex[0] + ThirdVertex[1]) / 2;
                 tempThirdVertex[1] = (ThirdVertex[1] + ThirdVertex[2]) / 2;
                 tempThirdVertex[2] = (ThirdVertex[2] + ThirdVertex[0] * 2 - ThirdVertex[1]) / 2;
@@ -875,7 +875,7 @@ public class MapControl : MonoBehaviour
                     }
                 }
                 Vector3[] tempThirdVertex = EquVertex.CalculateEquVertex(secondPos, secondRotation);
-                Vector3[] ThirdVertex = (Vector3[])tempThirdVertex.Clone();
+                Vector3[] ThirdVertex = tempThirdVertex;
                 tempThirdVertex[0] = (ThirdVertex[0] + ThirdVertex[1]) / 2;
                 tempThirdVertex[1] = (ThirdVertex[1] + ThirdVertex[2]) / 2;
                 tempThirdVertex[2] = (ThirdVertex[2] + ThirdVertex[0] * 2 - ThirdVertex[1]) / 2;
