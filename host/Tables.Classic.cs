@@ -234,6 +234,7 @@ public static partial class Tables
 		bonusTile.Box.tag = "BasicItem";
 		MeshCollider trigger = bonusTile.Box.AddComponent<MeshCollider>();
 		trigger.sharedMesh = new Mesh { name = name + "Box", vertices = thin };
+		trigger.convex = true;
 		trigger.isTrigger = true;
 		return go;
 	}

@@ -97,6 +97,7 @@ namespace UnityEngine
 	{
 		internal Mesh mesh;
 		public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
+		public bool convex { get; set; }
 		internal override void LocalBox(out Vector3 c, out Vector3 s)
 		{
 			var m = mesh;

@@ -139,6 +139,7 @@ public class BonusTests
 		Assert.True(BonusControl.instance.vDefeatedPannel.activeSelf);
 		Assert.Equal(1, BonusPlayerControl.instance.vEnemyNumber);
 		Assert.Equal(0, SceneMsg.instance.vBonusSceneList[1][1].vDiamandType);
+		Assert.False(BonusMADTool.Instance.AllBasicModule[2].vfront_back);	// the folded wall hides it from the camera: not faded
 
 		Assert.True(World.Tap("LoseResetBtn"));					// retry: the map and its peppers again
 		Engine.Run(2);
@@ -150,6 +151,21 @@ public class BonusTests
 		Assert.True(Ends());
 		Assert.True(World.Tap("LoseBackBtn"));
 		Assert.True(World.Until(() => Application.loadedLevelName == "BonusLevel"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void Go_with_the_only_pepper_still_held_takes_it_back_and_folds_the_map()
+	{
+		ToChapters("0\t1\t0\r\n1\t1\t0\r\n");
+		Play(1, 1);
+		Place(0, 1);
+		Engine.MouseDown(Camera.main.WorldToScreenPoint(BonusPlayerControl.instance.m_chilipeperList[0].transform.position));
+		Engine.Frame();
+		Assert.True(World.Tap("GoBtn"));
+		Engine.MouseUp();
+		Assert.True(World.Until(() => BonusControl.instance.noOpenPause));		// the fold has ended
+		Assert.Empty(BonusPlayerControl.instance.m_chilipeperList);
 		Assert.Empty(Engine.Errors);
 	}
 

@@ -208,7 +208,7 @@ public class BonusPlayerControl : MonoBehaviour
     {  
         yield return new WaitForSeconds(0.5f);
         
-        for (int i = 0; i < m_chilipeperList.Count;i++)
+        for (int i = m_chilipeperList.Count - 1; i >= 0; i--)
         {
             BonusChiliPeper _item = m_chilipeperList[i];
             if (_item.oldBasic == null || !_item.vDrag)
@@ -222,7 +222,7 @@ public class BonusPlayerControl : MonoBehaviour
         }
  
         fshowPeperAll();
-        Debug.Log("m_chilipeperList.count : " + m_chilipeperList.Count +"|"+ m_chilipeperList[0].m_oldIndex);
+        if (m_chilipeperList.Count > 0) Debug.Log("m_chilipeperList.count : " + m_chilipeperList.Count +"|"+ m_chilipeperList[0].m_oldIndex);
         for (int i = 0; i < m_chilipeperList.Count; i++)
         {
             m_chilipeperList[i].oldBasic.fSetModuleColor(false);

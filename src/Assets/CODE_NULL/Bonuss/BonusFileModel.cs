@@ -96,7 +96,7 @@ public class BonusFileModel
             writer.Close();
             fileStream.Close();
         }
-        catch (FileNotFoundException e)
+        catch (DirectoryNotFoundException e)
         {
             Debug.LogError("SaveTxt:" + e);
         }

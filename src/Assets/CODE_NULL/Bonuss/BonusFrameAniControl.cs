@@ -69,7 +69,7 @@ public class BonusFrameAniControl : MonoBehaviour
             {
                 currentIndex++;
                 time = 0;
-                if (currentIndex >= vPlayTexture.Count - 1)
+                if (currentIndex >= vPlayTexture.Count)
                 {
                     currentIndex = 6;
                 }

@@ -42,7 +42,7 @@ public class BasicBomb : MonoBehaviour
                 v_shlowPoint.transform.position = Vector3.Lerp(v_shlowPoint.transform.position, _hit.point, 0.1f);
                 v_railGun.transform.localScale = new Vector3(4, (Vector3.Distance(transform.position, v_shlowPoint.transform.position))/0.69f, 4);
                 yield return new WaitForSeconds(0.01f);
-                if (Vector3.Distance(_hit.transform.position, v_shlowPoint.transform.position) <= 0.8f)
+                if (Vector3.Distance(_hit.point, v_shlowPoint.transform.position) <= 0.8f)
                 {
                     break;
                 }
@@ -119,7 +119,7 @@ public class BasicBomb : MonoBehaviour
                 v_shlowPoint.transform.position = Vector3.Lerp(v_shlowPoint.transform.position, _hit.point, 0.3f);
                 v_railGun.transform.localScale = new Vector3(4, (Vector3.Distance(transform.position, v_shlowPoint.transform.position)) / 0.69f, 4);
                 yield return new WaitForSeconds(0.01f);
-                if (Vector3.Distance(_hit.transform.position, v_shlowPoint.transform.position) <= 0.8f)
+                if (Vector3.Distance(_hit.point, v_shlowPoint.transform.position) <= 0.8f)
                 {
                     break;
                 }
@@ -132,6 +132,11 @@ public class BasicBomb : MonoBehaviour
         }
         else
         {
+            foreach (BoxCollider _box in l_enemyList)
+            {
+                _box.enabled = true;
+            }
+            transform.parent.GetComponent<BonusBasicShowModule>().Box.GetComponent<MeshCollider>().enabled = true;
             yield return 0;
             BonusPlayerControl.instance.fPlayNextBasicModel();
         }

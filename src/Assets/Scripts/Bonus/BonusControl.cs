@@ -214,7 +214,7 @@ public class BonusControl : MonoBehaviour {
 
         for (int i = 0,max = BonusMADTool.Instance.AllBasicModule.Count; i < max; i++){
            
-            if (Physics.Raycast(BonusMADTool.Instance.AllBasicModule[i].transform.position, Camera.main.transform.position)){
+            if (Physics.Raycast(BonusMADTool.Instance.AllBasicModule[i].transform.position, Camera.main.transform.position - BonusMADTool.Instance.AllBasicModule[i].transform.position)){
                 continue; 
             }
 

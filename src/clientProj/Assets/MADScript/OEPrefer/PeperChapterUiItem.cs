@@ -28,10 +28,10 @@ public class PeperChapterUiItem : MonoBehaviour {
         {            
             int _i = Random.Range(0, action_index.Length);
             vAni.Play(action_index[_i]);
-            if (audioName[_i].Length > 1)
+            if (vAdio != null && audioName[_i].Length > 1)
             {
                 vAdio.clip = SoundControl.instance.fLoadEffectClip(audioName[_i], "Audio/bonusaudio/");
-                if (action_index[_i] == "walk" || action_index[_i] == "Idel")
+                if (action_index[_i] == "walk" || action_index[_i].StartsWith("Idel"))
                     vAdio.loop = true;
                 else
                     vAdio.loop = false;
