@@ -40,27 +40,27 @@ public class FileSave
         {
             using (StreamReader sr = new StreamReader(fs))
             {
-                string reader;
+                string line;
 
-                while ((reader = sr.ReadLine()) != null)
+                while ((line = sr.ReadLine()) != null)
                 {
-                    string[] str = reader.Split('\t');
+                    string[] fields = line.Split('\t');
 
-                    int scentId = int.Parse(str[0]);
-                    int levelId = int.Parse(str[1]);
-                    int status = int.Parse(str[2]);
-                    int time = int.Parse(str[3]);
-                    int worth = int.Parse(str[4]);
-                    int star = int.Parse(str[5]);
-                    int rank = int.Parse(str[6]);
+                    int sceneId = int.Parse(fields[0]);
+                    int levelId = int.Parse(fields[1]);
+                    int starNum = int.Parse(fields[2]);
+                    int score = int.Parse(fields[3]);
+                    int playNum = int.Parse(fields[4]);
+                    int passNum = int.Parse(fields[5]);
+                    int shareNum = int.Parse(fields[6]);
 
-                    if (SceneMsg.instance.vSceneList.ContainsKey(scentId))
+                    if (SceneMsg.instance.vSceneList.ContainsKey(sceneId))
                     {
-                        SceneMsg.instance.vSceneList[scentId].Add(new LevelInfo(levelId, status, time, worth, star, rank));
+                        SceneMsg.instance.vSceneList[sceneId].Add(new LevelInfo(levelId, starNum, score, playNum, passNum, shareNum));
                     }
                     else
                     {
-                        SceneMsg.instance.vSceneList.Add(scentId, new List<LevelInfo>() { new LevelInfo(levelId, status, time, worth, star, rank) });
+                        SceneMsg.instance.vSceneList.Add(sceneId, new List<LevelInfo>() { new LevelInfo(levelId, starNum, score, playNum, passNum, shareNum) });
                     }
 
                 }
@@ -79,23 +79,23 @@ public class FileSave
         {
             using (StreamReader sr = new StreamReader(fs))
             {
-                string reader;
+                string line;
 
-                while ((reader = sr.ReadLine()) != null)
+                while ((line = sr.ReadLine()) != null)
                 {
-                    string[] str = reader.Split('\t');
+                    string[] fields = line.Split('\t');
 
-                    int scentId = int.Parse(str[0]);
-                    int levelId = int.Parse(str[1]);
-                    int count = int.Parse(str[2]);
+                    int sceneId = int.Parse(fields[0]);
+                    int levelId = int.Parse(fields[1]);
+                    int diamandType = int.Parse(fields[2]);
 
-                    if (SceneMsg.instance.vBonusSceneList.ContainsKey(scentId))
+                    if (SceneMsg.instance.vBonusSceneList.ContainsKey(sceneId))
                     {
-                        SceneMsg.instance.vBonusSceneList[scentId].Add(new LevelInfo(levelId, count));
+                        SceneMsg.instance.vBonusSceneList[sceneId].Add(new LevelInfo(levelId, diamandType));
                     }
                     else
                     {
-                        SceneMsg.instance.vBonusSceneList.Add(scentId, new List<LevelInfo>() { new LevelInfo(levelId, count) });
+                        SceneMsg.instance.vBonusSceneList.Add(sceneId, new List<LevelInfo>() { new LevelInfo(levelId, diamandType) });
                     }
 
                 }
