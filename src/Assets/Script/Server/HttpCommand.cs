@@ -6,9 +6,9 @@ using System;
 public class HttpCommand:MonoBehaviour
 {
     private string platformName = "uc";
-    private int sco;
-    private int tot;
-    private int ran;
+    private int vScore;
+    private int vTotal;
+    private int vRank;
     public string userName;
     public  string playImg;
     public string modelFile;
@@ -248,7 +248,7 @@ public class HttpCommand:MonoBehaviour
                     AssignMapNature(de.Key, de.Value);
                 }
                 Debug.Log("-----------sceneName------");
-                UserRankEntyty uRank = new UserRankEntyty(sco, tot, ran);
+                UserRankEntyty uRank = new UserRankEntyty(vScore, vTotal, vRank);
                 if (sceneName == "all")
                 {
                     Debug.Log("-------------------------加载个人榜-------------------"+(uRank.rank - 2)+"-----------------stop:"+(uRank.rank + 7));
@@ -363,7 +363,7 @@ public class HttpCommand:MonoBehaviour
                 {
                     AssignMapNature(de.Key, de.Value);
                 }
-                UserRankEntyty uRank = new UserRankEntyty(sco, tot, ran);
+                UserRankEntyty uRank = new UserRankEntyty(vScore, vTotal, vRank);
                 slider.value = ((float)(uRank.total - (uRank.rank - 1)) / uRank.total);
             }
             else
@@ -386,13 +386,13 @@ public class HttpCommand:MonoBehaviour
             case "uId":
                 break;
             case "score":
-                sco = int.Parse(iValue.ToString());
+                vScore = int.Parse(iValue.ToString());
                 break;
             case "total":
-                tot = int.Parse(iValue.ToString());
+                vTotal = int.Parse(iValue.ToString());
                 break;
             case "rank":
-                ran = int.Parse(iValue.ToString());
+                vRank = int.Parse(iValue.ToString());
                 break;
             default:
                 break;
@@ -401,11 +401,11 @@ public class HttpCommand:MonoBehaviour
 
     public void fManage(string rankName, int score)
     {
-        int i1 = int.Parse(rankName.Substring(0, 1)) - 1;
-        int i2 = int.Parse(rankName.Substring(2, 1)) - 1;
-        if (SceneMsg.instance.vSceneList[i1][i2].vScore < score)
+        int sceneIndex = int.Parse(rankName.Substring(0, 1)) - 1;
+        int levelIndex = int.Parse(rankName.Substring(2, 1)) - 1;
+        if (SceneMsg.instance.vSceneList[sceneIndex][levelIndex].vScore < score)
         {
-            SceneMsg.instance.vSceneList[i1][i2].vScore = score;
+            SceneMsg.instance.vSceneList[sceneIndex][levelIndex].vScore = score;
         }
     }
     
