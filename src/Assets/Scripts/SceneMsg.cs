@@ -198,11 +198,11 @@ public class SceneMsg : MonoBehaviour
 		return num;
 	}
 
-	public bool fCheckContainsLevelID(int leveID)
+	public bool fCheckContainsLevelID(int levelID)
 	{
 		for (int i=0; i<vSceneList[((int)vScene )].Count; i++)
 		{
-			if(vSceneList[((int)vScene )][i].ID==leveID)
+			if(vSceneList[((int)vScene )][i].ID==levelID)
 			{
 				return true;
 			}
@@ -210,11 +210,11 @@ public class SceneMsg : MonoBehaviour
 		return false;
 	}
 
-	public bool fCheckContainsBonusLevelID(int leveID)
+	public bool fCheckContainsBonusLevelID(int levelID)
 	{
 		for (int i=0; i<vBonusSceneList[vChapterInt].Count; i++)
 		{
-			if(vBonusSceneList[vChapterInt][i].ID==leveID)
+			if(vBonusSceneList[vChapterInt][i].ID==levelID)
 			{
 				return true;
 			}
@@ -225,15 +225,13 @@ public class SceneMsg : MonoBehaviour
 	public void fSaveMusic(bool music)
 	{
 		vMusic = music;
-		int music1 =  music ? 1 : 0 ;
-		PlayerPrefs.SetInt("Music",music1);
+		PlayerPrefs.SetInt("Music",music ? 1 : 0);
 	}
 
 	public void fSaveSound(bool sound)
 	{
 		vSound = sound;
-		int sound1 =  sound ? 1 : 0 ;
-		PlayerPrefs.SetInt("Sound",sound1);
+		PlayerPrefs.SetInt("Sound",sound ? 1 : 0);
 	}
 
 	private void fGetPrefs()
@@ -408,9 +406,9 @@ public class SceneMsg : MonoBehaviour
 		}
 	}
 
-	public void shareCallBack(string num)
+	public void shareCallBack(string result)
 	{
-		if(num == "1")
+		if(result == "1")
 		{
 			if(shareType == 0)
 			{
