@@ -34,15 +34,15 @@ public class Fbs : MonoBehaviour {
 		
 		frames ++;
 		
-		float interval = Time.realtimeSinceStartup;
+		float timeNow = Time.realtimeSinceStartup;
 		
-		if(interval > lastInterval + updateInterval){
+		if(timeNow > lastInterval + updateInterval){
 			
-			fps =(float)(frames/ (interval - lastInterval));
+			fps =(float)(frames/ (timeNow - lastInterval));
 			
 			frames = 0;
 			
-			lastInterval = interval;
+			lastInterval = timeNow;
 		}
 
 		fpsText .text  = fps.ToString("f2");

@@ -13,10 +13,10 @@ public class LevelTopSprApply : MonoBehaviour
     {
         vLeftSpr.parent = vLeftLine.parent;
         vRightSpr.parent = vRightLine.parent;
-        int kWidth = (int)(vLeftLine.localPosition.x - vLeftSpr.localPosition.x)+1;
-        int jWidth = (int)(vRightSpr.localPosition.x - vRightLine.localPosition.x)+2;
-        vLeftLine.GetComponent<UISprite>().width = kWidth;
-        vRightLine.GetComponent<UISprite>().width = jWidth;
+        int leftWidth = (int)(vLeftLine.localPosition.x - vLeftSpr.localPosition.x)+1;
+        int rightWidth = (int)(vRightSpr.localPosition.x - vRightLine.localPosition.x)+2;
+        vLeftLine.GetComponent<UISprite>().width = leftWidth;
+        vRightLine.GetComponent<UISprite>().width = rightWidth;
     }
 
 }

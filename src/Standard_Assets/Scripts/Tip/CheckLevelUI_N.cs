@@ -112,7 +112,7 @@ public class CheckLevelUI_N : MonoBehaviour
 		
 		fGetNewPlayer ();				//设置新手引导
 
-		fInitMusic ();					//设置滑动白块的位置
+		fInitWhite ();					//设置滑动白块的位置
 
 		SoundControl.instance.fSetBgMusic (Music.SelectScene);
 	}
@@ -120,7 +120,7 @@ public class CheckLevelUI_N : MonoBehaviour
 	/// <summary>
 	/// 根据场景设置滑动白块的位置
 	/// </summary>
-	private void fInitMusic()
+	private void fInitWhite()
 	{
 		if(SceneMsg.instance.vScene == Scene.China)
 		{

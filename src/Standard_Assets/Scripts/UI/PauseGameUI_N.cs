@@ -41,9 +41,9 @@ public class PauseGameUI_N : MonoBehaviour {
     {
 		SceneMsg.instance.fAsyncInstan ("Prefabs/UI/SceneBg" + (int)SceneMsg.instance.vScene , vHomeBtn.transform.parent, new Vector3(0f, 0f, 0f), new Vector3(1f, 1f, 1f));
 
-		float scalue        	= Screen.width * 1.0f / Screen.height / 1.7777778f;
+		float scale        	= Screen.width * 1.0f / Screen.height / 1.7777778f;
 		
-		transform.localScale 	= new Vector3(scalue, scalue, 1);
+		transform.localScale 	= new Vector3(scale, scale, 1);
 		
 		gameObject.SetActive (false);
     }

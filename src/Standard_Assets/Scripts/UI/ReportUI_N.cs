@@ -32,7 +32,7 @@ public class ReportUI_N : MonoBehaviour
 	
 	private int vSenceID;						//场景的id
 
-	private bool vIsTure;						//是否可以返回
+	private bool vCanBack;						//是否可以返回
 
 	void Awake()
 	{
@@ -116,7 +116,7 @@ public class ReportUI_N : MonoBehaviour
     /// </summary>
     public void fOpenUI()
     {
-		vIsTure								 = true;
+		vCanBack								 = true;
 		
 		if(Application.loadedLevelName != "CheckLevel")
 		{
@@ -196,7 +196,7 @@ public class ReportUI_N : MonoBehaviour
 	/// </summary>
 	private void fClickBack(GameObject go)
 	{
-		if(vIsTure)
+		if(vCanBack)
 		{
 			Resources.UnloadUnusedAssets ();
 			
@@ -215,7 +215,7 @@ public class ReportUI_N : MonoBehaviour
 			
 			gameObject.SetActive(false);
 			
-			vIsTure							 = false;
+			vCanBack							 = false;
 		}
 	}
 }
