@@ -43,7 +43,7 @@ public class BadgeUI_N : MonoBehaviour
 			vTogBadgList[actives[i]].value = true;
 			SceneMsg.instance.vBadeList[actives[i]] = 1;
 
-			GameObject go = Instantiate(Resources.Load("Prefabs/AchivmentBoom")as GameObject)as GameObject;
+			GameObject go = Instantiate(Resources.Load("Prefabs/AchivmentBoom")as GameObject);
 			go.transform.parent = vTogBadgList[actives[i]].transform;
 			go.transform.localPosition = new Vector3(0,0,0);
 			

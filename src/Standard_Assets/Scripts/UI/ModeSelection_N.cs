@@ -104,9 +104,7 @@ public class ModeSelection_N : MonoBehaviour
     {
 		SoundControl.instance.vAudioSource.mute = true;
 
-        string str = go.name;
-        
-        switch (str)
+        switch (go.name)
         {
             case "中国" :
                 SceneMsg.instance.vScene = Scene.China;
