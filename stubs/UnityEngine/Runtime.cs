@@ -68,15 +68,15 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, object> data;
-		static string File_ { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
+		static string PrefsFile { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
 
 		internal static void Reload()
 		{
 			data = new Dictionary<string, object>();
 			try
 			{
-				if (!File.Exists(File_)) return;
-				using (var doc = JsonDocument.Parse(File.ReadAllText(File_)))
+				if (!File.Exists(PrefsFile)) return;
+				using (var doc = JsonDocument.Parse(File.ReadAllText(PrefsFile)))
 					foreach (var p in doc.RootElement.EnumerateObject())
 					{
 						var v = p.Value.EnumerateObject().First();
@@ -85,7 +85,7 @@ namespace UnityEngine
 						else data[p.Name] = v.Value.GetString();
 					}
 			}
-			catch (Exception e) { Debug.LogError("PlayerPrefs: cannot read " + File_ + ": " + e.Message); }
+			catch (Exception e) { Debug.LogError("PlayerPrefs: cannot read " + PrefsFile + ": " + e.Message); }
 		}
 
 		static Dictionary<string, object> Data { get { if (data == null) Reload(); return data; } }
@@ -108,7 +108,7 @@ namespace UnityEngine
 					w.WriteEndObject();
 				}
 				Directory.CreateDirectory(Application.persistentDataPath);
-				File.WriteAllBytes(File_, ms.ToArray());
+				File.WriteAllBytes(PrefsFile, ms.ToArray());
 			}
 		}
 
