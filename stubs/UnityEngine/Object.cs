@@ -33,7 +33,7 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return (object)o != null && !o.destroyed; }
 
-		// a copy of a plain asset (material, texture ...); game objects and components are copied by Engine.Clone
+		// a copy of a plain asset (material, texture ...); game objects and components are copied by Engine.Instantiate
 		internal virtual Object CloneAsset()
 		{
 			var o = (Object)MemberwiseClone();
