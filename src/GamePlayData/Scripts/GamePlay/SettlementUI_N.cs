@@ -183,7 +183,7 @@ public class SettlementUI_N : MonoBehaviour
         }
         vTime = time;
         TalkingData.instance.fOnBegin("场景" + ((int)SceneMsg.instance.vScene + 1) + "关卡" + SceneMsg.instance.vLevelID + "反馈页面停留");
-        vRankd = blah.NORMDIST(score, JalrinoGameController.instance.norm.average,
+        vRankd = NormalDistribution.NORMDIST(score, JalrinoGameController.instance.norm.average,
             JalrinoGameController.instance.norm.poor, true);
         vLevelTxt.text = "Level  " + SceneMsg.instance.vLevelID;
         vLblRanks.text = string.Empty;

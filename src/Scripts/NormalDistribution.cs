@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// 正态分布(同Excel的NORMDIST)
 /// </summary>
-public class blah
+public class NormalDistribution
 {
 	/// <summary>
 	/// cumulative为true时是累积分布,false时是概率密度
