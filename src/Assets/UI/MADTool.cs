@@ -425,19 +425,19 @@ public class MADTool
 	public MapShape ChangeStringToMapShape(string iString)
 	{
 		switch (iString) {
-		case "001":
+		case MADConst.MAP_SHAPE_SQUARE:
 			return MapShape.Square;
-		case "002":
+		case MADConst.MAP_SHAPE_EQUTRIANGLE:
 			return MapShape.EquTriangle;
-		case "003":
+		case MADConst.MAP_SHAPE_ISOTRIANGLE:
 			return MapShape.IsoTriangle;
-		case "004":
+		case MADConst.MAP_SHAPE_TRIANGLE:
 			return MapShape.Triangle;
-		case "005":
+		case MADConst.MAP_SHAPE_HEXAGON:
 			return MapShape.Hexagon;
-		case "006":
+		case MADConst.MAP_SHAPE_OCTAGON:
 			return MapShape.Octagon;
-		case "007":
+		case MADConst.MAP_SHAPE_HALF_SQUARE:
 			return MapShape.HalfSquare;
 		default:
 			return MapShape.None;

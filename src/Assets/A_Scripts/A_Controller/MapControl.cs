@@ -1067,9 +1067,9 @@ public class MapControl : MonoBehaviour
                     Vector3[] TileMap = new Vector3[tileMapPosition.Length];
                     for (int j = 0; j < tileMapPosition.Length; j++)
                     {
-                        TileMap[j].x = float.Parse(tileMapPosition[j][0].ToString()) / 1000;
-                        TileMap[j].y = float.Parse(tileMapPosition[j][1].ToString()) / 1000;
-                        TileMap[j].z = float.Parse(tileMapPosition[j][2].ToString()) / 1000;
+                        TileMap[j].x = float.Parse(tileMapPosition[j][0].ToString()) / MADConst.POSITION_FACTOR;
+                        TileMap[j].y = float.Parse(tileMapPosition[j][1].ToString()) / MADConst.POSITION_FACTOR;
+                        TileMap[j].z = float.Parse(tileMapPosition[j][2].ToString()) / MADConst.POSITION_FACTOR;
                     }
                     for (int j = 0; j < tileMapPosition.Length; j++)
                     {
