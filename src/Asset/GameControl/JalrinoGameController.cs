@@ -320,11 +320,11 @@ public class JalrinoGameController : MonoBehaviour
 	//数组赋值
 	public int[] Array_Random()
 	{
-		int[] array = new int[3];
-		int[] array1 = new int[5];
+		int[] result = new int[3];
+		int[] pool = new int[5];
 		for (int i = 0; i < 5; i++)
 		{
-			array1[i] = i;
+			pool[i] = i;
 		}
 		int index = 0;
 		int length = 5;
@@ -332,17 +332,17 @@ public class JalrinoGameController : MonoBehaviour
 		for (int i = 0; i < 3; i++)
 		{
 			index = Random.Range(0, length);
-			array[i] = array1[index] + 1;
+			result[i] = pool[index] + 1;
 			if (index != length - 1)
 			{
-				temple = array1[index];
-				array1[index] = array1[length - 1];
-				array1[length - 1] = temple;
+				temple = pool[index];
+				pool[index] = pool[length - 1];
+				pool[length - 1] = temple;
 			}
 			length--;
 		}
-		Unit.instance.BubbleSort(array);
-		return array;
+		Unit.instance.BubbleSort(result);
+		return result;
 
 	}
 

@@ -488,14 +488,14 @@ public class MADTool
 			float B = 2 * k * b - 2 * pos.x - 2 * k * pos.z;
 			float C = Mathf.Pow (b, 2) + Mathf.Pow (pos.x, 2) + Mathf.Pow (pos.z, 2) - 2 * b * pos.z - distanceSquare;
 			//计算判别式
-			float panduan = Mathf.Pow(B,2) - 4 * A * C;
+			float discriminant = Mathf.Pow(B,2) - 4 * A * C;
 			//当判别式不小于0时，方程有解
-			if (panduan >=0) {
+			if (discriminant >=0) {
 				//计算X值
-				v[0].x=(-B + Mathf.Sqrt(panduan))/(2 * A);
+				v[0].x=(-B + Mathf.Sqrt(discriminant))/(2 * A);
 				v[0].z=v[0].x * k + b;
 				v[0].y=pos.y;
-				v[1].x=(-B - Mathf.Sqrt(panduan))/(2 * A);
+				v[1].x=(-B - Mathf.Sqrt(discriminant))/(2 * A);
 				v[1].z=v[1].x * k + b;
 				v[1].y=pos.y;
 			}

@@ -587,7 +587,7 @@ public class MapControl : MonoBehaviour
         Vector3[] axisArray = new Vector3[order.Length];
         for (int i = 0; i < order.Length; i++)
         {
-            bool flag = false;
+            bool hasAxis = false;
             for (int j = 0; j < axisMarkFirst.Count; j++)
             {
                 if (order[i] == axisMarkFirst[j].ToString() && parent[i] == axisMarkSecond[j].ToString()
@@ -595,10 +595,10 @@ public class MapControl : MonoBehaviour
                 {
                     pointArray[i] = iSpinPoint[j];
                     axisArray[i] = iSpinAxis[j];
-                    flag = true;
+                    hasAxis = true;
                 }
             }
-            if (!flag)
+            if (!hasAxis)
             {
                 pointArray[i] = Vector3.zero;
                 axisArray[i] = Vector3.zero;
@@ -756,33 +756,33 @@ public class MapControl : MonoBehaviour
     }
     GameObject InsPlayerAreaParentPrefab(GameObject parent, string name)
     {
-        GameObject obj = Instantiate(showPlayerPrefab);
-        obj.name = name;
-        obj.transform.parent = parent.transform;
-        obj.transform.localPosition = new Vector3(0, 0, 0);
-        obj.transform.localScale = new Vector3(1, 1, 1);
-        playerAreaParentList.Add(obj);
-        return obj;
+        GameObject area = Instantiate(showPlayerPrefab);
+        area.name = name;
+        area.transform.parent = parent.transform;
+        area.transform.localPosition = new Vector3(0, 0, 0);
+        area.transform.localScale = new Vector3(1, 1, 1);
+        playerAreaParentList.Add(area);
+        return area;
     }
     GameObject InsNormalAreaParentPrefab(GameObject parent, string name)
     {
-        GameObject obj = Instantiate(showNormalPrefab);
-        obj.name = name;
-        obj.transform.parent = parent.transform;
-        obj.transform.localPosition = new Vector3(0, 0, 0);
-        obj.transform.localScale = new Vector3(1, 1, 1);
-        normalAreaParentList.Add(obj);
-        return obj;
+        GameObject area = Instantiate(showNormalPrefab);
+        area.name = name;
+        area.transform.parent = parent.transform;
+        area.transform.localPosition = new Vector3(0, 0, 0);
+        area.transform.localScale = new Vector3(1, 1, 1);
+        normalAreaParentList.Add(area);
+        return area;
     }
     GameObject InsEnemyAreaParentPrefab(GameObject parent, string name)
     {
-        GameObject obj = Instantiate(showEnemyPrefab);
-        obj.name = name;
-        obj.transform.parent = parent.transform;
-        obj.transform.localPosition = new Vector3(0, 0, 0);
-        obj.transform.localScale = new Vector3(1, 1, 1);
-        enemyAreaParentList.Add(obj);
-        return obj;
+        GameObject area = Instantiate(showEnemyPrefab);
+        area.name = name;
+        area.transform.parent = parent.transform;
+        area.transform.localPosition = new Vector3(0, 0, 0);
+        area.transform.localScale = new Vector3(1, 1, 1);
+        enemyAreaParentList.Add(area);
+        return area;
     }
     // 绘制旋转轴
     void DrawAxisFun()

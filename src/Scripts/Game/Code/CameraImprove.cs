@@ -108,9 +108,9 @@ public class CameraImprove : MonoBehaviour {
 
 		if (JalrinoGameController.instance.isPlaying) {
 
-			int num = Input.touchCount;
+			int touchCount = Input.touchCount;
 
-			if(num == 1)
+			if(touchCount == 1)
 			{
 				
 				if (JalrinoGameController.instance.vChiliGo != null && JalrinoGameController.instance.vChiliGo.activeSelf
@@ -183,7 +183,7 @@ public class CameraImprove : MonoBehaviour {
 				}
 
 			}
-			if(num >= 2)
+			if(touchCount >= 2)
 			{
 
 				operate = true;
