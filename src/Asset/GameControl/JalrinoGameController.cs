@@ -625,8 +625,7 @@ public class JalrinoGameController : MonoBehaviour
 		table.Add("UpdateChiliSiteNum", vUpdateChiliNum);
 
 		table.Add("ErrorNum", vNumError);
-		string str = MiniJSON.jsonEncode(table);
-		SceneMsg.instance.vHttpCommandHander.fSendRecode("Scene:" + ((int)SceneMsg.instance.vScene + 1), str);
+		SceneMsg.instance.vHttpCommandHander.fSendRecode("Scene:" + ((int)SceneMsg.instance.vScene + 1), MiniJSON.jsonEncode(table));
 
 
 
@@ -714,8 +713,7 @@ public class JalrinoGameController : MonoBehaviour
 			}
 		}
 
-		int touchCount = Input.touchCount;
-		if (touchCount >= 1)
+		if (Input.touchCount >= 1)
 		{
 			if (SceneMsg.instance.vGuideIndex != 1)
 			{
@@ -847,7 +845,7 @@ public class JalrinoGameController : MonoBehaviour
 
 
 
-		FrameAniControl.instance.fStarFrameAni(D.transform.GetComponent<BasicShowModule>().Module); ;
+		FrameAniControl.instance.fStarFrameAni(D.transform.GetComponent<BasicShowModule>().Module);
 		vChiliGo.GetComponent<ChiliPeper>().vFlash.SetActive(false);
 		vChiliGo.GetComponent<ChiliPeper>().mator.gameObject.SetActive(true);
 		vChiliGo.GetComponent<ChiliPeper>().vEffectMator.SetActive(false);
@@ -1862,8 +1860,6 @@ public class JalrinoGameController : MonoBehaviour
 
 	private void fInstanHand(GameObject go)
 	{
-
-		vHandSlideGo = go;
 
 		vHandSlideGo = go;
 		if (SceneMsg.instance.vScene == Scene.Thailand)

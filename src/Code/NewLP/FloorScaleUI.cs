@@ -20,7 +20,7 @@ public class FloorScaleUI : MonoBehaviour {
 		if(blur)
 		{
 
-			(JalrinoGameController.instance.vPart).gameObject.SetActive(false);
+			JalrinoGameController.instance.vPart.gameObject.SetActive(false);
 
 			vCamera.transform.localEulerAngles = new Vector3(90,0,0);
 
@@ -29,7 +29,7 @@ public class FloorScaleUI : MonoBehaviour {
 
 		}else{
 
-			(JalrinoGameController.instance.vPart).gameObject.SetActive(true);
+			JalrinoGameController.instance.vPart.gameObject.SetActive(true);
 
 
 			vCamera.transform.localEulerAngles = new Vector3(0,0,0);

@@ -21,7 +21,7 @@ public class FileModel
 
     string baseFolderName = "Assets";        //主目录名
     string levelFolderName = "Documents";   //副目录名
-    string defaultPath = Directory.GetCurrentDirectory().ToString(); //默认地址
+    string defaultPath = Directory.GetCurrentDirectory(); //默认地址
 
     /// <summary>
     /// 检测目录路径
@@ -62,8 +62,7 @@ public class FileModel
         string basePath = Path.Combine(defaultPath, baseFolderName);
         basePath = Path.Combine(basePath, levelFolderName);
         basePath = Path.Combine(basePath, name);//设置完毕
-        string _str = ReadTxt(basePath);
-        return _str;
+        return ReadTxt(basePath);
     }
 
     /// <summary>
