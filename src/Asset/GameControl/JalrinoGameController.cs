@@ -320,11 +320,11 @@ public class JalrinoGameController : MonoBehaviour
 	//数组赋值
 	public int[] Array_Random()
 	{
-		int[] array = new int[3];
-		int[] array1 = new int[5];
+		int[] result = new int[3];
+		int[] pool = new int[5];
 		for (int i = 0; i < 5; i++)
 		{
-			array1[i] = i;
+			pool[i] = i;
 		}
 		int index = 0;
 		int length = 5;
@@ -332,17 +332,17 @@ public class JalrinoGameController : MonoBehaviour
 		for (int i = 0; i < 3; i++)
 		{
 			index = Random.Range(0, length);
-			array[i] = array1[index] + 1;
+			result[i] = pool[index] + 1;
 			if (index != length - 1)
 			{
-				temple = array1[index];
-				array1[index] = array1[length - 1];
-				array1[length - 1] = temple;
+				temple = pool[index];
+				pool[index] = pool[length - 1];
+				pool[length - 1] = temple;
 			}
 			length--;
 		}
-		Unit.instance.BubbleSort(array);
-		return array;
+		Unit.instance.BubbleSort(result);
+		return result;
 
 	}
 
@@ -625,8 +625,7 @@ public class JalrinoGameController : MonoBehaviour
 		table.Add("UpdateChiliSiteNum", vUpdateChiliNum);
 
 		table.Add("ErrorNum", vNumError);
-		string str = MiniJSON.jsonEncode(table);
-		SceneMsg.instance.vHttpCommandHander.fSendRecode("Scene:" + ((int)SceneMsg.instance.vScene + 1), str);
+		SceneMsg.instance.vHttpCommandHander.fSendRecode("Scene:" + ((int)SceneMsg.instance.vScene + 1), MiniJSON.jsonEncode(table));
 
 
 
@@ -714,8 +713,7 @@ public class JalrinoGameController : MonoBehaviour
 			}
 		}
 
-		int touchCount = Input.touchCount;
-		if (touchCount >= 1)
+		if (Input.touchCount >= 1)
 		{
 			if (SceneMsg.instance.vGuideIndex != 1)
 			{
@@ -847,7 +845,7 @@ public class JalrinoGameController : MonoBehaviour
 
 
 
-		FrameAniControl.instance.fStarFrameAni(D.transform.GetComponent<BasicShowModule>().Module); ;
+		FrameAniControl.instance.fStarFrameAni(D.transform.GetComponent<BasicShowModule>().Module);
 		vChiliGo.GetComponent<ChiliPeper>().vFlash.SetActive(false);
 		vChiliGo.GetComponent<ChiliPeper>().mator.gameObject.SetActive(true);
 		vChiliGo.GetComponent<ChiliPeper>().vEffectMator.SetActive(false);
@@ -1862,8 +1860,6 @@ public class JalrinoGameController : MonoBehaviour
 
 	private void fInstanHand(GameObject go)
 	{
-
-		vHandSlideGo = go;
 
 		vHandSlideGo = go;
 		if (SceneMsg.instance.vScene == Scene.Thailand)

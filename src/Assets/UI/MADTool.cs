@@ -425,19 +425,19 @@ public class MADTool
 	public MapShape ChangeStringToMapShape(string iString)
 	{
 		switch (iString) {
-		case "001":
+		case MADConst.MAP_SHAPE_SQUARE:
 			return MapShape.Square;
-		case "002":
+		case MADConst.MAP_SHAPE_EQUTRIANGLE:
 			return MapShape.EquTriangle;
-		case "003":
+		case MADConst.MAP_SHAPE_ISOTRIANGLE:
 			return MapShape.IsoTriangle;
-		case "004":
+		case MADConst.MAP_SHAPE_TRIANGLE:
 			return MapShape.Triangle;
-		case "005":
+		case MADConst.MAP_SHAPE_HEXAGON:
 			return MapShape.Hexagon;
-		case "006":
+		case MADConst.MAP_SHAPE_OCTAGON:
 			return MapShape.Octagon;
-		case "007":
+		case MADConst.MAP_SHAPE_HALF_SQUARE:
 			return MapShape.HalfSquare;
 		default:
 			return MapShape.None;
@@ -488,14 +488,14 @@ public class MADTool
 			float B = 2 * k * b - 2 * pos.x - 2 * k * pos.z;
 			float C = Mathf.Pow (b, 2) + Mathf.Pow (pos.x, 2) + Mathf.Pow (pos.z, 2) - 2 * b * pos.z - distanceSquare;
 			//计算判别式
-			float panduan = Mathf.Pow(B,2) - 4 * A * C;
+			float discriminant = Mathf.Pow(B,2) - 4 * A * C;
 			//当判别式不小于0时，方程有解
-			if (panduan >=0) {
+			if (discriminant >=0) {
 				//计算X值
-				v[0].x=(-B + Mathf.Sqrt(panduan))/(2 * A);
+				v[0].x=(-B + Mathf.Sqrt(discriminant))/(2 * A);
 				v[0].z=v[0].x * k + b;
 				v[0].y=pos.y;
-				v[1].x=(-B - Mathf.Sqrt(panduan))/(2 * A);
+				v[1].x=(-B - Mathf.Sqrt(discriminant))/(2 * A);
 				v[1].z=v[1].x * k + b;
 				v[1].y=pos.y;
 			}
