@@ -7,7 +7,7 @@ public class BonusFileModel
     private static BonusFileModel instance;
     private string baseFolderName = "Assets";
     private string levelFolderName = "Documents";
-    private string defaultPath = Directory.GetCurrentDirectory().ToString();
+    private string defaultPath = Directory.GetCurrentDirectory();
 
     public static BonusFileModel Instance
     {

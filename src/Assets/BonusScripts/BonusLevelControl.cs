@@ -53,7 +53,7 @@ public class BonusLevelControl : MonoBehaviour {
 
         // 适配不同分辨率
 
-        float _scale = ((float)Screen.width) * 1 / Screen.height / 1.7777777f;
+        float _scale = (float)Screen.width / Screen.height / 1.7777777f;
 
 
        vOffsetItems.localScale = new Vector3(_scale, _scale, _scale );
@@ -73,7 +73,7 @@ public class BonusLevelControl : MonoBehaviour {
         vLevelItemList = new  List<LevelItem>();
         for (int j = 1; j < 21; j++)
         {
-            GameObject _obj = (GameObject)Instantiate(m_item);
+            GameObject _obj = Instantiate(m_item);
 
       
             _obj.transform.parent = m_grid;

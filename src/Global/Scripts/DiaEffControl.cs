@@ -49,7 +49,7 @@ public class DiaEffControl : MonoBehaviour {
 
     private IEnumerator fMoveDiamond() { 
         for (int i = 0; i < 8; i++) {
-            GameObject go = GameObject.Instantiate(vFlyDiamondGo) as GameObject;
+            GameObject go = GameObject.Instantiate(vFlyDiamondGo);
             go.AddComponent<TweenPositionArc>();
             go.transform.parent = transform;
             go.transform.localPosition = new Vector3(0, 100f, 0);
@@ -87,7 +87,7 @@ public class DiaEffControl : MonoBehaviour {
 
     private void fPlayExpShow() { 
         vChiliGoList[vChiliList[index].chiliID].SetActive(false );
-        GameObject go = GameObject.Instantiate(Resources.Load("Prefabs/Settemt/ExplosionShow") as GameObject) as GameObject;
+        GameObject go = GameObject.Instantiate(Resources.Load("Prefabs/Settemt/ExplosionShow") as GameObject);
         go.transform.parent = transform;
         go.transform.localPosition = new Vector3(0, -13, 0);
         go.transform.localScale = new Vector3(1, 1, 1);

@@ -96,7 +96,7 @@ public class GuideTipControl : MonoBehaviour {
         
         vNextButton.gameObject.SetActive(false);
 
-        vHandHint = Instantiate(Resources.Load("Prefabs/Guide/GuidingAnimationDirectHand") as GameObject) as GameObject;
+        vHandHint = Instantiate(Resources.Load("Prefabs/Guide/GuidingAnimationDirectHand") as GameObject);
         vHandHint.transform.parent = BulbControl.Instance.vBtnBulbOpen.transform;
         vHandHint.transform.localScale = Vector3.one;
         vHandHint.transform.localPosition = new Vector3(150f, -130f, 0f);
@@ -166,7 +166,7 @@ public class GuideTipControl : MonoBehaviour {
         EventDelegate.Remove(vNextButton.onClick, flevelFourHint_Three);
         vNextButton.gameObject.SetActive(false);
 
-        vHandHint = Instantiate(Resources.Load("Prefabs/Guide/GuidingAnimationDirectHand") as GameObject) as GameObject;
+        vHandHint = Instantiate(Resources.Load("Prefabs/Guide/GuidingAnimationDirectHand") as GameObject);
         vHandHint.transform.parent = BulbControl.Instance.vBtnBulbOpen.transform;
         vHandHint.transform.localScale = Vector3.one;
         vHandHint.transform.localPosition = new Vector3(150f, -130f, 0f);

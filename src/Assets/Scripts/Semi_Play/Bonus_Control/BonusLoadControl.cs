@@ -510,42 +510,42 @@ public class BonusLoadControl : MonoBehaviour
         GameObject obj;
         if (mapShape == MapShape.Square)
         {
-            obj = Instantiate(squarePrefab) as GameObject;
+            obj = Instantiate(squarePrefab);
             obj.name = MADConst.MAP_SHAPE_SQUARE;
         }
         else if (mapShape == MapShape.EquTriangle)
         {
-            obj = Instantiate(equTrianglePrefab) as GameObject;
+            obj = Instantiate(equTrianglePrefab);
             obj.name = MADConst.MAP_SHAPE_EQUTRIANGLE;
         }
         else if (mapShape == MapShape.IsoTriangle)
         {
-            obj = Instantiate(isoTrianglePrefab) as GameObject;
+            obj = Instantiate(isoTrianglePrefab);
             obj.name = MADConst.MAP_SHAPE_ISOTRIANGLE;
         }
         else if (mapShape == MapShape.Triangle)
         {
-            obj = Instantiate(trianglePrefab) as GameObject;
+            obj = Instantiate(trianglePrefab);
             obj.name = MADConst.MAP_SHAPE_TRIANGLE;
         }
         else if (mapShape == MapShape.Hexagon)
         {
-            obj = Instantiate(hexagonPrefab) as GameObject;
+            obj = Instantiate(hexagonPrefab);
             obj.name = MADConst.MAP_SHAPE_HEXAGON;
         }
         else if (mapShape == MapShape.Octagon)
         {
-            obj = Instantiate(octagonPrefab) as GameObject;
+            obj = Instantiate(octagonPrefab);
             obj.name = MADConst.MAP_SHAPE_OCTAGON;
         }
         else if (mapShape == MapShape.HalfSquare)
         {
-            obj = Instantiate(halfSquPrefab) as GameObject;
+            obj = Instantiate(halfSquPrefab);
             obj.name = MADConst.MAP_SHAPE_HALF_SQUARE;
         }
         else
         {
-            obj = Instantiate(squarePrefab) as GameObject;
+            obj = Instantiate(squarePrefab);
             obj.name = MADConst.MAP_SHAPE_SQUARE;
         }
         obj.transform.parent = iParent.transform;
@@ -812,7 +812,7 @@ public class BonusLoadControl : MonoBehaviour
     /// <param name="name">名称</param>
     private GameObject InsPlayerAreaParentPrefab(GameObject parent, string name)
     {
-        GameObject obj = Instantiate(showPlayerPrefab) as GameObject;
+        GameObject obj = Instantiate(showPlayerPrefab);
         obj.name = name;
         obj.transform.parent = parent.transform;
         obj.transform.localPosition = new Vector3(0, 0, 0);
@@ -827,7 +827,7 @@ public class BonusLoadControl : MonoBehaviour
     /// <param name="name">名称</param>
     private GameObject InsNormalAreaParentPrefab(GameObject parent, string name)
     {
-        GameObject obj = Instantiate(showNormalPrefab) as GameObject;
+        GameObject obj = Instantiate(showNormalPrefab);
         obj.name = name;
         obj.transform.parent = parent.transform;
         obj.transform.localPosition = new Vector3(0, 0, 0);
@@ -842,7 +842,7 @@ public class BonusLoadControl : MonoBehaviour
     /// <param name="name">名称</param>
     private GameObject InsEnemyAreaParentPrefab(GameObject parent, string name)
     {
-        GameObject obj = Instantiate(showEnemyPrefab) as GameObject;
+        GameObject obj = Instantiate(showEnemyPrefab);
         obj.name = name;
         obj.transform.parent = parent.transform;
         obj.transform.localPosition = new Vector3(0, 0, 0);
@@ -1179,7 +1179,7 @@ public class BonusLoadControl : MonoBehaviour
 
             if (Mathf.Abs(rotateAxisY[i]) > 0f)      // 对于等边三角形存在顶点的情况
             {
-                GameObject obj = Instantiate(m_axis) as GameObject;
+                GameObject obj = Instantiate(m_axis);
                 obj.transform.parent = ShowMap.transform;
                 obj.transform.position = new Vector3(iSpinFirst.x, 0.3f, iSpinFirst.z);
                 m_axisArr.Add(obj);
