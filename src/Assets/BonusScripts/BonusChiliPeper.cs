@@ -151,27 +151,27 @@ public class BonusChiliPeper : MonoBehaviour
             }
         }
         transform.localPosition = Camera.main.ScreenToWorldPoint(tMousePos);
-        bool gogoVector = false;
+        bool canMoveCamera = false;
         if (Camera.main.orthographicSize < BonusCameraControll.instence.m_cameraSize)
         {
-            gogoVector = true;
+            canMoveCamera = true;
         }
-        if (tMousePos.x < 30 && gogoVector && BonusCameraControll.instence.vHandleBoo)
+        if (tMousePos.x < 30 && canMoveCamera && BonusCameraControll.instence.vHandleBoo)
         {
             BonusCameraControll.instence.fSetCamePosition(new Vector3(-1f, 0, -1f) * (Camera.main.orthographicSize / 50));
             BonusCameraControll.instence.fSetCamePosition(new Vector3(-1f, 0, -1f) * (Camera.main.orthographicSize / 50));
         }
-        if (tMousePos.x > _cameraWidth - 30 && gogoVector && BonusCameraControll.instence.vHandleBoo)
+        if (tMousePos.x > _cameraWidth - 30 && canMoveCamera && BonusCameraControll.instence.vHandleBoo)
         {
             BonusCameraControll.instence.fSetCamePosition(new Vector3(1f, 0, 1f) * (Camera.main.orthographicSize / 50));
             BonusCameraControll.instence.fSetCamePosition(new Vector3(1f, 0, 1f) * (Camera.main.orthographicSize / 50));
         }
-        if (tMousePos.y < 30 && gogoVector && BonusCameraControll.instence.vHandleBoo)
+        if (tMousePos.y < 30 && canMoveCamera && BonusCameraControll.instence.vHandleBoo)
         {
             BonusCameraControll.instence.fSetCamePosition(new Vector3(1f, 0, -1f) * (Camera.main.orthographicSize / 50));
             BonusCameraControll.instence.fSetCamePosition(new Vector3(1f, 0, -1f) * (Camera.main.orthographicSize / 50));
         }
-        if (tMousePos.y > _cameraHeight - 30 && gogoVector && BonusCameraControll.instence.vHandleBoo)
+        if (tMousePos.y > _cameraHeight - 30 && canMoveCamera && BonusCameraControll.instence.vHandleBoo)
         {
             BonusCameraControll.instence.fSetCamePosition(new Vector3(-1f, 0, 1f) * (Camera.main.orthographicSize / 50));
             BonusCameraControll.instence.fSetCamePosition(new Vector3(-1f, 0, 1f) * (Camera.main.orthographicSize / 50));

@@ -102,9 +102,9 @@ public class BonusFileModel
         }
     }
 
-    public List<string> SaveTxet(string dis)
+    public List<string> LoadTxtLines(string path)
     {
-        TextAsset ta = Resources.Load(dis) as TextAsset;
+        TextAsset ta = Resources.Load(path) as TextAsset;
         StringReader reader = new StringReader(ta.text);
         string data;
         List<string> content = new List<string>();

@@ -137,22 +137,22 @@ public class BonusPlayerControl : MonoBehaviour
     public void fProducePlayerUI(string peperStr)
     { 
         m_peperUiList.Clear();
-        int num = 0;
+        int hiddenNum = 0;
         for (int i = 0; i < peperStr.Length; i++)
         {
             string ChangeStr = peperStr.Substring(i, 1);
-            int GetPeperNumber = int.Parse(ChangeStr);
-            if (GetPeperNumber == 0)
+            int peperNumber = int.Parse(ChangeStr);
+            if (peperNumber == 0)
             {
-                num++;
+                hiddenNum++;
                  
                 m_peperPrefabArr[i].m_item_control.gameObject.SetActive(false);
             }
             else {
                 m_peperPrefabArr[i].m_item_control.m_oldIndex = i;
-                m_peperPrefabArr[i].m_item_control.m_index = i - num;
-                m_peperPrefabArr[i].m_item_control.m_peperNumber = GetPeperNumber;
-                m_peperPrefabArr[i].m_item_control.m_peperConstNumber = GetPeperNumber;
+                m_peperPrefabArr[i].m_item_control.m_index = i - hiddenNum;
+                m_peperPrefabArr[i].m_item_control.m_peperNumber = peperNumber;
+                m_peperPrefabArr[i].m_item_control.m_peperConstNumber = peperNumber;
                 m_peperPrefabArr[i].m_item_control.fSetPeperNum();
                 m_peperUiList.Add(m_peperPrefabArr[i].m_item_control);
                 frefreshPeperUIList();
@@ -282,10 +282,10 @@ public class BonusPlayerControl : MonoBehaviour
         }
         else if (_module.m_basicType == Peper.shove)
         {
-            GameObject palnm = GameObject.Instantiate(instance.m_palm);
-            palnm.transform.parent = _module.transform;
-            palnm.transform.localPosition = new Vector3(0, 0.1f, 0f);
-            palnm.transform.localRotation = Quaternion.identity;
+            GameObject palm = GameObject.Instantiate(instance.m_palm);
+            palm.transform.parent = _module.transform;
+            palm.transform.localPosition = new Vector3(0, 0.1f, 0f);
+            palm.transform.localRotation = Quaternion.identity;
         }
         else {
             BonusFrameAniControl.instance.fStarFrameAni(_module.Module);
@@ -345,9 +345,9 @@ public class BonusPlayerControl : MonoBehaviour
             box.transform.parent = _basic.v_bomb.transform;
             BonusCollistion _bimb = _basic.v_bomb.GetComponent<BonusCollistion>();
             _bimb.v_twoBox = box;
-            Rigidbody _b = box.AddComponent<Rigidbody>();
-            _b.useGravity = false;
-            _b.isKinematic = true;
+            Rigidbody _rigidbody = box.AddComponent<Rigidbody>();
+            _rigidbody.useGravity = false;
+            _rigidbody.isKinematic = true;
             _basic.v_bomb.GetComponent<BonusCollistion>().frayGetFrontObj();
             _basic.v_bomb.GetComponent<BonusCollistion>().isMove = true;
         }
@@ -485,13 +485,13 @@ public class BonusPlayerControl : MonoBehaviour
         for (int i = 0; i < m_peperUiList.Count; i++) {
             m_peperUiList[i].transform.localPosition = new Vector3(m_peperUiList[i].transform.localPosition.x, m_peperUiList[i].transform.localPosition.y, 0);
         }
-        int num = 0;
+        int hiddenNum = 0;
         for (int i = 0; i < m_peperUiList.Count; i++) {
             if (!m_peperUiList[i].gameObject.activeInHierarchy) {
-                num++;
+                hiddenNum++;
             }
-            if (i == num + index) {
-                m_peperUiList[num + index].transform.localPosition = new Vector3(m_peperUiList[num + index].transform.localPosition.x, m_peperUiList[num + index].transform.localPosition.y, -600);
+            if (i == hiddenNum + index) {
+                m_peperUiList[hiddenNum + index].transform.localPosition = new Vector3(m_peperUiList[hiddenNum + index].transform.localPosition.x, m_peperUiList[hiddenNum + index].transform.localPosition.y, -600);
             }
         } 
 

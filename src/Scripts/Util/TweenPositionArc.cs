@@ -10,21 +10,21 @@ public class TweenPositionArc : MonoBehaviour {
 	
 	public Vector3 to;
 	
-	float[] vF = {1500,-1500};
+	float[] vOffsetY = {1500,-1500};
 
 	
-	float mF2;
+	float mOffsetX;
 	
-	float mFloat = 0;
+	float mTime = 0;
 	
 	float vSpeed;
 	
-	bool isYes;
+	bool isMoving;
 	
 	// Use this for initialization
 	void Start () {
 		
-		mF2  = 200;
+		mOffsetX  = 200;
 		
 	}
 	
@@ -38,7 +38,7 @@ public class TweenPositionArc : MonoBehaviour {
 		this.to = to;
 		
 		
-		isYes = true;
+		isMoving = true;
 		
 	}
 	
@@ -46,27 +46,27 @@ public class TweenPositionArc : MonoBehaviour {
 	void Update () {
 		
 		
-		if (isYes) {
+		if (isMoving) {
 			
-			mFloat += Time.deltaTime;
+			mTime += Time.deltaTime;
 			
-			Vector3 mPos = (from + to) * 0.5f;
+			Vector3 mCenter = (from + to) * 0.5f;
 			
-			mPos += new Vector3 (mF2, vF[1], 0);
+			mCenter += new Vector3 (mOffsetX, vOffsetY[1], 0);
 			
-			Vector3 r1 = from - mPos;
-			Vector3 r2 = to - mPos;
+			Vector3 r1 = from - mCenter;
+			Vector3 r2 = to - mCenter;
 			
-			transform.localPosition = Vector3.Slerp (r1, r2, mFloat * vSpeed);
+			transform.localPosition = Vector3.Slerp (r1, r2, mTime * vSpeed);
 			
-			transform.localPosition += mPos;
+			transform.localPosition += mCenter;
 			
 			if(Vector3.Distance(transform.localPosition , to)<1)
 			{
 				
 				Destroy (gameObject);
 				
-				isYes = false;
+				isMoving = false;
 			}
 			
 		}

@@ -59,11 +59,11 @@ public class LevelItem : MonoBehaviour
             }
             if (!_boo)
             {
-                GameObject _OBJ = GameObject.Instantiate<GameObject>(Resources.Load("Prefabs/UI/VectorEffect/chapter_" + SceneMsg.instance.vChapterInt) as GameObject);
-                _OBJ.transform.parent = vVortexPoint.transform;
-                _OBJ.transform.localPosition = Vector3.zero;
+                GameObject _vortex = GameObject.Instantiate<GameObject>(Resources.Load("Prefabs/UI/VectorEffect/chapter_" + SceneMsg.instance.vChapterInt) as GameObject);
+                _vortex.transform.parent = vVortexPoint.transform;
+                _vortex.transform.localPosition = Vector3.zero;
                 VortexType _type = new VortexType();
-                _type.vVortex = _OBJ;
+                _type.vVortex = _vortex;
                 _type.vChapterIndex = SceneMsg.instance.vChapterInt;
                 vVortexTypeArr.Add(_type);
             }

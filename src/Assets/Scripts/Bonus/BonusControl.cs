@@ -219,16 +219,16 @@ public class BonusControl : MonoBehaviour {
             }
 
 
-            bool key = false;
-            foreach (BonusBasicShowModule cc in BonusPlayerControl.instance.m_basicModule){
+            bool _placed = false;
+            foreach (BonusBasicShowModule _basic in BonusPlayerControl.instance.m_basicModule){
 
-                if (BonusMADTool.Instance.AllBasicModule[i].GetComponent<BonusBasicShowModule>() == cc)
+                if (BonusMADTool.Instance.AllBasicModule[i].GetComponent<BonusBasicShowModule>() == _basic)
                 {
-                    key = true; break;
+                    _placed = true; break;
                 }
             }
 
-            if (key) continue;
+            if (_placed) continue;
 
             BonusMADTool.Instance.AllBasicModule[i].GetComponent<BonusBasicShowModule>().vfront_back = true;
             BonusMADTool.Instance.AllBasicModule[i].GetComponent<BonusBasicShowModule>().Module.GetComponent<MeshRenderer>().material.shader = shader;
@@ -261,7 +261,7 @@ public class BonusControl : MonoBehaviour {
         }
     }
 
-    void OnExecuteEnemyStart(List<int> list, EnemyType eyt)
+    void OnExecuteEnemyStart(List<int> list, EnemyType enemyType)
     {
         for (int i = 0; i < list.Count; i++)
         {
@@ -270,14 +270,14 @@ public class BonusControl : MonoBehaviour {
             _item.dragBoo = false;
 
             _item.ChangeModuleTexture(BonusLoadControl.instance.ModulePicture[4]);
-            fVillainLogin(_item, eyt);
+            fVillainLogin(_item, enemyType);
         }
         TalkingData.instance.fOnBegin("场景" + (SceneMsg.instance.vChapterInt + 5) + "关卡" + SceneMsg.instance.vLevelIndex + "所用时间");
     }
 
-	private void fVillainLogin(BonusBasicShowModule item, EnemyType eyt)
+	private void fVillainLogin(BonusBasicShowModule item, EnemyType enemyType)
 	{
-		switch (eyt) {
+		switch (enemyType) {
 
         case EnemyType.BagBoss:
 
@@ -298,7 +298,7 @@ public class BonusControl : MonoBehaviour {
 
     private void fInstanMonster(GameObject go, BonusBasicShowModule item)
     {
-        Vector3 StartPoint = Unit.instance.fGetObjectPoint_B(item.gameObject);
+        Vector3 _startPoint = Unit.instance.fGetObjectPoint_B(item.gameObject);
         vMonsterGo = go;
          vMonsterGo.name = "Crush";
          vMonsterGo.AddComponent<BonusUIFrameAni>();
@@ -322,7 +322,7 @@ public class BonusControl : MonoBehaviour {
         item.transform.GetComponent<BonusBasicShowModule>().vPointObj = _pointObj.transform;
 
 
-        vMonsterGo.transform.position = StartPoint;
+        vMonsterGo.transform.position = _startPoint;
         vMonsterGo.transform.eulerAngles = Vector3.zero;
         vMonsterGo.transform.localScale = Vector3.one;
         m_EnemyUpRotArr.Add(vMonsterGo);
@@ -344,9 +344,9 @@ public class BonusControl : MonoBehaviour {
             BonusBasicShowModule _item = BonusMADTool.Instance.AllBasicModule[_list[i]];
              if (boo)
              {
-                 TweenColor _temp = _item.Module.gameObject.AddComponent<TweenColor>();
-                 _temp.to = new Color(0.7f,0.7f,0.7f);
-                 _temp.style = UITweener.Style.PingPong;
+                 TweenColor _tween = _item.Module.gameObject.AddComponent<TweenColor>();
+                 _tween.to = new Color(0.7f,0.7f,0.7f);
+                 _tween.style = UITweener.Style.PingPong;
              }
              else 
              {

@@ -76,7 +76,7 @@ public class BonusLoadControl : MonoBehaviour
     private ArrayList tileModelScale = new ArrayList();         // 砖块模型缩放
     private ArrayList areaRotationLabel = new ArrayList();      // 地图旋转标签
 
-    private List<int> _NoEnemyListArea = new List<int>();       // 没有怪兽的区域序号
+    private List<int> vNoEnemyAreaList = new List<int>();       // 没有怪兽的区域序号
 
     private void Awake()
     {
@@ -507,53 +507,53 @@ public class BonusLoadControl : MonoBehaviour
     /// <returns>砖块</returns>
     private GameObject CreateBasicTileMap(MapShape mapShape, GameObject iParent, Vector3 positon, Vector3 rotation, Scene sceneType, MapArea mapArea, int index)
     {
-        GameObject obj;
+        GameObject tile;
         if (mapShape == MapShape.Square)
         {
-            obj = Instantiate(squarePrefab);
-            obj.name = MADConst.MAP_SHAPE_SQUARE;
+            tile = Instantiate(squarePrefab);
+            tile.name = MADConst.MAP_SHAPE_SQUARE;
         }
         else if (mapShape == MapShape.EquTriangle)
         {
-            obj = Instantiate(equTrianglePrefab);
-            obj.name = MADConst.MAP_SHAPE_EQUTRIANGLE;
+            tile = Instantiate(equTrianglePrefab);
+            tile.name = MADConst.MAP_SHAPE_EQUTRIANGLE;
         }
         else if (mapShape == MapShape.IsoTriangle)
         {
-            obj = Instantiate(isoTrianglePrefab);
-            obj.name = MADConst.MAP_SHAPE_ISOTRIANGLE;
+            tile = Instantiate(isoTrianglePrefab);
+            tile.name = MADConst.MAP_SHAPE_ISOTRIANGLE;
         }
         else if (mapShape == MapShape.Triangle)
         {
-            obj = Instantiate(trianglePrefab);
-            obj.name = MADConst.MAP_SHAPE_TRIANGLE;
+            tile = Instantiate(trianglePrefab);
+            tile.name = MADConst.MAP_SHAPE_TRIANGLE;
         }
         else if (mapShape == MapShape.Hexagon)
         {
-            obj = Instantiate(hexagonPrefab);
-            obj.name = MADConst.MAP_SHAPE_HEXAGON;
+            tile = Instantiate(hexagonPrefab);
+            tile.name = MADConst.MAP_SHAPE_HEXAGON;
         }
         else if (mapShape == MapShape.Octagon)
         {
-            obj = Instantiate(octagonPrefab);
-            obj.name = MADConst.MAP_SHAPE_OCTAGON;
+            tile = Instantiate(octagonPrefab);
+            tile.name = MADConst.MAP_SHAPE_OCTAGON;
         }
         else if (mapShape == MapShape.HalfSquare)
         {
-            obj = Instantiate(halfSquPrefab);
-            obj.name = MADConst.MAP_SHAPE_HALF_SQUARE;
+            tile = Instantiate(halfSquPrefab);
+            tile.name = MADConst.MAP_SHAPE_HALF_SQUARE;
         }
         else
         {
-            obj = Instantiate(squarePrefab);
-            obj.name = MADConst.MAP_SHAPE_SQUARE;
+            tile = Instantiate(squarePrefab);
+            tile.name = MADConst.MAP_SHAPE_SQUARE;
         }
-        obj.transform.parent = iParent.transform;
-        obj.transform.localScale = new Vector3(1, 0.69f, 1);
-        obj.transform.localPosition = positon;
-        obj.transform.localRotation = Quaternion.Euler(rotation);
+        tile.transform.parent = iParent.transform;
+        tile.transform.localScale = new Vector3(1, 0.69f, 1);
+        tile.transform.localPosition = positon;
+        tile.transform.localRotation = Quaternion.Euler(rotation);
 
-        BonusBasicShowModule bbsm = obj.transform.GetComponent<BonusBasicShowModule>();
+        BonusBasicShowModule bbsm = tile.transform.GetComponent<BonusBasicShowModule>();
         bbsm.m_ModelLabel = int.Parse(tileModeLabel[index].ToString());
         bbsm.m_index = index;
         bbsm.m_rotation = rotation;
@@ -566,11 +566,11 @@ public class BonusLoadControl : MonoBehaviour
             bbsm.dragBoo = false;
             if (mapShape == MapShape.Triangle || mapShape == MapShape.Octagon)
             {
-                obj.GetComponent<BonusBasicShowModule>().ChangeModuleTexture(ModulePicture[0]);
+                tile.GetComponent<BonusBasicShowModule>().ChangeModuleTexture(ModulePicture[0]);
             }
             else
             {
-                obj.GetComponent<BonusBasicShowModule>().ChangeModuleTexture(ModulePicture[1]);
+                tile.GetComponent<BonusBasicShowModule>().ChangeModuleTexture(ModulePicture[1]);
             }
         }
         else if (bbsm.probability == 2)
@@ -581,11 +581,11 @@ public class BonusLoadControl : MonoBehaviour
         else
         {
             bbsm.dragBoo = true;
-            obj.GetComponent<BonusBasicShowModule>().ChangeModuleTexture(ModulePicture[3]);
+            tile.GetComponent<BonusBasicShowModule>().ChangeModuleTexture(ModulePicture[3]);
         }
         bbsm.Init();
         BonusMADTool.Instance.AllBasicModule.Add(bbsm);
-        return obj;
+        return tile;
     }
     #endregion
 
@@ -649,29 +649,29 @@ public class BonusLoadControl : MonoBehaviour
             {
                 if (sortArray[i] < sortArray[j])
                 {
-                    int temp = sortArray[i];
+                    int sortTemp = sortArray[i];
                     sortArray[i] = sortArray[j];
-                    sortArray[j] = temp;
+                    sortArray[j] = sortTemp;
 
-                    string _temp = areaOrderArray[i];
+                    string orderTemp = areaOrderArray[i];
                     areaOrderArray[i] = areaOrderArray[j];
-                    areaOrderArray[j] = _temp;
+                    areaOrderArray[j] = orderTemp;
 
-                    string __temp = areaParentArray[i];
+                    string parentTemp = areaParentArray[i];
                     areaParentArray[i] = areaParentArray[j];
-                    areaParentArray[j] = __temp;
+                    areaParentArray[j] = parentTemp;
 
-                    Vector3 r_temp = rotateArray[i];
+                    Vector3 rotateTemp = rotateArray[i];
                     rotateArray[i] = rotateArray[j];
-                    rotateArray[j] = r_temp;
+                    rotateArray[j] = rotateTemp;
 
-                    Vector3 iSpinPointarr_temp = iSpinPointArray[i];
+                    Vector3 pointTemp = iSpinPointArray[i];
                     iSpinPointArray[i] = iSpinPointArray[j];
-                    iSpinPointArray[j] = iSpinPointarr_temp;
+                    iSpinPointArray[j] = pointTemp;
 
-                    Vector3 iSpinAxisArr_temp = iSpinAxisArray[i];
+                    Vector3 axisTemp = iSpinAxisArray[i];
                     iSpinAxisArray[i] = iSpinAxisArray[j];
-                    iSpinAxisArray[j] = iSpinAxisArr_temp;
+                    iSpinAxisArray[j] = axisTemp;
                 }
             }
         }
@@ -686,76 +686,76 @@ public class BonusLoadControl : MonoBehaviour
             }
         }
 
-        int sum = 0;
-        List<int> arr = new List<int>();
+        int groupSize = 0;
+        List<int> groupSizeList = new List<int>();
         for (int i = 0; i < groupList.Count; i++)
         {
             for (int j = 0; j < areaOrder.Count; j++)
             {
                 if (groupList[i] == sortArray[j])
                 {
-                    sum++;
+                    groupSize++;
                 }
             }
-            arr.Add(sum);
-            sum = 0;
+            groupSizeList.Add(groupSize);
+            groupSize = 0;
         }
 
-        int sum2 = 0;                                                   // 累加变量
+        int orderIndex = 0;                                                   // 累加变量
         for (int i = 0; i < groupList.Count; i++)
         {
             List<GameObject> playOrder = new List<GameObject>();
             List<Vector3> rotateNumber = new List<Vector3>();           // 旋转值
             List<Vector3> rotatePoint = new List<Vector3>();            // 旋转中点
             List<Vector3> rotateAxis = new List<Vector3>();             // 旋转轴
-            for (int j = 0; j < arr[i]; j++)
+            for (int j = 0; j < groupSizeList[i]; j++)
             {
                 string areaNumber;
                 GameObject areaParent;
-                string tempName = areaOrderArray[sum2].Substring(0, 2);
-                if (tempName == MADConst.AREA_MARK_PLAYER_BASIC)
+                string areaTag = areaOrderArray[orderIndex].Substring(0, 2);
+                if (areaTag == MADConst.AREA_MARK_PLAYER_BASIC)
                 {
-                    areaNumber = "player" + areaOrderArray[sum2].Substring(2, m_subLength);
+                    areaNumber = "player" + areaOrderArray[orderIndex].Substring(2, m_subLength);
                     if (i == 0)
                     {
                         areaParent = ShowMap;
                     }
                     else
                     {
-                        areaParent = CalculateAreaParent(areaParentArray[sum2]);
+                        areaParent = CalculateAreaParent(areaParentArray[orderIndex]);
                     }
                     playOrder.Add(InsPlayerAreaParentPrefab(areaParent, areaNumber));
                 }
-                else if (tempName == MADConst.AREA_MARK_NORMAL_BASIC)
+                else if (areaTag == MADConst.AREA_MARK_NORMAL_BASIC)
                 {
-                    areaNumber = "normal" + areaOrderArray[sum2].Substring(2, m_subLength);
+                    areaNumber = "normal" + areaOrderArray[orderIndex].Substring(2, m_subLength);
                     if (i == 0)
                     {
                         areaParent = ShowMap;
                     }
                     else
                     {
-                        areaParent = CalculateAreaParent(areaParentArray[sum2]);
+                        areaParent = CalculateAreaParent(areaParentArray[orderIndex]);
                     }
                     playOrder.Add(InsNormalAreaParentPrefab(areaParent, areaNumber));
                 }
                 else
                 {
-                    areaNumber = "enemy " + areaOrderArray[sum2].Substring(2, m_subLength);
+                    areaNumber = "enemy " + areaOrderArray[orderIndex].Substring(2, m_subLength);
                     if (i == 0)
                     {
                         areaParent = ShowMap;
                     }
                     else
                     {
-                        areaParent = CalculateAreaParent(areaParentArray[sum2]);
+                        areaParent = CalculateAreaParent(areaParentArray[orderIndex]);
                     }
                     playOrder.Add(InsEnemyAreaParentPrefab(areaParent, areaNumber));
                 }
-                rotateNumber.Add(rotateArray[sum2]);
-                rotatePoint.Add(iSpinPointArray[sum2]);
-                rotateAxis.Add(iSpinAxisArray[sum2]);
-                sum2++;
+                rotateNumber.Add(rotateArray[orderIndex]);
+                rotatePoint.Add(iSpinPointArray[orderIndex]);
+                rotateAxis.Add(iSpinAxisArray[orderIndex]);
+                orderIndex++;
             }
             playOrderList.Add(playOrder);
             rotateNumberList.Add(rotateNumber);
@@ -812,13 +812,13 @@ public class BonusLoadControl : MonoBehaviour
     /// <param name="name">名称</param>
     private GameObject InsPlayerAreaParentPrefab(GameObject parent, string name)
     {
-        GameObject obj = Instantiate(showPlayerPrefab);
-        obj.name = name;
-        obj.transform.parent = parent.transform;
-        obj.transform.localPosition = new Vector3(0, 0, 0);
-        obj.transform.localScale = new Vector3(1, 1, 1);
-        playerAreaParentList.Add(obj);
-        return obj;
+        GameObject area = Instantiate(showPlayerPrefab);
+        area.name = name;
+        area.transform.parent = parent.transform;
+        area.transform.localPosition = new Vector3(0, 0, 0);
+        area.transform.localScale = new Vector3(1, 1, 1);
+        playerAreaParentList.Add(area);
+        return area;
     }
     /// <summary>
     /// 生成道具父级
@@ -827,13 +827,13 @@ public class BonusLoadControl : MonoBehaviour
     /// <param name="name">名称</param>
     private GameObject InsNormalAreaParentPrefab(GameObject parent, string name)
     {
-        GameObject obj = Instantiate(showNormalPrefab);
-        obj.name = name;
-        obj.transform.parent = parent.transform;
-        obj.transform.localPosition = new Vector3(0, 0, 0);
-        obj.transform.localScale = new Vector3(1, 1, 1);
-        normalAreaParentList.Add(obj);
-        return obj;
+        GameObject area = Instantiate(showNormalPrefab);
+        area.name = name;
+        area.transform.parent = parent.transform;
+        area.transform.localPosition = new Vector3(0, 0, 0);
+        area.transform.localScale = new Vector3(1, 1, 1);
+        normalAreaParentList.Add(area);
+        return area;
     }
     /// <summary>
     /// 生成怪兽父级
@@ -842,13 +842,13 @@ public class BonusLoadControl : MonoBehaviour
     /// <param name="name">名称</param>
     private GameObject InsEnemyAreaParentPrefab(GameObject parent, string name)
     {
-        GameObject obj = Instantiate(showEnemyPrefab);
-        obj.name = name;
-        obj.transform.parent = parent.transform;
-        obj.transform.localPosition = new Vector3(0, 0, 0);
-        obj.transform.localScale = new Vector3(1, 1, 1);
-        enemyAreaParentList.Add(obj);
-        return obj;
+        GameObject area = Instantiate(showEnemyPrefab);
+        area.name = name;
+        area.transform.parent = parent.transform;
+        area.transform.localPosition = new Vector3(0, 0, 0);
+        area.transform.localScale = new Vector3(1, 1, 1);
+        enemyAreaParentList.Add(area);
+        return area;
     }
     #endregion
 
@@ -1026,19 +1026,19 @@ public class BonusLoadControl : MonoBehaviour
                 }
                 else if (axisShapeFirstArray == MapShape.IsoTriangle)
                 {
-                    Vector3[] canArr = IsoVertex.CalculateIsoVertex(first, firstRotate);
-                    for (int j = 0; j < canArr.Length; j++)
+                    Vector3[] isoArr = IsoVertex.CalculateIsoVertex(first, firstRotate);
+                    for (int j = 0; j < isoArr.Length; j++)
                     {
-                        pointFirstArr.Add(canArr[j]);
+                        pointFirstArr.Add(isoArr[j]);
                     }
                 }
                 else if (axisShapeFirstArray == MapShape.EquTriangle)
                 {
-                    Vector3 fEqu = EquVertex.CalculateEquPosition(first, firstRotate);
-                    Vector3[] fArr = EquVertex.CalculateEquVertex(fEqu, firstRotate);
-                    for (int j = 0; j < fArr.Length; j++)
+                    Vector3 equCenter = EquVertex.CalculateEquPosition(first, firstRotate);
+                    Vector3[] equArr = EquVertex.CalculateEquVertex(equCenter, firstRotate);
+                    for (int j = 0; j < equArr.Length; j++)
                     {
-                        pointFirstArr.Add(fArr[j]);
+                        pointFirstArr.Add(equArr[j]);
                     }
                 }
 
@@ -1052,19 +1052,19 @@ public class BonusLoadControl : MonoBehaviour
                 }
                 else if (axisShapeSecondArray == MapShape.IsoTriangle)
                 {
-                    Vector3[] canArr = IsoVertex.CalculateIsoVertex(second, secondRotate);
-                    for (int j = 0; j < canArr.Length; j++)
+                    Vector3[] isoArr = IsoVertex.CalculateIsoVertex(second, secondRotate);
+                    for (int j = 0; j < isoArr.Length; j++)
                     {
-                        pointSecondArr.Add(canArr[j]);
+                        pointSecondArr.Add(isoArr[j]);
                     }
                 }
                 else if (axisShapeSecondArray == MapShape.EquTriangle)
                 {
-                    Vector3 fEqu = EquVertex.CalculateEquPosition(second, secondRotate);
-                    Vector3[] fArr = EquVertex.CalculateEquVertex(fEqu, secondRotate);
-                    for (int j = 0; j < fArr.Length; j++)
+                    Vector3 equCenter = EquVertex.CalculateEquPosition(second, secondRotate);
+                    Vector3[] equArr = EquVertex.CalculateEquVertex(equCenter, secondRotate);
+                    for (int j = 0; j < equArr.Length; j++)
                     {
-                        pointSecondArr.Add(fArr[j]);
+                        pointSecondArr.Add(equArr[j]);
                     }
                 }
 
@@ -1179,10 +1179,10 @@ public class BonusLoadControl : MonoBehaviour
 
             if (Mathf.Abs(rotateAxisY[i]) > 0f)      // 对于等边三角形存在顶点的情况
             {
-                GameObject obj = Instantiate(m_axis);
-                obj.transform.parent = ShowMap.transform;
-                obj.transform.position = new Vector3(iSpinFirst.x, 0.3f, iSpinFirst.z);
-                m_axisArr.Add(obj);
+                GameObject axisObj = Instantiate(m_axis);
+                axisObj.transform.parent = ShowMap.transform;
+                axisObj.transform.position = new Vector3(iSpinFirst.x, 0.3f, iSpinFirst.z);
+                m_axisArr.Add(axisObj);
                 if (rotateAxisY[i] > 0f)
                 {
                     iSpinAxis.Add(new Vector3(0, -1, 0));
@@ -1190,7 +1190,7 @@ public class BonusLoadControl : MonoBehaviour
                 else
                 {
                     iSpinAxis.Add(new Vector3(0, 1, 0));
-                    obj.transform.localScale = new Vector3(-1, 1, 1);
+                    axisObj.transform.localScale = new Vector3(-1, 1, 1);
                 }
             }
             else                                    // 对于不存在顶点的情况
@@ -1205,7 +1205,7 @@ public class BonusLoadControl : MonoBehaviour
     /// </summary>
     private bool[] JudgeRotateDirection()
     {
-        bool[] flag = new bool[axisMarkFirst.Count];
+        bool[] direction = new bool[axisMarkFirst.Count];
         string[] areaOrderArray = new string[areaOrder.Count];                    // 砖块序号集合
         for (int i = 0; i < areaOrder.Count; i++)
         {
@@ -1222,15 +1222,15 @@ public class BonusLoadControl : MonoBehaviour
             {
                 if (axisMarkFirst[i].ToString() == areaOrderArray[j] && axisMarkSecond[i].ToString() == areaParentArray[j])
                 {
-                    flag[i] = true;
+                    direction[i] = true;
                 }
                 else if (axisMarkFirst[i].ToString() == areaParentArray[j] && axisMarkSecond[i].ToString() == areaOrderArray[j])
                 {
-                    flag[i] = false;
+                    direction[i] = false;
                 }
             }
         }
-        return flag;
+        return direction;
     }
     /// <summary>
     /// 判定y轴的旋转方向
@@ -1239,11 +1239,11 @@ public class BonusLoadControl : MonoBehaviour
     private float[] JudgeRotateAxisY()
     {
         float[] targetValue = new float[axisMarkFirst.Count];
-        bool[] _flag = JudgeRotateDirection();
+        bool[] direction = JudgeRotateDirection();
         string targetMark = string.Empty;
-        for (int i = 0; i < _flag.Length; i++)
+        for (int i = 0; i < direction.Length; i++)
         {
-            if (_flag[i])
+            if (direction[i])
             {
                 targetMark = axisMarkFirst[i].ToString();
             }
@@ -1446,7 +1446,7 @@ public class BonusLoadControl : MonoBehaviour
         BonusMADTool.Instance.BAG_BOSS_INDEX_ARR.Clear();
         BonusMADTool.Instance.SMALL_BOSS_INDEX_ARR.Clear();
         BonusMADTool.Instance.ENEMY_INDEX_ARR.Clear();
-        _NoEnemyListArea.Clear();
+        vNoEnemyAreaList.Clear();
         fProduceEnemy();
     }
     private void fProduceEnemy()
