@@ -45,8 +45,7 @@ public class BonusFileModel
     public string ReadPath(string name)
     {
         string file_path = Path.Combine(Path.Combine(Path.Combine(defaultPath, baseFolderName), levelFolderName), name);
-        string fileContent = ReadTxt(file_path);
-        return fileContent;
+        return ReadTxt(file_path);
     }
 
     public string LoadTxtResources(string name)

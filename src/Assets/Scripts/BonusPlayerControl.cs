@@ -140,8 +140,7 @@ public class BonusPlayerControl : MonoBehaviour
         int hiddenNum = 0;
         for (int i = 0; i < peperStr.Length; i++)
         {
-            string ChangeStr = peperStr.Substring(i, 1);
-            int peperNumber = int.Parse(ChangeStr);
+            int peperNumber = int.Parse(peperStr.Substring(i, 1));
             if (peperNumber == 0)
             {
                 hiddenNum++;
@@ -163,7 +162,7 @@ public class BonusPlayerControl : MonoBehaviour
     {
         int index = 0;
         foreach (PeperUiItem item in m_peperUiList) {
-            if (item.GetComponent<PeperUiItem>().m_peperNumber > 0)
+            if (item.m_peperNumber > 0)
             {
                 item.gameObject.SetActive(true);
                 item.transform.localPosition = new Vector3(index * 180, 0,0);
@@ -256,8 +255,7 @@ public class BonusPlayerControl : MonoBehaviour
         bomb.transform.localPosition = Vector3.zero;
         bomb.transform.localRotation = Quaternion.identity;
         bomb.transform.localScale = new Vector3(0.2f,1,0.2f);
-        BonusCollistion _bimb = bomb.GetComponent<BonusCollistion>();
-        _bimb.model = _module.Module;
+        bomb.GetComponent<BonusCollistion>().model = _module.Module;
         if (_module.m_basicType == Peper.Lightning)
         {
             GameObject lightning = GameObject.Instantiate(instance.m_lightning);
@@ -343,8 +341,7 @@ public class BonusPlayerControl : MonoBehaviour
             box.transform.localRotation = Quaternion.identity;
             box.transform.localScale = new Vector3(0.7f, 1, 0.7f);
             box.transform.parent = _basic.v_bomb.transform;
-            BonusCollistion _bimb = _basic.v_bomb.GetComponent<BonusCollistion>();
-            _bimb.v_twoBox = box;
+            _basic.v_bomb.GetComponent<BonusCollistion>().v_twoBox = box;
             Rigidbody _rigidbody = box.AddComponent<Rigidbody>();
             _rigidbody.useGravity = false;
             _rigidbody.isKinematic = true;

@@ -20,9 +20,7 @@ public class BonusUIFrameAni : MonoBehaviour {
 			return;
 
 			}
-		GameObject _go = l_blood[v_bloodIndex];
-		Material _mat =  _go.GetComponent<MeshRenderer>().material;
-		_mat.color = Color.blue;
+		l_blood[v_bloodIndex].GetComponent<MeshRenderer>().material.color = Color.blue;
 		if(v_bloodIndex<=0){
 			vCrush.GetComponent<BoxCollider>().enabled = false;
 			m_EnemyAnimation.SetBool("die",true);
@@ -34,8 +32,7 @@ public class BonusUIFrameAni : MonoBehaviour {
 		BonusPlayerControl.instance.vEnemyNumber -= 1;
 		vCrush.SetActive(false);
 		foreach(GameObject _go in l_blood){
-			Material _mat =  _go.GetComponent<MeshRenderer>().material;
-			_mat.color = Color.blue;
+			_go.GetComponent<MeshRenderer>().material.color = Color.blue;
 		}
 		SoundControl.instance.fPlaySound("hunfei","Audio/bonusaudio/",false);
 		SceneMsg.instance.fInstan("Prefabs/Monster/MonsterDead",fInstanMonsterDead);

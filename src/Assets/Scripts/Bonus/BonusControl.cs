@@ -222,7 +222,7 @@ public class BonusControl : MonoBehaviour {
             bool _placed = false;
             foreach (BonusBasicShowModule _basic in BonusPlayerControl.instance.m_basicModule){
 
-                if (BonusMADTool.Instance.AllBasicModule[i].GetComponent<BonusBasicShowModule>() == _basic)
+                if (BonusMADTool.Instance.AllBasicModule[i] == _basic)
                 {
                     _placed = true; break;
                 }
@@ -230,9 +230,9 @@ public class BonusControl : MonoBehaviour {
 
             if (_placed) continue;
 
-            BonusMADTool.Instance.AllBasicModule[i].GetComponent<BonusBasicShowModule>().vfront_back = true;
-            BonusMADTool.Instance.AllBasicModule[i].GetComponent<BonusBasicShowModule>().Module.GetComponent<MeshRenderer>().material.shader = shader;
-            BonusMADTool.Instance.AllBasicModule[i].GetComponent<BonusBasicShowModule>().Module.GetComponent<MeshRenderer>().material.color = new Color(1, 1, 1, 0.3f);
+            BonusMADTool.Instance.AllBasicModule[i].vfront_back = true;
+            BonusMADTool.Instance.AllBasicModule[i].Module.GetComponent<MeshRenderer>().material.shader = shader;
+            BonusMADTool.Instance.AllBasicModule[i].Module.GetComponent<MeshRenderer>().material.color = new Color(1, 1, 1, 0.3f);
         }
     }
 
@@ -319,7 +319,7 @@ public class BonusControl : MonoBehaviour {
         _pointObj.transform.parent = item.transform;
         _pointObj.transform.localPosition = new Vector3(0f, 0.4f, 0f);
 
-        item.transform.GetComponent<BonusBasicShowModule>().vPointObj = _pointObj.transform;
+        item.vPointObj = _pointObj.transform;
 
 
         vMonsterGo.transform.position = _startPoint;

@@ -218,8 +218,7 @@ public class GuideTipControl : MonoBehaviour {
         yield return new WaitForSeconds(0.3f);
         float _time = 0;
 		while(true){
-			Vector3 _v = Vector3.Lerp(vHandHint.transform.localPosition, point, 0.1f);
-			vHandHint.transform.localPosition = _v;
+			vHandHint.transform.localPosition = Vector3.Lerp(vHandHint.transform.localPosition, point, 0.1f);
 			yield return new WaitForSeconds(0.01f);
 			_time +=0.01f;
             if(Vector3.Distance(vHandHint.transform.localPosition, point) <= 10f || _time>=0.5f){

@@ -1303,8 +1303,7 @@ public class BonusLoadControl : MonoBehaviour
         index++;                                                        // 统计步数
         if (m_axisArr.Count > 0)
         {
-            GameObject obj = (GameObject)m_axisArr[0];
-            obj.SetActive(false);
+            ((GameObject)m_axisArr[0]).SetActive(false);
             m_axisIndex++;
         }
         int length = playOrderList.Count;                               // 播放区域数组长度
@@ -1339,8 +1338,7 @@ public class BonusLoadControl : MonoBehaviour
     {
         if (m_axisIndex < m_axisArr.Count)                              // 转轴里面最后一个函数
         {
-            GameObject obj = (GameObject)m_axisArr[m_axisIndex];
-            obj.SetActive(false);
+            ((GameObject)m_axisArr[m_axisIndex]).SetActive(false);
             m_axisIndex++;
         }
         int length = playOrderList.Count - 1 - playNextNumber;          // 当前播放数组的长度
