@@ -123,7 +123,7 @@ public class BonusLevelControl : MonoBehaviour {
 
         fUpdateUpNextChapterBtn();
         int _levelCount = vLevelCount;
-        if ((int)SceneMsg.vBonusChapter == 0)
+        if (SceneMsg.vBonusChapter == BonusChapter.ChapterFirst)
         {
             _levelCount = vLevelCountXu;
         }
@@ -208,7 +208,6 @@ public class BonusLevelControl : MonoBehaviour {
     }
 
 	public void fBackChapter(){
-		SceneMsg.instance.vLastState = State.ChapterScene;
 		SceneMsg.instance.vLastState = State.ChapterScene;
 
 		Application.LoadLevel("BonusChapter");

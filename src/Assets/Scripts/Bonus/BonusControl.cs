@@ -473,7 +473,7 @@ public class BonusControl : MonoBehaviour {
     private void fAddNextLevel() {
         if (SceneMsg.instance.vChapterInt == 0)
         {
-            if (SceneMsg.instance.vLevelIndex != 4)
+            if (SceneMsg.instance.vLevelIndex != BonusLevelControl.vLevelCountXu)
             {
                 SceneMsg.instance.vBonusSceneList[SceneMsg.instance.vChapterInt].Add(new LevelInfo(SceneMsg.instance.vLevelIndex + 1, 0));
             }

@@ -1141,9 +1141,9 @@ public class BonusLoadControl : MonoBehaviour
                     // 修改基本区域的位置赋值
                     for (int j = 0; j < position.Length; j++)
                     {
-                        position[j].x = float.Parse(tileMapPosition[j][0].ToString()) / 1000;
-                        position[j].y = float.Parse(tileMapPosition[j][1].ToString()) / 1000;
-                        position[j].z = float.Parse(tileMapPosition[j][2].ToString()) / 1000;
+                        position[j].x = float.Parse(tileMapPosition[j][0].ToString()) / MADConst.POSITION_FACTOR;
+                        position[j].y = float.Parse(tileMapPosition[j][1].ToString()) / MADConst.POSITION_FACTOR;
+                        position[j].z = float.Parse(tileMapPosition[j][2].ToString()) / MADConst.POSITION_FACTOR;
                     }
                     for (int j = 0; j < tileMapPosition.Length; j++)                                // 如果其中一块砖块的位置 
                     {                                                                               // 等于first和second中点
