@@ -81,7 +81,7 @@ public class BonusLevelControl : MonoBehaviour {
             _obj.transform.localScale = Vector3.one;
             _obj.GetComponent<LevelItem>().index = j;
 
-            int n = j - (j / vWaveLevelNum.Length) * vWaveLevelNum.Length;
+            int n = j % vWaveLevelNum.Length;
             _obj.GetComponent<LevelItem>().vChildPoint.transform.localPosition = new Vector3(0, vWaveLevelNum[n], 0);
             UIEventListener.Get(_obj.GetComponent<LevelItem>().btn.gameObject).onClick += fStartGameClick;
             vLevelItemList.Add(_obj.GetComponent<LevelItem>());

@@ -461,10 +461,10 @@ public class BonusLoadControl : MonoBehaviour
                 {
                         if (playerAreaParentList[j].name.Substring(6, m_subLength) == areaNumber)
                     {
-                        GameObject temp = CreateBasicTileMap(shape, playerAreaParentList[j], position[i], rotation[i], SceneMsg.instance.vScene, MapArea.Player, i);
-                        BonusMADTool.Instance.PLAYER_AREA_MEMBER.Add(temp);
-                        temp.transform.localEulerAngles = temp.transform.localEulerAngles + temp.GetComponent<BonusBasicShowModule>().Module.transform.localEulerAngles;
-                        temp.GetComponent<BonusBasicShowModule>().Module.transform.localEulerAngles = new Vector3(0, 0, 0);
+                        GameObject tile = CreateBasicTileMap(shape, playerAreaParentList[j], position[i], rotation[i], SceneMsg.instance.vScene, MapArea.Player, i);
+                        BonusMADTool.Instance.PLAYER_AREA_MEMBER.Add(tile);
+                        tile.transform.localEulerAngles = tile.transform.localEulerAngles + tile.GetComponent<BonusBasicShowModule>().Module.transform.localEulerAngles;
+                        tile.GetComponent<BonusBasicShowModule>().Module.transform.localEulerAngles = new Vector3(0, 0, 0);
                     }
                 }
             }
@@ -474,9 +474,9 @@ public class BonusLoadControl : MonoBehaviour
                 {
                     if (normalAreaParentList[j].name.Substring(6, m_subLength) == areaNumber)
                     {
-                        GameObject temp = CreateBasicTileMap(shape, normalAreaParentList[j], position[i], rotation[i], SceneMsg.instance.vScene, MapArea.Normal, i);
-                        temp.transform.localEulerAngles = temp.transform.localEulerAngles + temp.GetComponent<BonusBasicShowModule>().Module.transform.localEulerAngles;
-                        temp.GetComponent<BonusBasicShowModule>().Module.transform.localEulerAngles = new Vector3(0, 0, 0);
+                        GameObject tile = CreateBasicTileMap(shape, normalAreaParentList[j], position[i], rotation[i], SceneMsg.instance.vScene, MapArea.Normal, i);
+                        tile.transform.localEulerAngles = tile.transform.localEulerAngles + tile.GetComponent<BonusBasicShowModule>().Module.transform.localEulerAngles;
+                        tile.GetComponent<BonusBasicShowModule>().Module.transform.localEulerAngles = new Vector3(0, 0, 0);
                     }
                 }
             }
@@ -486,9 +486,9 @@ public class BonusLoadControl : MonoBehaviour
                 {
                     if (enemyAreaParentList[j].name.Substring(6, m_subLength) == areaNumber)
                     {
-                        GameObject temp = CreateBasicTileMap(shape, enemyAreaParentList[j], position[i], rotation[i], SceneMsg.instance.vScene, MapArea.Enemy, i);
-                        temp.transform.localEulerAngles = temp.transform.localEulerAngles + temp.GetComponent<BonusBasicShowModule>().Module.transform.localEulerAngles;
-                        temp.GetComponent<BonusBasicShowModule>().Module.transform.localEulerAngles = new Vector3(0, 0, 0);
+                        GameObject tile = CreateBasicTileMap(shape, enemyAreaParentList[j], position[i], rotation[i], SceneMsg.instance.vScene, MapArea.Enemy, i);
+                        tile.transform.localEulerAngles = tile.transform.localEulerAngles + tile.GetComponent<BonusBasicShowModule>().Module.transform.localEulerAngles;
+                        tile.GetComponent<BonusBasicShowModule>().Module.transform.localEulerAngles = new Vector3(0, 0, 0);
                     }
                 }
             }
@@ -1345,30 +1345,30 @@ public class BonusLoadControl : MonoBehaviour
         if (length > 1)
         {
             index++;                                                        // 统计步数为每一次白色花播放语音
-            int temp = playThisNumber;
+            int playIndex = playThisNumber;
             BonusMADTool.Instance.NEXT_AREA_COMPONENT.Clear();              // 砖块的父级
             List<GameObject> componentArr = new List<GameObject>();        // 父级里面的子级（砖块）
-            for (int h = 0; h < playOrderList[length - 1][temp].transform.parent.transform.childCount; h++)
+            for (int h = 0; h < playOrderList[length - 1][playIndex].transform.parent.transform.childCount; h++)
             {
-                if (playOrderList[length - 1][temp].transform.parent.transform.GetChild(h).name.Substring(0, 2) == MADConst.MAP_SHAPE_BASIC)
+                if (playOrderList[length - 1][playIndex].transform.parent.transform.GetChild(h).name.Substring(0, 2) == MADConst.MAP_SHAPE_BASIC)
                 {
-                    componentArr.Add(playOrderList[length - 1][temp].transform.parent.transform.GetChild(h).gameObject);
+                    componentArr.Add(playOrderList[length - 1][playIndex].transform.parent.transform.GetChild(h).gameObject);
                 }
             }
             BonusMADTool.Instance.NEXT_AREA_COMPONENT.Add(componentArr);
-            playOrderList[length - 1][temp].GetComponent<BonusShowPrefab>().isPlay = true;
-            playOrderList[length - 1][temp].GetComponent<BonusShowPrefab>().rotateFlag = true;
-            playOrderList[length - 1][temp].GetComponent<BonusShowPrefab>().target = JudgeRotateNumber(rotateNumberList[length - 1][temp]);
-            playOrderList[length - 1][temp].GetComponent<BonusShowPrefab>().rotateAxis = JudgeRotateAxis(rotateNumberList[length - 1][temp]);
+            playOrderList[length - 1][playIndex].GetComponent<BonusShowPrefab>().isPlay = true;
+            playOrderList[length - 1][playIndex].GetComponent<BonusShowPrefab>().rotateFlag = true;
+            playOrderList[length - 1][playIndex].GetComponent<BonusShowPrefab>().target = JudgeRotateNumber(rotateNumberList[length - 1][playIndex]);
+            playOrderList[length - 1][playIndex].GetComponent<BonusShowPrefab>().rotateAxis = JudgeRotateAxis(rotateNumberList[length - 1][playIndex]);
             if (BonusMADTool.Instance.ANIMATION_PLAY_NUMBER == 1)
             {
-                playOrderList[length - 1][temp].GetComponent<BonusShowPrefab>().point = new Vector3(rotatePointList[length - 1][temp].x, rotatePointList[length - 1][temp].y + 0.035f, rotatePointList[length - 1][temp].z);
+                playOrderList[length - 1][playIndex].GetComponent<BonusShowPrefab>().point = new Vector3(rotatePointList[length - 1][playIndex].x, rotatePointList[length - 1][playIndex].y + 0.035f, rotatePointList[length - 1][playIndex].z);
             }
             else
             {
-                playOrderList[length - 1][temp].GetComponent<BonusShowPrefab>().point = new Vector3(rotatePointList[length - 1][temp].x, rotatePointList[length - 1][temp].y + 0.035f, rotatePointList[length - 1][temp].z);
+                playOrderList[length - 1][playIndex].GetComponent<BonusShowPrefab>().point = new Vector3(rotatePointList[length - 1][playIndex].x, rotatePointList[length - 1][playIndex].y + 0.035f, rotatePointList[length - 1][playIndex].z);
             }
-            playOrderList[length - 1][temp].GetComponent<BonusShowPrefab>().axis = rotateAxisList[length - 1][temp];
+            playOrderList[length - 1][playIndex].GetComponent<BonusShowPrefab>().axis = rotateAxisList[length - 1][playIndex];
             playThisNumber++;
             if (playThisNumber == playOrderList[length - 1].Count)
             {
