@@ -7,7 +7,7 @@ public class BonusFileModel
     private static BonusFileModel instance;
     private string baseFolderName = "Assets";
     private string levelFolderName = "Documents";
-    private string defaultPath = Directory.GetCurrentDirectory().ToString();
+    private string defaultPath = Directory.GetCurrentDirectory();
 
     public static BonusFileModel Instance
     {
@@ -45,8 +45,7 @@ public class BonusFileModel
     public string ReadPath(string name)
     {
         string file_path = Path.Combine(Path.Combine(Path.Combine(defaultPath, baseFolderName), levelFolderName), name);
-        string fileContent = ReadTxt(file_path);
-        return fileContent;
+        return ReadTxt(file_path);
     }
 
     public string LoadTxtResources(string name)
@@ -102,9 +101,9 @@ public class BonusFileModel
         }
     }
 
-    public List<string> SaveTxet(string dis)
+    public List<string> LoadTxtLines(string path)
     {
-        TextAsset ta = Resources.Load(dis) as TextAsset;
+        TextAsset ta = Resources.Load(path) as TextAsset;
         StringReader reader = new StringReader(ta.text);
         string data;
         List<string> content = new List<string>();

@@ -53,7 +53,7 @@ public class BonusLevelControl : MonoBehaviour {
 
         // 适配不同分辨率
 
-        float _scale = ((float)Screen.width) * 1 / Screen.height / 1.7777777f;
+        float _scale = (float)Screen.width / Screen.height / 1.7777777f;
 
 
        vOffsetItems.localScale = new Vector3(_scale, _scale, _scale );
@@ -73,7 +73,7 @@ public class BonusLevelControl : MonoBehaviour {
         vLevelItemList = new  List<LevelItem>();
         for (int j = 1; j < 21; j++)
         {
-            GameObject _obj = (GameObject)Instantiate(m_item);
+            GameObject _obj = Instantiate(m_item);
 
       
             _obj.transform.parent = m_grid;
@@ -81,7 +81,7 @@ public class BonusLevelControl : MonoBehaviour {
             _obj.transform.localScale = Vector3.one;
             _obj.GetComponent<LevelItem>().index = j;
 
-            int n = j - (j / vWaveLevelNum.Length) * vWaveLevelNum.Length;
+            int n = j % vWaveLevelNum.Length;
             _obj.GetComponent<LevelItem>().vChildPoint.transform.localPosition = new Vector3(0, vWaveLevelNum[n], 0);
             UIEventListener.Get(_obj.GetComponent<LevelItem>().btn.gameObject).onClick += fStartGameClick;
             vLevelItemList.Add(_obj.GetComponent<LevelItem>());
@@ -123,7 +123,7 @@ public class BonusLevelControl : MonoBehaviour {
 
         fUpdateUpNextChapterBtn();
         int _levelCount = vLevelCount;
-        if ((int)SceneMsg.vBonusChapter == 0)
+        if (SceneMsg.vBonusChapter == BonusChapter.ChapterFirst)
         {
             _levelCount = vLevelCountXu;
         }
@@ -208,7 +208,6 @@ public class BonusLevelControl : MonoBehaviour {
     }
 
 	public void fBackChapter(){
-		SceneMsg.instance.vLastState = State.ChapterScene;
 		SceneMsg.instance.vLastState = State.ChapterScene;
 
 		Application.LoadLevel("BonusChapter");

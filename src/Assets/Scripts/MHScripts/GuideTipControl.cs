@@ -96,7 +96,7 @@ public class GuideTipControl : MonoBehaviour {
         
         vNextButton.gameObject.SetActive(false);
 
-        vHandHint = Instantiate(Resources.Load("Prefabs/Guide/GuidingAnimationDirectHand") as GameObject) as GameObject;
+        vHandHint = Instantiate(Resources.Load("Prefabs/Guide/GuidingAnimationDirectHand") as GameObject);
         vHandHint.transform.parent = BulbControl.Instance.vBtnBulbOpen.transform;
         vHandHint.transform.localScale = Vector3.one;
         vHandHint.transform.localPosition = new Vector3(150f, -130f, 0f);
@@ -166,7 +166,7 @@ public class GuideTipControl : MonoBehaviour {
         EventDelegate.Remove(vNextButton.onClick, flevelFourHint_Three);
         vNextButton.gameObject.SetActive(false);
 
-        vHandHint = Instantiate(Resources.Load("Prefabs/Guide/GuidingAnimationDirectHand") as GameObject) as GameObject;
+        vHandHint = Instantiate(Resources.Load("Prefabs/Guide/GuidingAnimationDirectHand") as GameObject);
         vHandHint.transform.parent = BulbControl.Instance.vBtnBulbOpen.transform;
         vHandHint.transform.localScale = Vector3.one;
         vHandHint.transform.localPosition = new Vector3(150f, -130f, 0f);
@@ -218,8 +218,7 @@ public class GuideTipControl : MonoBehaviour {
         yield return new WaitForSeconds(0.3f);
         float _time = 0;
 		while(true){
-			Vector3 _v = Vector3.Lerp(vHandHint.transform.localPosition, point, 0.1f);
-			vHandHint.transform.localPosition = _v;
+			vHandHint.transform.localPosition = Vector3.Lerp(vHandHint.transform.localPosition, point, 0.1f);
 			yield return new WaitForSeconds(0.01f);
 			_time +=0.01f;
             if(Vector3.Distance(vHandHint.transform.localPosition, point) <= 10f || _time>=0.5f){
